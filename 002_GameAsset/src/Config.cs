@@ -1,0 +1,6 @@
+/// <summary>
+/// Has no members or behaviour.
+/// </summary>
+public class Config
+{
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public interface IHttpCallback
+{
+    void OnHttpRespond(HttpPackage package);
+}
