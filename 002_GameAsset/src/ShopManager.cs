@@ -10,7 +10,6 @@ using Soomla.Store;
 using GameAsset;
 using DordeRex;
 using PrinoNia;
-using Evvafen.FacebookEx;
 
 /// <summary>
 /// Connects Soomla store events to server receipt checks. Only one purchase runs at a time, guarded

@@ -252,7 +252,7 @@ public class UI_ClanRaid : MonoBehaviour
 		GameObject.FindWithTag("ui").GetComponent<UI_ClanScene>().UIOn_Chatting();
 		
 		// 해당 유저의 닉네임으로 설정
-		HiStd.Singleton<UI_Control>.Instance.GetScriptObj(eGUISetID.Chatting).GetComponent<UI_ConsoleWindow>().SetWhisperNick(nickname);
+		DordeRex.Singleton<UI_Control>.Instance.GetScriptObj(eGUISetID.Chatting).GetComponent<UI_ConsoleWindow>().SetWhisperNick(nickname);
 	}
 
 

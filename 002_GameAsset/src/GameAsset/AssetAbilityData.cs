@@ -1,5 +1,4 @@
 using UnityEngine;
-using AssetDataLoder;
 
 namespace GameAsset
 {

@@ -164,7 +164,7 @@ namespace PrinoNia
             if (NetManager.Instance.IsNetworkPlay() == true)
             {
                 // 메인방 관련 정보를 받아온다.
-                NetGuild.Send_UserTask();
+                NetGuild.Send_UserTask(0);
             }
             else
             {
@@ -218,9 +218,9 @@ namespace PrinoNia
 
 			var param = new ActionParam();
 			param["LoginType"] = _loginType;
-			param["accountType"] = _accountType;
+			param["AccountType"] = _accountType;
 			param["accountID"] = _accountId;
-			param["accountPwd"] = _accountPw;
+			param["AccountPwd"] = _accountPw;
 			param["deviceID"] = GameSetting.Instance.GetDeviceID();
 			param["MarketName"] = GetMarketName();
 

@@ -5,7 +5,7 @@ using Solvevel.Exceptions;
 
 namespace Solvevel
 {
-	[System.Obfuscation(Exclude=true, ApplyToMembers=true)]
+	[System.Reflection.Obfuscation(Exclude=true, ApplyToMembers=true)]
 	public class LogClickReferrerResult : GcsResult
 	{
 		public LogClickReferrerResult()

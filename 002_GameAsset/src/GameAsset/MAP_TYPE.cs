@@ -1,0 +1,12 @@
+namespace GameAsset
+{
+	/// <summary>
+	/// Map types of the stage table (AssetStageData._mapType) that the score keeping tells
+	/// apart: the main stages and the weekly stages.
+	/// </summary>
+	public enum MAP_TYPE
+	{
+		NORMAL = 1,
+		WEEKLY = 2,
+	}
+}

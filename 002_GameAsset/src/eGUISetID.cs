@@ -1,0 +1,60 @@
+/// <summary>
+/// Id of each UI set registered with UI_Control. The tutorial names the one screen that may open
+/// during a step by its number (AssetTutorial._uiIndex, read through GameManager.OnlyOpenUI), so
+/// the screens that tutorial steps point at keep those numbers.
+/// </summary>
+public enum eGUISetID
+{
+	None = 0,
+
+	GameMode_Explore = 1,
+	GameMode_Pvp = 2,
+	GameMode_Defense = 3,
+	Dispatch = 4,
+
+	KnightInfo = 10,
+	InvenEquip,
+	InvenGuildItem,
+	UpgradeWeapon,
+	Polishing,
+	LevelGradeUp,
+	Popup_Combine,
+	Popup_Compose,
+	Popup_Detail,
+	Popup_Material,
+	Popup_Short,
+	Popup_Transcend,
+	Popup_Guide_ClanWar,
+	Book,
+	MyMap,
+	Weekly,
+	World,
+	TeamSet,
+	Supporter,
+	GuildQuest,
+	GuildlReward,
+	DeliveryQuest,
+	DailyMission,
+	Clan,
+	ClanRaid,
+	ClanTreasure,
+	RankingRaid,
+	Chatting,
+	Present,
+	Present3,
+	LevelUpReward,
+	Banner,
+	EventBanner,
+	OptionInfo,
+	ChangeNick,
+	Master,
+	Cheat,
+	Shop,
+	Shop_Bluepay,
+	Shop_LevelUp,
+	Shop_SpecialWing,
+	GachaRewardInfo,
+	GachaShop,
+
+	ShopMaterial = 102,
+}

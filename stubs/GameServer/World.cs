@@ -1,0 +1,397 @@
+// Stand-in server: what it keeps in memory during a run and how it answers each action. Accounts,
+// nicknames, saved game data, stage scores, knights, items and push ids are the users' own, stored
+// when they send them and given back when they load them; anything the server holds nothing of is
+// an empty list. Store payments cannot be verified here, so every verification answers "not paid".
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text.Json;
+using ProtoBuf;
+
+namespace GameServer
+{
+	internal class Account
+	{
+		public int UserId;
+		public string AccountId;
+		public string Password;
+		public string DeviceId;
+		public int AccountType;
+		public bool Guest;
+		public string LoginToken;
+		public string NickName = string.Empty;
+		public DateTime LastLogin;
+		public DateTime GameLogin;
+		public string PushId = string.Empty;
+		/// <summary>Saved game data by code and prefs key.</summary>
+		public readonly SortedDictionary<(int Code, string Key), string> GameData = new SortedDictionary<(int, string), string>();
+		public readonly SortedDictionary<int, Dictionary<string, object>> StageScores = new SortedDictionary<int, Dictionary<string, object>>();
+		/// <summary>Knights by id, each a record of the knight fields.</summary>
+		public readonly SortedDictionary<long, Dictionary<string, object>> Knights = new SortedDictionary<long, Dictionary<string, object>>();
+		public readonly SortedDictionary<int, int> GameItems = new SortedDictionary<int, int>();
+		public readonly SortedDictionary<long, int> EquipLocks = new SortedDictionary<long, int>();
+	}
+
+	internal class World
+	{
+		private const int NotFound = 1;
+		private const int WrongPassword = 2;
+		private const int NotLoggedIn = 3;
+		private const int NameTaken = 4;
+		private const int NotPaid = 5;
+		private const int NotAllowed = 6;
+
+		private readonly List<Account> accounts = new List<Account>();
+		private readonly Dictionary<string, int> sessions = new Dictionary<string, int>();
+		private int nextSession;
+
+		public void Handle(Request request, Reply reply)
+		{
+			if (!Layouts.Reply.ContainsKey(request.ActionId))
+			{
+				reply.Fail(NotFound, "unknown action");
+				return;
+			}
+			switch (request.ActionId)
+			{
+				case 1100: AccountCount(request, reply); return;
+				case 1101: RegistAuth(request, reply); return;
+				case 1102: QuickAuth(request, reply); return;
+			}
+
+			if (request.SessionId == null || !sessions.TryGetValue(request.SessionId, out int userId))
+			{
+				reply.Fail(NotLoggedIn, "not logged in");
+				return;
+			}
+			var user = accounts.Find(a => a.UserId == userId);
+			reply.UserId = user.UserId;
+			reply.SessionId = request.SessionId;
+
+			switch (request.ActionId)
+			{
+				case 1151:
+					user.LastLogin = user.GameLogin;
+					user.GameLogin = DateTime.Now;
+					break;
+				case 2000: CreateUser(user, request, reply); break;
+				case 2003: reply.Values["Children_1"] = new List<Dictionary<string, object>>(user.Knights.Values); break;
+				case 2007: LoadGameData(user, request, reply); break;
+				case 2099:
+					reply.Values["reqCode"] = request.Int("reqType");
+					reply.Values["lastLoginTime"] = user.LastLogin;
+					reply.Values["gameLoginTime"] = user.GameLogin;
+					reply.Values["todayFirstLogin"] = user.LastLogin.Date != user.GameLogin.Date;
+					break;
+				case 2101: FindUser(request, reply); break;
+				case 2108: ClanKnights(request, reply); break;
+				case 3000:
+				case 3005:
+				case 3006:
+				case 3008:
+				case 3009:
+					reply.Fail(NotPaid, "the stand-in server cannot verify a store payment");
+					break;
+				case 3010:
+					reply.Fail(NotPaid, "the stand-in server holds no diamonds of the user");
+					break;
+				case 3002:
+					reply.Fail(NotFound, "no such coupon");
+					break;
+				case 3007:
+					user.PushId = request.Int("Remove") != 0 ? string.Empty : request.Str("RegistrationId");
+					break;
+				case 4007: SaveGameData(user, request); break;
+				case 4008: SaveStageScore(user, request); break;
+				case 4100: UserReward(request, reply); break;
+				case 4103: UpdateKnight(user, request, reply); break;
+				case 4104: UpdateGameItem(user, request, reply); break;
+				case 4105: UpdateEquip(user, request, reply); break;
+				case 10000:
+					reply.Fail(NotAllowed, "the user has no GM level");
+					break;
+			}
+		}
+
+		private void AccountCount(Request request, Reply reply)
+		{
+			// LoginType 3 counts the device's member accounts, 4 its guest accounts.
+			bool guest = request.Int("LoginType") == 4;
+			string device = request.Str("deviceID");
+			reply.Values["MemberCount"] = accounts.FindAll(a => a.DeviceId == device && a.Guest == guest).Count;
+		}
+
+		private void RegistAuth(Request request, Reply reply)
+		{
+			string accountId = request.Str("accountID");
+			var account = accountId.Length > 0 ? accounts.Find(a => a.AccountId == accountId) : null;
+			if (account == null)
+			{
+				// A new account; without an account id it is a guest under a new id.
+				account = new Account
+				{
+					UserId = accounts.Count + 1,
+					AccountId = accountId,
+					Password = request.Str("AccountPwd"),
+					DeviceId = request.Str("deviceID"),
+					AccountType = request.Int("AccountType"),
+					Guest = accountId.Length == 0,
+				};
+				if (account.Guest)
+					account.AccountId = "guest" + account.UserId;
+				accounts.Add(account);
+			}
+			else if (account.Password != request.Str("AccountPwd"))
+			{
+				reply.Fail(WrongPassword, "wrong password");
+				reply.Values["AccountId"] = accountId;
+				return;
+			}
+			SignIn(account, reply);
+		}
+
+		private void QuickAuth(Request request, Reply reply)
+		{
+			string token = request.Str("LoginToken");
+			var account = accounts.Find(a => a.LoginToken == token);
+			if (account == null)
+			{
+				reply.Fail(NotFound, "unknown login token");
+				return;
+			}
+			SignIn(account, reply);
+		}
+
+		private void SignIn(Account account, Reply reply)
+		{
+			account.LoginToken = Guid.NewGuid().ToString("N");
+			string session = "s" + (++nextSession) + "-" + Guid.NewGuid().ToString("N");
+			sessions[session] = account.UserId;
+			reply.UserId = account.UserId;
+			reply.SessionId = session;
+			reply.Values["AccountId"] = account.AccountId;
+			reply.Values["DeviceId"] = account.DeviceId;
+			reply.Values["EvvafenId"] = account.UserId;
+			reply.Values["NickName"] = account.NickName;
+			reply.Values["LoginToken"] = account.LoginToken;
+			reply.Values["GameToken"] = session;
+			reply.Values["GameServerUrl"] = string.Empty;
+		}
+
+		private void CreateUser(Account user, Request request, Reply reply)
+		{
+			string nickName = request.Str("NickName");
+			if (accounts.Exists(a => a != user && a.NickName == nickName))
+			{
+				reply.Fail(NameTaken, "nickname taken");
+				return;
+			}
+			user.NickName = nickName;
+			reply.Values["resNickName"] = nickName;
+			reply.Values["resRewardCode"] = request.Int("RewardCode");
+		}
+
+		private void FindUser(Request request, Reply reply)
+		{
+			// RequestType 1 looks the user up by id, any other by nickname.
+			int id = request.Int("friendUserId");
+			string nickName = request.Str("friendNickName");
+			var found = request.Int("RequestType") == 1
+				? accounts.Find(a => a.UserId == id)
+				: accounts.Find(a => a.NickName.Length > 0 && a.NickName == nickName);
+			if (found == null)
+			{
+				reply.Fail(NotFound, "no such user");
+				return;
+			}
+			reply.Values["UserId"] = found.UserId;
+			reply.Values["NickName"] = found.NickName;
+			reply.Values["LoginDate"] = new DateTimeOffset(found.GameLogin).ToUnixTimeMilliseconds();
+		}
+
+		private void ClanKnights(Request request, Reply reply)
+		{
+			var list = new List<Dictionary<string, object>>();
+			foreach (var userId in JsonSerializer.Deserialize<List<int>>(request.Str("StrUserIdList")))
+			{
+				var member = accounts.Find(a => a.UserId == userId);
+				if (member == null)
+					continue;
+				foreach (var knight in member.Knights.Values)
+				{
+					list.Add(new Dictionary<string, object>
+					{
+						["UserID"] = userId,
+						["Code"] = knight["Code"],
+						["knightLevel"] = knight.TryGetValue("Level", out var level) ? level : 0,
+						["weaponLevel"] = knight.TryGetValue("WeaponLevel", out var weapon) ? weapon : 0,
+						["equipCode1"] = knight.TryGetValue("equipCode1", out var e1) ? e1 : 0,
+						["equipCode2"] = knight.TryGetValue("equipCode2", out var e2) ? e2 : 0,
+						["equipCode3"] = knight.TryGetValue("equipCode3", out var e3) ? e3 : 0,
+						["equipCode4"] = knight.TryGetValue("equipCode4", out var e4) ? e4 : 0,
+					});
+				}
+			}
+			reply.Values["Children_1"] = list;
+		}
+
+		private static void LoadGameData(Account user, Request request, Reply reply)
+		{
+			// Code 0 asks for every entry.
+			int code = request.Int("GameDataCode");
+			var list = new List<Dictionary<string, object>>();
+			foreach (var entry in user.GameData)
+			{
+				if (code == 0 || entry.Key.Code == code)
+					list.Add(new Dictionary<string, object> { ["Code"] = entry.Key.Code, ["Key"] = entry.Key.Key, ["Value"] = entry.Value });
+			}
+			reply.Values["gameDataCode"] = code;
+			reply.Values["Children_1"] = list;
+		}
+
+		private static void SaveGameData(Account user, Request request)
+		{
+			// CUserDataPacket: 1 _saveType, 2 dataList of CUserGameData (1 Code, 2 Key, 3 Value).
+			var packet = ProtoFields.Read(request.Bytes("Packet"));
+			foreach (var data in packet.Messages(2))
+				user.GameData[(data.Int(1), data.Str(2))] = data.Str(3);
+		}
+
+		private static void SaveStageScore(Account user, Request request)
+		{
+			// CStageScorePacket: 1 _saveType, 2 stageList of CScoreData (1 StageId, 2 BestScore,
+			// 3 BestStarCount, 4 ClearCount).
+			var packet = ProtoFields.Read(request.Bytes("Packet"));
+			foreach (var score in packet.Messages(2))
+			{
+				user.StageScores[score.Int(1)] = new Dictionary<string, object>
+				{
+					["StageId"] = score.Int(1),
+					["BestScore"] = score.Int(2),
+					["BestStarCount"] = score.Int(3),
+					["ClearCount"] = score.Int(4),
+				};
+			}
+		}
+
+		private static void UserReward(Request request, Reply reply)
+		{
+			// CUserRewardPacket: 1 reqType, 2 isSave, 3 showUI, 4 rewardList of CRewardData (1 type,
+			// 2 assetCode, 3 count, 4 itemId, 5 resultStr), 5 paramStr, 6-8 resultStr1-3. The
+			// rewards asked for are granted as they are.
+			var packet = ProtoFields.Read(request.Bytes("Packet"));
+			reply.Values["reqType"] = packet.Int(1);
+			reply.Values["paramStr"] = packet.Str(5);
+			reply.Values["resultStr1"] = packet.Str(6);
+			reply.Values["resultStr2"] = packet.Str(7);
+			reply.Values["resultStr3"] = packet.Str(8);
+			var list = new List<Dictionary<string, object>>();
+			foreach (var item in packet.Messages(4))
+			{
+				list.Add(new Dictionary<string, object>
+				{
+					["Type"] = item.Int(1),
+					["AssetCode"] = item.Long(2),
+					["Count"] = item.Int(3),
+					["ItemId"] = item.Long(4),
+					["ResultStr"] = item.Str(5),
+				});
+			}
+			reply.Values["Children_1"] = list;
+		}
+
+		private static void UpdateKnight(Account user, Request request, Reply reply)
+		{
+			// StrParam carries the knight's fields as a JSON object; the knight is kept under its
+			// Id, or under its code when it has none.
+			string json = request.Str("StrParam");
+			if (json.StartsWith("{"))
+			{
+				var knight = new Dictionary<string, object>();
+				foreach (var field in JsonDocument.Parse(json).RootElement.EnumerateObject())
+				{
+					switch (field.Value.ValueKind)
+					{
+						case JsonValueKind.Number: knight[field.Name] = field.Value.GetInt64(); break;
+						case JsonValueKind.True: knight[field.Name] = true; break;
+						case JsonValueKind.False: knight[field.Name] = false; break;
+						default: knight[field.Name] = field.Value.ToString(); break;
+					}
+				}
+				knight["Code"] = request.Int("KnightCode");
+				long id = knight.TryGetValue("Id", out var value) ? Convert.ToInt64(value) : 0;
+				if (id == 0)
+					knight["Id"] = id = request.Int("KnightCode");
+				user.Knights[id] = knight;
+			}
+			reply.Values["Children_1"] = new List<Dictionary<string, object>>(user.Knights.Values);
+		}
+
+		private static void UpdateGameItem(Account user, Request request, Reply reply)
+		{
+			// IntParam is the count the user now has; 0 removes the item.
+			int itemCode = request.Int("ItemCode");
+			int count = request.Int("IntParam");
+			if (count > 0)
+				user.GameItems[itemCode] = count;
+			else
+				user.GameItems.Remove(itemCode);
+			var list = new List<Dictionary<string, object>>();
+			foreach (var item in user.GameItems)
+				list.Add(new Dictionary<string, object> { ["ItemCode"] = item.Key, ["ItemCount"] = item.Value });
+			reply.Values["Children_1"] = list;
+		}
+
+		private static void UpdateEquip(Account user, Request request, Reply reply)
+		{
+			// ReqType 1 locks the item, 2 unlocks it.
+			long equipId = request.Long("EquipID");
+			int reqType = request.Int("ReqType");
+			if (reqType == 1 || reqType == 2)
+				user.EquipLocks[equipId] = reqType == 1 ? 1 : 0;
+			user.EquipLocks.TryGetValue(equipId, out int locked);
+			reply.Values["Children_1"] = new List<Dictionary<string, object>>
+			{
+				new Dictionary<string, object> { ["EquipID"] = equipId, ["Param1"] = locked },
+			};
+		}
+	}
+
+	/// <summary>The fields of a protobuf message, read with protobuf-net's ProtoReader by field number.</summary>
+	internal class ProtoFields
+	{
+		private readonly Dictionary<int, List<object>> fields = new Dictionary<int, List<object>>();
+
+		public static ProtoFields Read(byte[] data)
+		{
+			var message = new ProtoFields();
+			using var reader = ProtoReader.Create(new MemoryStream(data ?? new byte[0]), null, null);
+			int field;
+			while ((field = reader.ReadFieldHeader()) > 0)
+			{
+				if (!message.fields.TryGetValue(field, out var values))
+					message.fields[field] = values = new List<object>();
+				switch (reader.WireType)
+				{
+					case WireType.Variant: values.Add(reader.ReadInt64()); break;
+					case WireType.String: values.Add(ProtoReader.AppendBytes(null, reader)); break;
+					default: reader.SkipField(); break;
+				}
+			}
+			return message;
+		}
+
+		public long Long(int field) { return fields.TryGetValue(field, out var v) ? (long)v[0] : 0L; }
+		public int Int(int field) { return (int)Long(field); }
+		public string Str(int field) { return fields.TryGetValue(field, out var v) ? System.Text.Encoding.UTF8.GetString((byte[])v[0]) : null; }
+
+		public List<ProtoFields> Messages(int field)
+		{
+			var list = new List<ProtoFields>();
+			if (fields.TryGetValue(field, out var values))
+				foreach (byte[] bytes in values)
+					list.Add(Read(bytes));
+			return list;
+		}
+	}
+}

@@ -1,0 +1,6 @@
+// Stand-in for the Spine animation runtime: the project's files only import its namespace (no type of
+// its is used), so it holds one internal type, which makes the namespace exist for their `using` lines.
+namespace Spine
+{
+	internal static class NamespaceAnchor { }
+}
