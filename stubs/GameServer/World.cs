@@ -206,7 +206,8 @@ namespace GameServer
 			}
 			reply.Values["UserId"] = found.UserId;
 			reply.Values["NickName"] = found.NickName;
-			reply.Values["LoginDate"] = new DateTimeOffset(found.GameLogin).ToUnixTimeMilliseconds();
+			// Milliseconds since 1970; 0 for a user who never logged in to the game server.
+			reply.Values["LoginDate"] = found.GameLogin == default ? 0L : new DateTimeOffset(found.GameLogin).ToUnixTimeMilliseconds();
 		}
 
 		private void ClanKnights(Request request, Reply reply)

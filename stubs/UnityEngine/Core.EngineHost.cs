@@ -383,8 +383,8 @@ namespace UnityEngine
 					}
 					c.destroyed = true;
 				}
-				kv.Key.destroyed = true;
 				objects.Remove(kv.Key);
+				kv.Key.destroyed = true;
 			}
 		}
 

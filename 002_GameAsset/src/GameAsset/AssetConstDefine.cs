@@ -1,13 +1,13 @@
 namespace GameAsset
 {
 	/// <summary>
-	/// Sizes of the saved lists that follow the asset tables.
+	/// Limits of the saved user data that go with the asset tables.
 	/// </summary>
 	public static class AssetConstDefine
 	{
 		/// <summary>
-		/// Length of the guild's saved parameter list; it holds slot eGuildParamType.GOLD_ROULETTE
-		/// (18) and the lower slots the code uses.
+		/// Length of the guild's saved parameter list; the highest slot the code uses is
+		/// eGuildParamType.GOLD_ROULETTE (19).
 		/// </summary>
 		public enum SaveGuildParamIndex
 		{

@@ -1,7 +1,8 @@
 namespace GameAsset
 {
     /// <summary>
-    /// One knight property: a named trait a knight can hold, at most MAX.KNIGHT_PROPERTY of them.
+    /// One knight property (AssetManager.KnightProperty). No file reads this table yet, so it
+    /// holds a name only and one row.
     /// </summary>
     public class AssetProperty
     {
