@@ -12,6 +12,18 @@ namespace Host
 		{
 			// The logo; it goes on to LogIn.
 			EngineHost.RegisterScene("UI_CI", typeof(UI_CI));
+
+			// The loading screen that GameManager.MoveScene goes through; it loads GameManager.nextSceneName.
+			EngineHost.RegisterScene(GameManager.LOADING_SCENE, typeof(UI_Dummy));
+
+			// The maps the log-in screen turns behind its menus (UI_LogIn.ShowMap): art only.
+			for (int i = 0; i < MAX.MAPITEM; i++)
+				EngineHost.RegisterPrefab("Map/map" + i);
+
+			// The reward guide popup that the clan scene opens (UI_ClanScene.UIOn_Guide_ClanWar).
+			EngineHost.RegisterPrefab("UI/set_leagueGuide4", typeof(UI_Guide));
+			// The league reward guide that the house opens (UI_House.UIOn_Guide_PVP).
+			EngineHost.RegisterPrefab("UI/set_leagueGuide", typeof(UI_LeagueGuide));
 		}
 	}
 }

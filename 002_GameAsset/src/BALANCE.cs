@@ -5,7 +5,7 @@ using System.Collections.Generic;
 /// <summary>
 /// 게임밸런스를 정의한 곳이다.
 /// </summary>
-public static class BALANCE
+public static partial class BALANCE
 {
 	public const int EQUIP_HISTORY_REWARD_COUNT = 10;
 

@@ -3896,7 +3896,7 @@ public class Cha_Control : MonoBehaviour
 		script_cam.Hitcam(_factor);
 	}
 
-	public void Vibration(bool _ignoreDramatic)		//use hit ground
+	public void Vibration(bool _ignoreDramatic = false)		//use hit ground
 	{
 		if (script_cam != null)
 		{
@@ -3904,7 +3904,7 @@ public class Cha_Control : MonoBehaviour
 		}
 	}
 
-	public void VibrationPos(Vector3 _pos, bool _ignoreDramatic)
+	public void VibrationPos(Vector3 _pos, bool _ignoreDramatic = false)
 	{
 		if (script_cam != null)
 		{
@@ -3912,7 +3912,7 @@ public class Cha_Control : MonoBehaviour
 		}
 	}
 
-	public void VibrationContinue(float _delay, Vector3 _pos, bool _ignoreDramatic)
+	public void VibrationContinue(float _delay, Vector3 _pos, bool _ignoreDramatic = false)
 	{
 		if (script_cam != null)
 		{

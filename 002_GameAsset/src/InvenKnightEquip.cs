@@ -374,7 +374,7 @@ public class InvenKnightEquip : MonoBehaviour
 		script_HouseControl.ChaInfoOn(false, reOpen);
 		if (!script_UI_House.IsBattleReady())
 		{
-			script_HouseControl.SelectMainKnight(KnightManager.Instance.GetMainKnight(), isTimeEvent: false);
+			script_HouseControl.SelectMainKnight(KnightManager.Instance.GetMainKnight(), _working: false);
 		}
 		DordeRex.Singleton<UI_Control>.Instance.CloseUI(eGUISetID.UpgradeWeapon);
 		DordeRex.Singleton<UI_Control>.Instance.CloseUI(eGUISetID.Popup_Detail);
@@ -623,7 +623,7 @@ public class InvenKnightEquip : MonoBehaviour
 
 	private void OnButton_EquipSlotClick()
 	{
-		select_itemSlot = UIButton.current.GetComponent<ButtonHelper_Long>().index;
+		select_itemSlot = (int)UIButton.current.GetComponent<ButtonHelper_Long>().index;
 		ShowInvenEquip(null);
 	}
 
@@ -1437,7 +1437,7 @@ public class InvenKnightEquip : MonoBehaviour
 		script_HouseControl.SetStopControl(_on: false);
 		GameManager.Instance.DisableInput(pDisable: false);
 		script_UI_House.ShowCloseButton(_bool: true);
-		_script_ai.EmotionAction(eEmotionKind.surprise);
+		_script_ai.EmotionAction(eEmotionKind.surprise, 5f);
 		int pLv = targetKnightPlayer.levelGrade;
 		int num = pLv * 10;
 		// Example: rank 4 reports the level cap going from 30 to 40.
@@ -2034,7 +2034,7 @@ public class InvenKnightEquip : MonoBehaviour
 			buildingAction = selectMaterialType;
 		}
 		DordeRex.Singleton<UI_Control>.Instance.CloseAllUI();
-		GameObject.FindWithTag("Player").GetComponent<Cha_Control_House>().ButtonCharacterAction(buildingAction);
+		GameObject.FindWithTag("Player").GetComponent<Cha_Control_House>().ButtonCharacterAction(buildingAction, false);
 	}
 
 	public void AutoEquip()

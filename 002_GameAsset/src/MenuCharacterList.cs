@@ -152,7 +152,7 @@ public class MenuCharacterList : MonoBehaviour
 				}
 				else
 				{
-					script_chaControl.SelectMainKnight(knightPlayer);
+					script_chaControl.SelectMainKnight(knightPlayer, false);
 				}
 			}
 		}

@@ -376,7 +376,7 @@ public class ShopManager : MonoBehaviour
 		
         return string.Empty;
     }
-    public void AlvaraIapBillingReward( String inResult )
+    public void ZplayIapBillingReward( String inResult )
     {
         StartCoroutine(AlvaraIapBillingReward_Delay(inResult));
     }

@@ -1,10 +1,8 @@
 using UnityEngine;
 using DordeRex;
 using TalvoLio;
-using TalvoLio.SceneData;
 using Spine;
 using GameAsset;
-using TalvoLio.GameAction;
 
 /// <summary>
 /// Stage picker for the stage series looked up with type 8. curID is the selected stage ID, kept in

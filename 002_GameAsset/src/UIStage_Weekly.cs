@@ -2,10 +2,8 @@ using UnityEngine;
 using System;
 using DordeRex;
 using TalvoLio;
-using TalvoLio.SceneData;
 using Spine;
 using GameAsset;
-using TalvoLio.GameAction;
 using PacketModel;
 using System.Collections.Generic;
 

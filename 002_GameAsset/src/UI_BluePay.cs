@@ -1,6 +1,5 @@
 using TalvoLio;
 using GameAsset;
-using GameAsset.etc;
 using UnityEngine;
 using System.Collections.Generic;
 using DordeRex;

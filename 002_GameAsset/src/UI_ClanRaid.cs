@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using TalvoLio;
-using DataModel;
 using DordeRex;
 using GameAsset;
 

@@ -1320,7 +1320,7 @@ public class UI_ClanScene : MonoBehaviour
             UI_Control.Instance.RegistUI(eGUISetID.Chatting, eTwinUI_Type.Scale, eGUILayer.Main1, set_chatting, set_chatting.GetChild(0), "OnStartUI", "OnCloseUI");
         }
         UI_Control.Instance.StartUI(eGUISetID.Chatting);
-        set_chatting.GetChild(0).GetComponent<UI_ConsoleWindow>().SetMode_Direct((int)ChattingMode.CLAN);
+        set_chatting.GetChild(0).GetComponent<UI_ConsoleWindow>().SetMode_Direct((int)UI_ConsoleWindow.eCHAT_MODE.MODE_CLANCHAT);
     }
 
     public void UIOn_Clan()

@@ -505,7 +505,7 @@ private	Cha_Control_House	script_HouseControl;
 
 				// If consuming the item fails the full duration is still applied, so the dispatch
 				// starts without the cut.
-				if( DordeRex.Singleton<RewardManager>.Instance.Create(20, (long)AssetCodeType.DispatchItem1, -1, 31, true ) )
+				if( DordeRex.Singleton<RewardManager>.Instance.Create(20, (long)AssetCodeType.DispatchItem1, -1, 31, true, false, null, null ) )
 				{
 					_progressTime = (long)(GameManager.DISPATCHTIME * 1000 * 0.6f);
 
@@ -519,7 +519,7 @@ private	Cha_Control_House	script_HouseControl;
 
 			case 2:
 			
-				if( DordeRex.Singleton<RewardManager>.Instance.Create(20, (long)AssetCodeType.DispatchItem2, -1, 31, true ) )
+				if( DordeRex.Singleton<RewardManager>.Instance.Create(20, (long)AssetCodeType.DispatchItem2, -1, 31, true, false, null, null ) )
 				{
 					_progressTime = (long)(GameManager.DISPATCHTIME * 1000 * 0.3f);
 

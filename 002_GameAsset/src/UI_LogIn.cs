@@ -342,7 +342,7 @@ public class UI_LogIn : MonoBehaviour
             int minVersion_int = VersionInt(minVersion);
             int myVersion_int = VersionInt(myVersion);
 
-            if (data_server.IsExistKey("Login_IP"))
+            if (data_server.ContainsKey("Login_IP"))
             {
                 string loginServerIP = data_server["Login_IP"].ToString();
 

@@ -325,7 +325,7 @@ public class UI_Roulette : MonoBehaviour {
 		pGotRewardPacket.showUI = false;
 
 		//소모
-		pGotRewardPacket.AddReward((int)PacketEnum.RewardType.GOLD,
+		pGotRewardPacket.AddReward((int)PacketEnum.RewardType.CASH,
 		                           0,
 		                           -curGemCost,
 		                           0,

@@ -6,7 +6,6 @@ using GameAsset;
 using TalvoLio;
 using PrinoNia;
 using PacketModel;
-using CreatureModel;
 
 public class UI_Shop : MonoBehaviour {
 	/// <summary>
@@ -164,14 +163,14 @@ public class UI_Shop : MonoBehaviour {
 	{
 		Debug.Log ("[UI_Shop] StartUI()");
 
-		DordeRex.Singleton<TalvoLio.UI_Control>.Instance.StartUI(eGUISetID.Shop);
+		DordeRex.Singleton<UI_Control>.Instance.StartUI(eGUISetID.Shop);
 	}
 	
 	public void CloseUI ()
 	{
 		Debug.Log ("[UI_Shop] CloseUI()");
 
-		DordeRex.Singleton<TalvoLio.UI_Control>.Instance.CloseUI(eGUISetID.Shop);
+		DordeRex.Singleton<UI_Control>.Instance.CloseUI(eGUISetID.Shop);
 	}
 
 	public void OnStartUI ()
@@ -1203,7 +1202,7 @@ public class UI_Shop : MonoBehaviour {
 
 	public void Skip(){
 		PlayerPrefs.SetInt("popupEventShop", 1);
-		DordeRex.Singleton<TalvoLio.UI_Control>.Instance.CloseUI(eGUISetID.Shop);
+		DordeRex.Singleton<UI_Control>.Instance.CloseUI(eGUISetID.Shop);
 	}
 
 	public string GetPackageGoodsCount(int _index){

@@ -5,8 +5,6 @@ using System.Collections.Generic;
 using GameAsset;
 using TalvoLio;
 using DordeRex;
-using PACKET_Contract;
-using PACKET_GameContent;
 
 /// <summary>
 /// Shop screen for the five wing bundles, innate numbers 4000001 to 4000005. Each bundle can be

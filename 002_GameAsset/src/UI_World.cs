@@ -5,8 +5,6 @@ using System.Collections.Generic;
 using GameAsset;
 using TalvoLio;
 using DordeRex;
-using PACKET_Contract;
-using PACKET_GameContent;
 
 /// <summary>
 /// Switches between two world maps. World 2 can be entered only after chapter 40 is cleared.

@@ -56,5 +56,13 @@ public enum eGUISetID
 	GachaRewardInfo,
 	GachaShop,
 
+	// Screens the house opens (UI_House.UIOn_...) that no tutorial step points at.
+	GameMode_Undead,
+	GameMode_Arena,
+	FriendQuest,
+	Roulette,
+	Popup_Guide_Pvp,
+	Popup_Guide_Arena,
+
 	ShopMaterial = 102,
 }

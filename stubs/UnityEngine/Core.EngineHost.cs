@@ -71,6 +71,7 @@ namespace UnityEngine
 
 			CallStarts();
 			foreach (var mb in Behaviours(true)) if (Runs(mb)) Call(mb, "FixedUpdate");
+			Triggers.Step();
 			CallStarts();
 			foreach (var mb in Behaviours(true)) if (Runs(mb)) Call(mb, "Update");
 			RunInvokes();
@@ -125,6 +126,7 @@ namespace UnityEngine
 			QuitRequested = false;
 			PlayerPrefs.Unload();
 			Time.Reset();
+			Triggers.Reset();
 		}
 
 		public static void PressKey(KeyCode key) { keysDown.Add(key); }

@@ -1,6 +1,8 @@
 // Stand-in for the game engine's physics types (colliders, rigid bodies, ray casts, layer masks): the engine
 // can't be had here. There is no simulation: colliders and bodies hold what the code sets, and a ray cast
-// tests the ray for real against the shapes of the enabled colliders on active objects.
+// tests the ray for real against the shapes of the enabled colliders on active objects. Once a frame the
+// trigger step sends OnTriggerEnter/OnTriggerExit to both objects of each pair of enabled colliders (one of
+// them a trigger) whose world boxes begin or stop overlapping.
 using System;
 
 namespace UnityEngine
@@ -158,5 +160,46 @@ namespace UnityEngine
 			}
 			return found;
 		}
+	}
+
+	internal static class Triggers
+	{
+		static readonly System.Collections.Generic.HashSet<(Collider, Collider)> touching = new System.Collections.Generic.HashSet<(Collider, Collider)>();
+
+		static bool Live(Collider c) => c.enabled && !c.destroyed && c.gameObject.IsLive && c.gameObject.activeInHierarchy;
+
+		static bool Overlap(Bounds a, Bounds b)
+		{
+			Vector3 d = a.center - b.center, e = a.extents + b.extents;
+			return Math.Abs(d.x) <= e.x && Math.Abs(d.y) <= e.y && Math.Abs(d.z) <= e.z;
+		}
+
+		internal static void Step()
+		{
+			var all = new System.Collections.Generic.List<Collider>();
+			foreach (Collider c in Object.FindObjectsOfType(typeof(Collider))) if (Live(c)) all.Add(c);
+			var now = new System.Collections.Generic.HashSet<(Collider, Collider)>();
+			for (int i = 0; i < all.Count; i++)
+				for (int j = i + 1; j < all.Count; j++)
+				{
+					Collider a = all[i], b = all[j];
+					if (a.gameObject == b.gameObject || !(a.isTrigger || b.isTrigger) || !Overlap(a.bounds, b.bounds)) continue;
+					var pair = a.GetHashCode() < b.GetHashCode() ? (a, b) : (b, a);
+					now.Add(pair);
+					if (touching.Contains(pair)) continue;
+					EngineHost.Send(a.gameObject, "OnTriggerEnter", b);
+					EngineHost.Send(b.gameObject, "OnTriggerEnter", a);
+				}
+			foreach (var pair in touching)
+			{
+				if (now.Contains(pair) || !Live(pair.Item1) || !Live(pair.Item2)) continue;
+				EngineHost.Send(pair.Item1.gameObject, "OnTriggerExit", pair.Item2);
+				EngineHost.Send(pair.Item2.gameObject, "OnTriggerExit", pair.Item1);
+			}
+			touching.Clear();
+			touching.UnionWith(now);
+		}
+
+		internal static void Reset() => touching.Clear();
 	}
 }

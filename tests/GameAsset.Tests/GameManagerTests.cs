@@ -56,4 +56,21 @@ public class GameManagerTests
 		EngineHost.Run(2.5f);
 		Assert.False(toast.activeSelf);
 	}
+
+	[Fact]
+	public void MoveSceneGoesThroughTheLoadingScreenToTheNamedScene()
+	{
+		EngineHost.Reset();
+		Host.SceneTable.Register();
+		GameManager.Instance.MoveScene("UI_CI");
+		Assert.Equal("UI_CI", GameManager.Instance.nextSceneName);
+
+		EngineHost.Step();
+		Assert.NotNull(Object.FindObjectOfType<UI_Dummy>());
+
+		EngineHost.Run(0.5f);
+		Assert.Null(Object.FindObjectOfType<UI_Dummy>());
+		Assert.NotNull(Object.FindObjectOfType<UI_CI>());
+		Assert.Equal(string.Empty, GameManager.Instance.nextSceneName);
+	}
 }

@@ -49,7 +49,7 @@ namespace PrinoNia
         /// <summary>
         /// The success and fail actions are handed to GameAction.Send along with the reply handler.
         /// </summary>
-        public static void Send_UpdateKnight(int reqType, int knightCode, int param1, long param2, string param3, Action _successAction, Action _failAction)
+        public static void Send_UpdateKnight(int reqType, int knightCode, int param1, long param2, string param3, Action _successAction, Action _failAction = null)
         {
             //클라이언트에서 서버에 저장요청
             ActionParam param = new ActionParam();

@@ -136,7 +136,7 @@ namespace PrinoNia
 				GameManager.Instance.CommonPopup(GameManager.eCommonPopupType.YESNO, Localization.Get("retrySendMsg"), Net.Instance.SendActionDataList, Net.Instance.ClearActionList);
 			}
 
-      UserManager.Instance.SetLoginState(UserManager.eLoginState.LOGINED);
+      UserManager.Instance.SetLoginState((int)UserManager.eLoginState.LOGINED);
 
       GameSetting.Instance.SaveSetting();
 

@@ -188,7 +188,7 @@ namespace PrinoNia
                     Cha_Control_House _control = GameObject.FindWithTag("Player").GetComponent<Cha_Control_House>();
 
                     _control.CinemaOn(true);
-                    _control.LoadKnight(-1, knightPlayer, false, false, Vector3.up * 50.0f);
+                    _control.LoadKnight(-1, knightPlayer, false, false, Vector3.up * 50.0f, 0);
                     KnightManager.Instance.selectPlayer = knightPlayer;
 
                     UI_Control.Instance.CloseAllUI();

@@ -223,7 +223,7 @@ namespace TalvoLio
 		/// The entire batch is checked before anything is sent or applied. A single invalid entry
 		/// rejects all of it, and nothing is partly granted.
 		/// </summary>
-		public bool Create(RewardOption _rewardPacket, System.Action _successCB, System.Action _failCB) 
+		public bool Create(RewardOption _rewardPacket, System.Action _successCB = null, System.Action _failCB = null) 
 		{
 			bool result = true;
 			
@@ -509,7 +509,7 @@ namespace TalvoLio
 							DordeRex.Singleton<GuildManager>.Instance.GetData().SetRelayRecvTick(RelayTime);
 
 							if (DordeRex.Singleton<UI_Control>.Instance.IsOpenUI(GUI_NAME.Present3) == true) {
-								GameObject gameObj = DordeRex.Singleton<UI_Control>.Instance.GetScriptObj(GUI_NAME.Present3);
+								GameObject gameObj = DordeRex.Singleton<UI_Control>.Instance.GetScriptObj(GUI_NAME.Present3).gameObject;
 								UI_Present3 UIScript =gameObj.GetComponent<UI_Present3>();
 								UIScript.ShowUI(relayIndex,RelayTime);
 							}
@@ -1212,7 +1212,7 @@ namespace TalvoLio
 			int _result3 =  (int)resData["ResultInt3"];
 			
 			if (DordeRex.Singleton<UI_Control>.Instance.IsOpenUI(GUI_NAME.EventShare) == true) {
-				GameObject gameObj = DordeRex.Singleton<UI_Control>.Instance.GetScriptObj(GUI_NAME.EventShare);
+				GameObject gameObj = DordeRex.Singleton<UI_Control>.Instance.GetScriptObj(GUI_NAME.EventShare).gameObject;
 				UI_EventShare UIScript =gameObj.GetComponent<UI_EventShare>();
 				UIScript.Recv_EventUserData(_result1);
 			}

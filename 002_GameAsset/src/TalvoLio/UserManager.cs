@@ -32,6 +32,7 @@ namespace TalvoLio
 
 		public int UserId { get; private set; }
 		public string NickName { get; private set; }
+		public enum eLoginState { NONE = 0, LOGINED = 1 }
 		public int m_LoginState { get; private set; }
 		public int m_ServiceType { get; set; }
 		public int m_SelectServiceType { get; set; }
@@ -151,19 +152,19 @@ namespace TalvoLio
 			SaveLocal ();
 		}
 
-		public void SetAccountName(string _name, bool _save)
+		public void SetAccountName(string _name, bool _save = true)
 		{
 			AccountName = _name;
 			if (_save) PlayerPrefs.SetString("g_AccountName", AccountName);
 		}
 		
-		public void SetPassword(string _pass, bool _save)
+		public void SetPassword(string _pass, bool _save = true)
 		{
 			Password = _pass;
 			if (_save) PlayerPrefs.SetString("g_PassportPwd", Password);
 		}
 
-		public bool SetUserId(int _userId, bool _save)
+		public bool SetUserId(int _userId, bool _save = true)
 		{
 			if (_userId == 0 || UserId == _userId)
 				return false;
@@ -189,7 +190,7 @@ namespace TalvoLio
 			return nickStr;
 		}
 
-		public void SetNickName(string _name, bool _save)
+		public void SetNickName(string _name, bool _save = true)
 		{
 			NickName = _name;
 			if (_save)
@@ -203,7 +204,7 @@ namespace TalvoLio
 			m_LoginState = _state;
 		}
 		
-		public void SetAccountType(int _accountType, bool _save)
+		public void SetAccountType(int _accountType, bool _save = true)
 		{
 			AccountType = _accountType;
 			if (_save)
@@ -223,7 +224,7 @@ namespace TalvoLio
 			return true;
 		}
 		
-		public void SetLoginAuthToken(string _token, bool _save)
+		public void SetLoginAuthToken(string _token, bool _save = true)
 		{
 			LoginAuthToken = _token;
 			if (_save)

@@ -28,9 +28,6 @@ public abstract class GameAction
 
 	public int MsgId { get; private set; }
 
-	/// <summary>Whether the caller asked for the loading indicator; the stand-in shows none.</summary>
-	public bool ShowLoading { get; private set; }
-
 	protected GameAction(int actionId, Action<eNetReceiveType, GameAction> handler)
 	{
 		this.actionId = actionId;
@@ -69,13 +66,13 @@ public abstract class GameAction
 
 	/// <summary>
 	/// Sends action id with param. The reply goes to callback (or, when it is null, to the handler
-	/// the action class names), then success or fail is called.
+	/// the action class names), then success or fail is called. The stand-in shows no loading
+	/// indicator for showLoading.
 	/// </summary>
 	public static void Send(int actionId, ActionParam param, bool showLoading, Action<eNetReceiveType, GameAction> callback, Action success = null, Action fail = null)
 	{
 		var action = Create(actionId);
 		action.requestParam = param ?? new ActionParam();
-		action.ShowLoading = showLoading;
 		if (callback != null)
 			action.handler = callback;
 		action.successCallback = success;

@@ -1,6 +1,6 @@
 // Stand-in for the network library's NetReader (TaldatecCore): reads a reply body field after field
 // in the order the server wrote it. Binary layout (little-endian): int 4 bytes, long 8, short 2,
-// byte 1, float 4, string = int byte count (-1 for null) + UTF-8, record = int byte count + fields.
+// byte 1, string = int byte count (-1 for null) + UTF-8, record = int byte count + fields.
 // A JSON reply (account server) is read the same way, one property of its Body after another.
 using System;
 using System.Collections.Generic;
@@ -50,11 +50,6 @@ public class NetReader
 	public byte getByte()
 	{
 		return jsonValues != null ? NextJson().GetByte() : reader.ReadByte();
-	}
-
-	public float getFloat()
-	{
-		return jsonValues != null ? NextJson().GetSingle() : reader.ReadSingle();
 	}
 
 	public string readString()

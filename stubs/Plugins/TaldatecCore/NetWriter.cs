@@ -23,6 +23,10 @@ public class NetWriter
 		Json,
 	}
 
+	/// <summary>
+	/// The same values as the global eNetReceiveType; some handlers name it this way, and GameAction
+	/// takes handlers of either kind.
+	/// </summary>
 	public enum eNetReceiveType
 	{
 		Success,
