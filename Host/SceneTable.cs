@@ -20,6 +20,8 @@ namespace Host
 			for (int i = 0; i < MAX.MAPITEM; i++)
 				EngineHost.RegisterPrefab("Map/map" + i);
 
+			// The guild reward window that the clan scene opens (UI_ClanScene.UIOn_Guild).
+			EngineHost.RegisterPrefab("UI/set_guild", typeof(UI_GuildLevelReward));
 			// The reward guide popup that the clan scene opens (UI_ClanScene.UIOn_Guide_ClanWar).
 			EngineHost.RegisterPrefab("UI/set_leagueGuide4", typeof(UI_Guide));
 			// The league reward guide that the house opens (UI_House.UIOn_Guide_PVP).

@@ -196,7 +196,7 @@ public class Cha_Control_House : MonoBehaviour
 			// for the language, no speech or motion is stored.
 			if(string.IsNullOrEmpty(curLanguage))	curLanguage = "English";
 			
-			if(json.IsExistKey(curLanguage))
+			if(json.ContainsKey(curLanguage))
 			{
 				publicSpeech = json[curLanguage].ToString();
 				// The "Motion" key is read only when the language key exists. An empty value

@@ -80,6 +80,12 @@ public class Emotion : MonoBehaviour
 		ShowFace(kind);
 	}
 
+	/// <summary> The cut-in's face: shown at once for duration seconds, as EmotionOn does. </summary>
+	public void EmotionOnDirect(eEmotionKind kind, float duration)
+	{
+		EmotionOn(kind, duration);
+	}
+
 	public void ResetEmotion()
 	{
 		emotionTime = 0;

@@ -640,7 +640,7 @@ public class InvenKnightEquip : MonoBehaviour
 				if (_pEquipItem == null)
 				{
 					// With no item passed in, the knight's worn item in that slot is used.
-					_pEquipItem = targetKnightPlayer.myEquip[num];
+					_pEquipItem = targetKnightPlayer.myEquip.GetItemSlot(arrCostumeItemType[num]) ?? new HiEquipItemData();
 				}
 				select_equipType = arrCostumeItemType[select_itemSlot];
 				// The inventory panel is created on first use and restarted if it has since been

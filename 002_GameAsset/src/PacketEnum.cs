@@ -13,10 +13,10 @@ public static class PacketEnum
 		GOLD_ROULETTE_REWARD = 103,
 	}
 
-	/// <summary> Reward types as RewardManager reads them: 2 gems, 20 guild items (materials). </summary>
+	/// <summary> Reward types as RewardManager reads them (eAssetType): gems, guild items (materials). </summary>
 	public enum RewardType
 	{
-		CASH = 2,
-		MATERIAL = 20,
+		CASH = eAssetType.CASH,
+		MATERIAL = eAssetType.ETC_ITEM,
 	}
 }

@@ -295,6 +295,6 @@ public class UIStage_Undead : MonoBehaviour {
 		script_UI_House.SetBg_pattern(false, 1);
 	}
 	public void ExitUI() {
-		Singleton<UI_Control>.Instance.CloseUI(eGUISetID.GameMode_Explore);
+		Singleton<UI_Control>.Instance.CloseUI(eGUISetID.GameMode_Undead);
 	}
 }

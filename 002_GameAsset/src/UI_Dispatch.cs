@@ -66,8 +66,8 @@ private	Cha_Control_House	script_HouseControl;
 	private	UILabel		num_cost;
 
 	/// <summary>
-	/// Twelve owned-knight slots; DrawKnightSlot reads ltKnightPlayer by the same index, so that
-	/// list must hold at least twelve entries.
+	/// Twelve owned-knight slots; DrawKnightSlot reads ltKnightPlayer by the same index, and a slot
+	/// past the knights owned shows empty.
 	/// </summary>
 	private	Transform[]		c_portrait		= new Transform[12];
 
@@ -860,7 +860,7 @@ private	Cha_Control_House	script_HouseControl;
 
 	void DrawKnightSlot(int slotIndex)
 	{
-		KnightPlayer data = DordeRex.Singleton<KnightManager>.Instance.ltKnightPlayer[slotIndex];
+		KnightPlayer data = slotIndex < DordeRex.Singleton<KnightManager>.Instance.GetCount() ? DordeRex.Singleton<KnightManager>.Instance.ltKnightPlayer[slotIndex] : null;
 
 		Transform portrait = c_portrait[slotIndex];
 

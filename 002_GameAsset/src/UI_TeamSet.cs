@@ -163,7 +163,7 @@ public class UI_TeamSet : MonoBehaviour
 
 	private void DrawKnightSlot(int slotIndex)
 	{
-		KnightPlayer knightPlayer = KnightManager.Instance.ltKnightPlayer[ slotIndex ];
+		KnightPlayer knightPlayer = KnightManager.Instance.FindSlot( slotIndex );
 		Transform slot = c_portrait[ slotIndex ];
 
 		if(knightPlayer != null)

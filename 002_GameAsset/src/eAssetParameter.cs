@@ -1,8 +1,8 @@
 /// <summary>
-/// Reward types by which the item detail popup names a shared item (RewardManager.GetName):
-/// an equipment piece (12).
+/// Reward types by which the item detail popup names a shared item (RewardManager.GetName, eAssetType):
+/// an equipment piece.
 /// </summary>
 public enum eAssetParameter
 {
-	Equip = 12,
+	Equip = eAssetType.EQUIP_ITEM,
 }

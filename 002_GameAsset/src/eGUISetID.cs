@@ -63,6 +63,8 @@ public enum eGUISetID
 	Roulette,
 	Popup_Guide_Pvp,
 	Popup_Guide_Arena,
+	// The event share screen (RewardManager hands it the share state).
+	EventShare,
 
 	ShopMaterial = 102,
 }

@@ -1,7 +1,8 @@
 /// <summary>
-/// How many knights a user may hold: MenuCharacterList shows the buy button only below Current.
+/// How many knights a user may hold (MAX.KNIGHTS): MenuCharacterList shows the buy button only below
+/// Current.
 /// </summary>
 public enum eLimitedPlayerCount
 {
-	Current = 12,
+	Current = MAX.KNIGHTS,
 }

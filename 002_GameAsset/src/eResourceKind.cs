@@ -1,8 +1,8 @@
 /// <summary>
-/// Kinds of what the gacha shop hands out, numbered as RewardManager's reward types: a drawn
-/// equipment piece (12).
+/// Kinds of what the gacha shop hands out, numbered as RewardManager's reward types (eAssetType):
+/// a drawn equipment piece.
 /// </summary>
 public enum eResourceKind
 {
-	PART = 12,
+	PART = eAssetType.EQUIP_ITEM,
 }

@@ -65,6 +65,15 @@ public class UISprite : UIWidget
 	// Not made blank in a placeholder: nothing reads a sprite's atlas but to hand it on.
 	[System.NonSerialized] public UIAtlas atlas;
 	public string spriteName;
+
+	float mFillAmount = 1f;
+
+	// How much of a filled sprite shows, 0 to 1.
+	public float fillAmount
+	{
+		get { return mFillAmount; }
+		set { mFillAmount = Mathf.Clamp01(value); }
+	}
 }
 
 public class UITexture : UIWidget

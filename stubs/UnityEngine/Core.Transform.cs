@@ -59,7 +59,12 @@ namespace UnityEngine
 		}
 
 		public int childCount => children.Count;
-		public Transform GetChild(int index) => children[index];
+		// Inside a placeholder the child asked for by index is made, as Find makes it by name.
+		public Transform GetChild(int index)
+		{
+			while (gameObject.placeholder && index >= children.Count) EngineHost.MakeBlank(children.Count.ToString(), this);
+			return children[index];
+		}
 
 		public IEnumerator GetEnumerator() => new List<Transform>(children).GetEnumerator();
 

@@ -40,6 +40,7 @@ namespace UnityEngine
 		public void SetBool(string name, bool value) { bools[StringToHash(name)] = value; }
 		public bool GetBool(string name) => bools.TryGetValue(StringToHash(name), out var v) && v;
 		public void SetInteger(string name, int value) { ints[StringToHash(name)] = value; }
+		public void SetInteger(int id, int value) { ints[id] = value; }
 		public int GetInteger(string name) => ints.TryGetValue(StringToHash(name), out var v) ? v : 0;
 		public void SetLayerWeight(int layerIndex, float weight) { layerWeights[layerIndex] = weight; }
 		public float GetLayerWeight(int layerIndex) => layerWeights.TryGetValue(layerIndex, out var w) ? w : (layerIndex == 0 ? 1f : 0f);

@@ -25,8 +25,10 @@ namespace TalvoLio
 		public const int REQ_BUILD_FEED = 16;
 		public const int REQ_CHANGE_NICKNAME = 17;
 		public const int REQ_RETRY_COUNT = 18;
-		public const int REQ_CHANGE_PVPINFO = 19;
-		public const int REQ_USE_PARTNER_BOOK = 20;
+		/// <summary> The clan chest key reward (CUserRewardPacket.eCTRewardType.ClanTreasureKey). </summary>
+		public const int REQ_CHANGE_PVPINFO = 72;
+		/// <summary> The equipment gift of the book (AssetContentData.eContentType.EQUIPGIFT). </summary>
+		public const int REQ_USE_PARTNER_BOOK = 68;
 		public const int REQ_CHECK_EVENT_SHARE = 21;
 		public const int REQ_CLAN_BUILDLEVELUP = 22;
 		public const int REQ_ADS_GEM = 23;

@@ -561,7 +561,7 @@ namespace TalvoLio
 			
 			string markMsg = rewardCount.ToString() + '#' + mailMsg;
 			
-			UI_cheat.SendGMCommand(username, (int)GM.GMCmdKind.Reward, rewardType, rewardCode, markMsg);
+			UI_cheat.SendGMCommand(username, (int)GM.Type.SendMessage, rewardType, rewardCode, markMsg);
 			return true;
 		}
 
@@ -606,7 +606,7 @@ namespace TalvoLio
 			if (IsGMLevelSearcher() == false)
 				return false;
 
-			UI_cheat.SendGMCommand(_userName, (int)GM.GMCmdKind.BlockUser, 0, 0, _reasonMsg);
+			UI_cheat.SendGMCommand(_userName, (int)GM.Type.Block, 0, 0, _reasonMsg);
 			return true;
 		}
 	}
