@@ -16,6 +16,40 @@ namespace Host
 			// The loading screen that GameManager.MoveScene goes through; it loads GameManager.nextSceneName.
 			EngineHost.RegisterScene(GameManager.LOADING_SCENE, typeof(UI_Dummy));
 
+			// The login screen (UI_CI loads "LogIn"; NetLogin moves back to "Login"): the terms, the server, the
+			// sign-in buttons and the nickname page.
+			EngineHost.RegisterScene("LogIn", typeof(UI_LogIn));
+			EngineHost.RegisterScene("Login", typeof(UI_LogIn));
+
+			// The story of a new player (GameManager.NewStart); it goes on to the tutorial stage.
+			EngineHost.RegisterScene("Intro", typeof(UI_Intro));
+
+			// The home screen (after the first stage, or a returning player's login).
+			EngineHost.RegisterScene("House", typeof(UI_House), typeof(Cha_Control_House), typeof(KnightWorkControl), typeof(Sound_manager));
+
+			// A stage (StageManager.SetStageMode / SetStageModeTutorial).
+			EngineHost.RegisterScene("Stage", typeof(UI_ingame), typeof(Cha_Control), typeof(Respawn), typeof(BulletManager),
+				typeof(Cha_Magic), typeof(EffectManager), typeof(Sound_manager), typeof(Pet_Control));
+			// The play finds the stage's parts by tag (Player: Cha_Control, Respawn, bulletManager, magic, ef,
+			// sound, pet): on the stage's root. What the stage loads:
+			// the monsters its maps send (Respawn.SummonEnemy, "Monster/<resName>");
+			foreach (GameAsset.AssetMonData mon in GameAsset.AssetManager.Instance.MonList.m_assetDataList)
+				EngineHost.RegisterPrefab("Monster/" + mon._resName, typeof(Enemy_Control), typeof(Animation));
+			// the enemies' bullets (BulletManager.BulletResourceLoader falls back to bulletEnemy0);
+			EngineHost.RegisterPrefab("BulletEnemy/bulletEnemy0", typeof(Bullet_Stat), typeof(Bullet_Enemy_reflection), typeof(SphereCollider));
+			// the knights' shots by skill level 1..6 (Cha_Control.SetCharacter, "Bullet/bullet_<resName><level>").
+			foreach (GameAsset.AssetKnightData knight in GameAsset.AssetManager.Instance.KnightList.m_assetDataList)
+				for (int level = 1; level <= 6; level++)
+					EngineHost.RegisterPrefab("Bullet/bullet_" + knight._resName + level, typeof(Bullet_ally), typeof(SphereCollider));
+			// the pets' shots by pet kind 1..4 and grade 1..5 (PetMove_Stage.InitPet, "BulletPet/bullet_pet_<kind>_<grade>").
+			for (int kind = 1; kind <= 4; kind++)
+				for (int grade = 1; grade <= 5; grade++)
+					EngineHost.RegisterPrefab("BulletPet/bullet_pet_" + kind + "_" + grade, typeof(Bullet_Pet1), typeof(SphereCollider));
+
+			// The house's world map and explore screens (UI_House.UIOn_World / UIOn_StageExplore).
+			EngineHost.RegisterPrefab("UI/set_world", typeof(UI_World));
+			EngineHost.RegisterPrefab("UI/set_gameMode_Explore", typeof(UIStage_Explore));
+
 			// The maps the log-in screen turns behind its menus (UI_LogIn.ShowMap): art only.
 			for (int i = 0; i < MAX.MAPITEM; i++)
 				EngineHost.RegisterPrefab("Map/map" + i);
@@ -26,6 +60,40 @@ namespace Host
 			EngineHost.RegisterPrefab("UI/set_leagueGuide4", typeof(UI_Guide));
 			// The league reward guide that the house opens (UI_House.UIOn_Guide_PVP).
 			EngineHost.RegisterPrefab("UI/set_leagueGuide", typeof(UI_LeagueGuide));
+			// The clan scene's screens (UI_ClanScene.UIOn_Clan, UIOn_ClanRaid, UIOn_ClanTreasure).
+			EngineHost.RegisterPrefab("UI/set_clan", typeof(UI_Clan));
+			EngineHost.RegisterPrefab("UI/set_clanRaid", typeof(UI_ClanRaid));
+			EngineHost.RegisterPrefab("UI/set_clanTreasure", typeof(UI_ClanTreasure));
+			// The house's game-mode and guild screens (UI_House.UIOn_StagePvp, UIOn_Weekly, UIOn_StageUndead,
+			// UIOn_StageFriend, UIOn_Dispatch, UIOn_Equip, UIOn_Quest).
+			EngineHost.RegisterPrefab("UI/set_gameMode_Pvp", typeof(UIStage_Pvp));
+			EngineHost.RegisterPrefab("UI/set_gameMode_Weekly", typeof(UIStage_Weekly));
+			EngineHost.RegisterPrefab("UI/set_gameMode_Undead", typeof(UIStage_Undead));
+			EngineHost.RegisterPrefab("UI/set_friendQuest", typeof(UI_FriendQuest));
+			EngineHost.RegisterPrefab("UI/set_dispatch", typeof(UI_Dispatch));
+			EngineHost.RegisterPrefab("UI/set_invenEquip", typeof(InvenEquip));
+			EngineHost.RegisterPrefab("UI/set_guildQuest", typeof(UI_GuildQuest));
+			// The clan scene (ClanManager moves to it): its screen and the clan's player control on the root.
+			EngineHost.RegisterScene("Clan", typeof(UI_ClanScene), typeof(Cha_Control_Clan), typeof(Sound_manager));
+
+			// The screens the house and the clan scene open (UI_House, UI_ClanScene: UIOn_...), and the option
+			// screen of the stage (UI_ingame.UIOn_Option).
+			EngineHost.RegisterPrefab("UI/set_teamSet", typeof(UI_TeamSet));
+			EngineHost.RegisterPrefab("UI/set_shop", typeof(UI_Shop));
+			EngineHost.RegisterPrefab("UI/set_shop_levelup", typeof(UI_Shop_LevelUp));
+			EngineHost.RegisterPrefab("UI/set_shop_specialWing", typeof(UI_Shop_SpecialWing));
+			EngineHost.RegisterPrefab("UI/set_shopMaterial", typeof(UI_Shop_Material));
+			EngineHost.RegisterPrefab("UI/set_gachaShop", typeof(UI_GachaShop));
+			EngineHost.RegisterPrefab("UI/set_roulette", typeof(UI_Roulette));
+			EngineHost.RegisterPrefab("UI/set_book", typeof(UI_Book));
+			EngineHost.RegisterPrefab("UI/set_pop_detail", typeof(UI_PopupDetail));
+			EngineHost.RegisterPrefab("UI/set_gameMode_Arena", typeof(UI_Arena));
+			EngineHost.RegisterPrefab("UI/set_gameMode_Defense", typeof(UIStage_Defence));
+			EngineHost.RegisterPrefab("UI/set_option", typeof(UI_Option));
+			// The chat window (UI_ConsoleWindow) is on the chatting set's first child.
+			EngineHost.RegisterPrefab("UI/set_chatting");
+			// The store's loading cover (ShopManager.Instance).
+			EngineHost.RegisterPrefab("loadingObj");
 		}
 	}
 }

@@ -3,6 +3,11 @@ using Xunit;
 
 public class GameManagerTests
 {
+	public GameManagerTests()
+	{
+		EngineHost.Reset();
+	}
+
 	[Fact]
 	public void TutorialRunsThroughEveryStepAndThenEnds()
 	{

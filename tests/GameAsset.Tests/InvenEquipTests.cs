@@ -1,0 +1,54 @@
+using TalvoLio;
+using UnityEngine;
+using Xunit;
+
+public class InvenEquipTests
+{
+	// The inventory's item button that holds the item id.
+	static Transform FindItemButton(Transform t, long id)
+	{
+		ButtonHelper_Long helper = t.GetComponent<ButtonHelper_Long>();
+		if (helper != null && helper.index == id)
+			return t;
+		for (int i = 0; i < t.childCount; i++)
+		{
+			Transform found = FindItemButton(t.GetChild(i), id);
+			if (found != null)
+				return found;
+		}
+		return null;
+	}
+
+	[Fact]
+	public void TheInventoryPutsTheChosenClothOnTheKnight()
+	{
+		// A player on a new device, with saved data of its own.
+		System.Environment.SetEnvironmentVariable("GAME_DATA_DIR", System.IO.Path.Combine(System.IO.Path.GetTempPath(), "screens2-" + System.Guid.NewGuid().ToString("N")));
+		EngineHost.Reset();
+		Host.SceneTable.Register();
+		UI_Control.Instance.ClearData();
+		KnightManager.Instance.ClearData();
+		KnightManager.Instance.CreateKnight(KnightManager.Instance.GetCreatePlayer(0, 30001001));
+		InvenManager.Instance.ClearData();
+		InvenManager.Instance.NewInvenItem(0, 20120101, 0, false);
+		// The house loads the saved knights and items.
+		EngineHost.LoadFirstScene("House");
+		EngineHost.Run(1f);
+		KnightPlayer knight = KnightManager.Instance.ltKnightPlayer[0];
+		HiEquipItemData cloth = InvenManager.Instance.bodyList[0];
+
+		// The house's knight equipment screen (UI_House.set_character_info) opens for the knight; its
+		// body slot opens the inventory.
+		InvenKnightEquip knightInfo = UI_Control.Instance.GetScriptObj(eGUISetID.KnightInfo).GetComponent<InvenKnightEquip>();
+		GameObject.FindWithTag("Player").GetComponent<Cha_Control_House>().OpenChaDetail(knight);
+		knightInfo.set_costume.GetChild(1).SendMessage("OnClick");
+		Assert.True(UI_Control.Instance.IsOpenUI(eGUISetID.InvenEquip));
+		InvenEquip inven = UI_Control.Instance.GetUIObj(eGUISetID.InvenEquip).GetComponent<InvenEquip>();
+
+		FindItemButton(inven.transform, cloth.GetID()).SendMessage("OnClick");
+		inven.EquipItem();
+
+		Assert.Same(cloth, knight.myEquip.GetItemSlot((int)eSLOT_TYPE.BODY));
+		Assert.True(cloth.IsEquiped());
+	}
+}

@@ -1,0 +1,71 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The start, through the scenes and screens of the host's table as the program opens them: the
+/// logo, the login screen with its nickname page, and the house screen.
+/// </summary>
+public class StartTests
+{
+	// A player on a new device: the engine's world, saved data of its own, and the host's table.
+	static void NewDevice()
+	{
+		Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(Path.GetTempPath(), "start-" + Guid.NewGuid().ToString("N")));
+		EngineHost.Reset();
+		Host.SceneTable.Register();
+	}
+
+	[Fact]
+	public void TheLogInScreenRefusesAnEmptyNickname()
+	{
+		NewDevice();
+		EngineHost.LoadFirstScene("LogIn");
+		EngineHost.Step();
+		UI_LogIn login = GameObject.Find("LogIn").GetComponent<UI_LogIn>();
+
+		login.nickname.value = string.Empty;
+		login.SetNickName();
+
+		Transform toast = GameObject.Find("GameManager").transform.Find("set_toast");
+		Assert.True(toast.gameObject.activeSelf);
+		Assert.Equal(Localization.Get("errorCode_20001"), toast.Find("txt_msg").GetComponent<UILabel>().text);
+		EngineHost.Run(1f);
+		Assert.Equal("LogIn", GameObject.FindWithTag("ui").name);
+	}
+
+	[Fact]
+	public void TheLogoLeadsToTheLogInScreenAndItToTheHouse()
+	{
+		NewDevice();
+		EngineHost.LoadFirstScene("UI_CI");
+		EngineHost.Run(2f);
+		UI_LogIn login = GameObject.Find("LogIn").GetComponent<UI_LogIn>();
+
+		login.OfflineBtnClick();
+		EngineHost.Run(1f);
+
+		GameObject ui = GameObject.FindWithTag("ui");
+		Assert.Equal("House", ui.name);
+		Assert.Single(ui.GetComponents<UI_House>());
+	}
+
+	[Fact]
+	public void TheHouseOpensTheWorldMap()
+	{
+		NewDevice();
+		EngineHost.LoadFirstScene("House");
+		EngineHost.Step();
+		UI_House house = GameObject.FindWithTag("ui").GetComponent<UI_House>();
+
+		house.UIOn_World();
+		EngineHost.Step();
+
+		Assert.True(UI_Control.Instance.IsOpenUI(eGUISetID.World));
+		Transform world = UI_Control.Instance.GetUIObj(eGUISetID.World);
+		Assert.True(world.gameObject.activeInHierarchy);
+		Assert.Single(world.GetComponents<UI_World>());
+		Assert.Equal(Localization.Get("World Map1"), world.Find("txt_title").GetComponent<UILabel>().text);
+	}
+}
