@@ -90,6 +90,8 @@ namespace Host
 			EngineHost.RegisterPrefab("UI/set_gameMode_Arena", typeof(UI_Arena));
 			EngineHost.RegisterPrefab("UI/set_gameMode_Defense", typeof(UIStage_Defence));
 			EngineHost.RegisterPrefab("UI/set_option", typeof(UI_Option));
+			// The ranking the clan scene opens (UI_ClanScene.UIOn_Ranking); its guide button asks the clan scene.
+			EngineHost.RegisterPrefab("UI/set_RankingRaid", typeof(UI_Ranking));
 			// The chat window (UI_ConsoleWindow) is on the chatting set's first child.
 			EngineHost.RegisterPrefab("UI/set_chatting");
 			// The store's loading cover (ShopManager.Instance).

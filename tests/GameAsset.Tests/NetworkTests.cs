@@ -1,30 +1,27 @@
 using System;
+using DordeRex;
 using GameServer;
-using PacketModel;
+using PrinoNia;
+using TalvoLio;
 using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Requests go through the network library (GameAction, NetWriter, NetReader) to the stand-in
-/// server, started here on a free loopback port. The game's handler files are not in the build
-/// yet, so the actions here are sent with a callback of the test's own, and the action classes
-/// below decode the replies in the layout of the game's Action2007, Action1101 and Action1151.
+/// The client's own network calls go through the network library to the stand-in server, started
+/// here on the port that the settings in Resources/Script point at.
 /// </summary>
 public class NetworkTests : IDisposable
 {
-	readonly StandInServer server;
-	readonly string url;
+	const int Port = 8765;
+
+	readonly StandInServer server = new StandInServer(Port);
 
 	public NetworkTests()
 	{
-		var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
-		probe.Start();
-		int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
-		probe.Stop();
-		url = "http://127.0.0.1:" + port;
-		server = new StandInServer(port);
-		server.Start();
 		EngineHost.Reset();
+		server.Start();
+		// The server the login screen picks; its URLs come from Resources/Script.
+		GameManager.Instance.SetServer((int)Server.Global);
 	}
 
 	public void Dispose()
@@ -33,175 +30,82 @@ public class NetworkTests : IDisposable
 		EngineHost.Reset();
 	}
 
-	static T Reply<T>(Func<T> received) where T : class
+	// Runs frames until done (the library hands replies over on the frame loop).
+	static void Pump(Func<bool> done)
 	{
-		for (int i = 0; i < 10 && received() == null; i++)
+		for (int i = 0; i < 20 && !done(); i++)
 			EngineHost.Step();
-		return received();
 	}
 
-	void SignIn(string accountId)
+	static NetLogin SignIn(string accountId)
 	{
-		NetWriter.SetUrl(url + "/account", NetWriter.ResponseContentType.Json, true);
-		var account = new ActionParam();
-		account["accountID"] = accountId;
-		account["AccountPwd"] = "secret";
-		GameAction signIn = null;
-		GameAction.Send((int)eCommand.REQ_ACCOUNT_REGIST_AUTH, account, true, (eNetReceiveType type, GameAction action) => signIn = action);
-		Reply(() => signIn);
-
-		NetWriter.SetUrl(url + "/game");
-		GameAction login = null;
-		GameAction.Send((int)eCommand.REQ_GAME_LOGIN, new ActionParam(), false, (eNetReceiveType type, GameAction action) => login = action);
-		Reply(() => login);
+		NetLogin login = TNetPacket<NetLogin>.Instance;
+		login.AccountRegistAuth((int)eLoginType.DIRECT, 0, accountId, "secret");
+		Pump(() => login.gameLogined);
+		return login;
 	}
 
 	[Fact]
-	public void LoginGivesTheSessionUserOfTheAccountSignIn()
+	public void LoginSignsInAtTheAccountServerThenTheGameServer()
 	{
-		SignIn("net_login");
+		NetLogin login = SignIn("net_login");
 
+		Assert.True(login.accountLogined);
+		Assert.True(login.gameLogined);
 		Assert.True(NetWriter.UserID > 0);
-		Assert.False(string.IsNullOrEmpty(NetWriter.SessionID));
+		Assert.Equal(NetWriter.UserID, Singleton<UserManager>.Instance.UserId);
 	}
 
 	[Fact]
-	public void SavedPacketComesBackInTheLoadedList()
+	public void AGuestOfTheLogInScreenGetsTheNicknameTheServerRegistered()
+	{
+		Host.SceneTable.Register();
+		EngineHost.LoadFirstScene("LogIn");
+		EngineHost.Run(1f);
+		UI_LogIn screen = GameObject.Find("LogIn").GetComponent<UI_LogIn>();
+
+		screen.GuestBtnClick();
+		GameManager.Instance.PopupYes();
+		Pump(() => TNetPacket<NetLogin>.Instance.gameLogined);
+		screen.nickname.value = "net_guest";
+		screen.SetNickName();
+		EngineHost.Run(1f);
+
+		Assert.True(NetManager.Instance.IsNetworkPlay());
+		Assert.Equal("net_guest", Singleton<UserManager>.Instance.NickName);
+		Assert.Equal("Intro", GameObject.FindWithTag("ui").name);
+	}
+
+	[Fact]
+	public void SavedGameDataComesBackInTheLoadedList()
 	{
 		SignIn("net_gamedata");
-		var packet = new CUserDataPacket();
-		packet._saveType = (int)GameData.eSaveType.SaveSingle;
-		packet.dataList.Add(new CUserGameData { Code = 7, Key = "net_entry", Value = "saved value" });
-		GameAction saved = null;
-		GameAction.Send((int)eNetSendType.REQ_SAVE_GAME_DATA, new ActionParam(packet), true, (eNetReceiveType type, GameAction action) => saved = action);
-		Reply(() => saved);
+		// The save is a packet request (CUserDataPacket), the load a list reply.
+		NetUser.Send_SaveGameData(7, "net_test_entry", "saved value");
+		EngineHost.Step();
+		Crypto.SetPrefsString("net_test_entry", string.Empty);
 
-		var load = new ActionParam();
-		load["GameDataCode"] = 7;
-		GameAction loaded = null;
-		GameAction.Send((int)eNetSendType.REQ_LOAD_GAME_DATA, load, false, (eNetReceiveType type, GameAction action) => loaded = action);
-		ActionResult[] entries = (ActionResult[])Reply(() => loaded).GetResponseData()["Children_1"];
+		NetUser.Send_LoadUserGameData(7);
+		Pump(() => Crypto.GetPrefsString("net_test_entry", string.Empty) == "saved value");
 
-		Assert.Single(entries);
-		Assert.Equal("net_entry", entries[0]["Key"]);
-		Assert.Equal("saved value", entries[0]["Value"]);
+		Assert.Equal("saved value", Crypto.GetPrefsString("net_test_entry", string.Empty));
 	}
 
 	[Fact]
 	public void ARequestWithoutLoginReachesItsHandlerAsAFailure()
 	{
-		NetWriter.SetUrl(url + "/game");
-		NetWriter.SessionID = null;
+		NetWriter.SetUrl(TNetPacket<NetLogin>.Instance.GetGameServerUrl());
 		eNetReceiveType? received = null;
-		GameAction.Send((int)eNetSendType.REQ_LOAD_GAME_DATA, new ActionParam(), false, (eNetReceiveType type, GameAction action) => received = type);
-		for (int i = 0; i < 10 && received == null; i++)
-			EngineHost.Step();
+		ActionResult[] clans = null;
+
+		Singleton<ClanManager>.Instance.Send_SearchClanName("anyone", (type, action) =>
+		{
+			received = type;
+			clans = (ActionResult[])action.GetResponseData()["Children_1"];
+		});
+		Pump(() => received != null);
 
 		Assert.Equal(eNetReceiveType.Fail, received);
+		Assert.Empty(clans);
 	}
-}
-
-/// <summary>The reply layout of the game's Action2007 (game data list).</summary>
-public class Action2007 : GameAction
-{
-	private ActionResult actionResult = null;
-
-	public Action2007() : base(2007, (Action<eNetReceiveType, GameAction>)null) { }
-
-	protected override void SendParameter(NetWriter writer, ActionParam actionParam)
-	{
-		writer.writeInt32("GameDataCode", actionParam.Get<int>("GameDataCode"));
-	}
-
-	protected override void DecodePackage(NetReader reader)
-	{
-		actionResult = new ActionResult();
-		actionResult["resultCode"] = reader.getInt();
-		actionResult["gameDataCode"] = reader.getInt();
-		var list = new ActionResult[reader.getInt()];
-		for (int i = 0; i < list.Length; ++i)
-		{
-			var result = new ActionResult();
-			reader.recordBegin();
-			result["Code"] = reader.getInt();
-			result["Key"] = reader.readString();
-			result["Value"] = reader.readString();
-			reader.recordEnd();
-			list[i] = result;
-		}
-		actionResult["Children_1"] = list;
-	}
-
-	public override ActionResult GetResponseData() { return actionResult; }
-}
-
-/// <summary>The layout of the game's Action4007 (save game data): the request is the packet.</summary>
-public class Action4007 : GameAction
-{
-	private ActionResult actionResult = null;
-
-	public Action4007() : base(4007, (Action<eNetReceiveType, GameAction>)null) { }
-
-	protected override void SendParameter(NetWriter writer, ActionParam actionParam)
-	{
-		writer.writePacket("Packet", actionParam.GetValue<CUserDataPacket>());
-	}
-
-	protected override void DecodePackage(NetReader reader)
-	{
-		actionResult = new ActionResult();
-		actionResult["resultCode"] = reader.getInt();
-	}
-
-	public override ActionResult GetResponseData() { return actionResult; }
-}
-
-/// <summary>The layout of the game's Action1101 (account sign-in, JSON).</summary>
-public class Action1101 : GameAction
-{
-	private ActionResult actionResult = null;
-
-	public Action1101() : base(1101, (Action<eNetReceiveType, GameAction>)null) { }
-
-	protected override void SendParameter(NetWriter writer, ActionParam actionParam)
-	{
-		writer.writeInt32("LoginType", actionParam.Get<int>("LoginType"));
-		writer.writeInt32("AccountType", actionParam.Get<int>("AccountType"));
-		writer.writeString("accountID", actionParam.Get<string>("accountID"));
-		writer.writeString("AccountPwd", actionParam.Get<string>("AccountPwd"));
-		writer.writeString("deviceID", actionParam.Get<string>("deviceID"));
-		writer.writeString("MarketName", actionParam.Get<string>("MarketName"));
-	}
-
-	protected override void DecodePackage(NetReader reader)
-	{
-		actionResult = new ActionResult();
-		actionResult["ResultCode"] = reader.getInt();
-		actionResult["AccountId"] = reader.readString();
-		actionResult["DeviceId"] = reader.readString();
-		actionResult["EvvafenId"] = reader.getInt();
-		actionResult["NickName"] = reader.readString();
-		actionResult["LoginToken"] = reader.readString();
-		actionResult["GameToken"] = reader.readString();
-		actionResult["GameServerUrl"] = reader.readString();
-	}
-
-	public override ActionResult GetResponseData() { return actionResult; }
-}
-
-/// <summary>The layout of the game's Action1151 (game server login).</summary>
-public class Action1151 : GameAction
-{
-	private ActionResult actionResult = null;
-
-	public Action1151() : base(1151, (Action<eNetReceiveType, GameAction>)null) { }
-
-	protected override void DecodePackage(NetReader reader)
-	{
-		actionResult = new ActionResult();
-		actionResult["resultCode"] = reader.getInt();
-		actionResult["GmLevel"] = reader.getInt();
-	}
-
-	public override ActionResult GetResponseData() { return actionResult; }
 }

@@ -118,7 +118,7 @@ namespace PrinoNia
 		public void SocialSignUp()
 		{
 			m_networkMode = true;
-			TNetPacket<NetLogin>.Instance.AccountRegistAuth((int)eLoginType.DIRECT, (int)eLoginType.DIRECT, UserManager.Instance.AccountName, string.Empty);
+			TNetPacket<NetLogin>.Instance.AccountRegistAuth((int)eLoginType.DIRECT, UserManager.Instance.AccountType, UserManager.Instance.AccountName, UserManager.Instance.Password);
 		}
 	}
 }

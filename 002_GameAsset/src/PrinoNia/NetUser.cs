@@ -1076,7 +1076,7 @@ namespace PrinoNia
             {
                 // Unity's overloaded null check also treats a destroyed component as null, so a
                 // new instance is found or created after destruction.
-                if (s_instance == null)
+                if (s_instance as UnityEngine.Object == null)
                 {
                     s_instance = FindObjectOfType(typeof(T)) as T;
 

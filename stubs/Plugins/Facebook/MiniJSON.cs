@@ -1,6 +1,5 @@
-// Stand-in for the Facebook SDK's namespaces Facebook and Facebook.MiniJSON: the project's files only
-// import them (no type of theirs is used), so one internal type makes both namespaces exist for their
-// `using` lines.
+// Stand-in for the Facebook SDK's namespace Facebook.MiniJSON: the project's files only import it (no type
+// of its is used), so one internal type makes the namespace exist for their `using` lines.
 namespace Facebook.MiniJSON
 {
 	internal static class NamespaceAnchor { }
