@@ -27,7 +27,7 @@ namespace GooglePlayGames
 	public class PlayGamesLocalUser
 	{
 		public string id { get; private set; } = string.Empty;
-		public bool authenticated { get; private set; }
+		bool authenticated;
 
 		public void Authenticate(Action<bool> callback)
 		{
