@@ -38,7 +38,8 @@ namespace Host
 						EngineHost.Step();
 						break;
 					case "key":
-						EngineHost.PressKey(Enum.Parse<KeyCode>(w[1]));
+						if (!Enum.TryParse(w[1], out KeyCode key)) { Console.WriteLine("Unknown key: " + w[1]); break; }
+						EngineHost.PressKey(key);
 						EngineHost.Step();
 						break;
 					case "quit":

@@ -29,6 +29,9 @@ namespace UnityEngine
 		internal void SetParent(Transform newParent, bool worldPositionStays)
 		{
 			if (newParent == m_parent) return;
+			// As in the engine, an object can't be put under itself or one of its own children.
+			for (Transform t = newParent; t != null; t = t.m_parent)
+				if (t == this) { Debug.LogError("Can't set " + name + " under its own child " + newParent.name); return; }
 			Vector3 pos = position;
 			Quaternion rot = rotation;
 			Vector3 scale = lossyScale;

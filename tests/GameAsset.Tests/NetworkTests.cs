@@ -26,6 +26,8 @@ public class NetworkTests : IDisposable
 
 	public void Dispose()
 	{
+		// The next tests play offline.
+		NetManager.Instance.SetNetStart(false);
 		server.Dispose();
 		EngineHost.Reset();
 	}

@@ -110,7 +110,7 @@ namespace TalvoLio
 		public const int MODE_NORMAL = 0;
 		public const int MODE_PVP = 10;
 		public const int MODE_CLAN_RAID = 20;
-		public const int MODE_TUTORIAL = 21;
+		public const int MODE_TUTORIAL = (int)eGameMode.Tutorial3Char;
 		/// <summary> Each weekly level adds this many stage levels. </summary>
 		public const int WEEKLY_LEVEL_STEP = 6;
 
@@ -145,8 +145,8 @@ namespace TalvoLio
 		}
 
 		/// <summary>
-		/// Chooses what to play next; the play data and the battle history start over. A pvp
-		/// match (MODE_PVP) is refused without a pvp heart.
+		/// Chooses what to play next; the play data and the battle history start over, and the
+		/// stage scene loads. A pvp match (MODE_PVP) is refused without a pvp heart.
 		/// </summary>
 		public bool SetStageMode(int _gameMode, AssetStageData _stageAsset)
 		{
@@ -158,6 +158,7 @@ namespace TalvoLio
 			m_playData.Clear();
 			m_battleHistory.Clear();
 			m_playData.isStartGame = true;
+			GameManager.Instance.MoveScene("Stage");
 			return true;
 		}
 
