@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using DordeRex;
 using GameServer;
 using PrinoNia;
@@ -16,8 +17,10 @@ public class NetworkTests : IDisposable
 
 	readonly StandInServer server = new StandInServer(Port);
 
+	// A new device: saved data of its own.
 	public NetworkTests()
 	{
+		Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(Path.GetTempPath(), "network-" + Guid.NewGuid().ToString("N")));
 		EngineHost.Reset();
 		server.Start();
 		// The server the login screen picks; its URLs come from Resources/Script.
@@ -27,7 +30,7 @@ public class NetworkTests : IDisposable
 	public void Dispose()
 	{
 		// The next tests play offline.
-		NetManager.Instance.SetNetStart(false);
+		NetManager.Instance.OfflineLogin();
 		server.Dispose();
 		EngineHost.Reset();
 	}
