@@ -24,8 +24,8 @@ namespace Host
 			// The story of a new player (GameManager.NewStart); it goes on to the tutorial stage.
 			EngineHost.RegisterScene("Intro", typeof(UI_Intro));
 
-			// The home screen (after the first stage, or a returning player's login).
-			EngineHost.RegisterScene("House", typeof(UI_House), typeof(Cha_Control_House), typeof(KnightWorkControl), typeof(Sound_manager));
+			// The home screen (after the first stage, or a returning player's login); the pets' control (tag "pet") on it too.
+			EngineHost.RegisterScene("House", typeof(UI_House), typeof(Cha_Control_House), typeof(KnightWorkControl), typeof(Sound_manager), typeof(Pet_Control));
 
 			// A stage (StageManager.SetStageMode / SetStageModeTutorial).
 			EngineHost.RegisterScene("Stage", typeof(UI_ingame), typeof(Cha_Control), typeof(Respawn), typeof(BulletManager),
@@ -73,8 +73,8 @@ namespace Host
 			EngineHost.RegisterPrefab("UI/set_dispatch", typeof(UI_Dispatch));
 			EngineHost.RegisterPrefab("UI/set_invenEquip", typeof(InvenEquip));
 			EngineHost.RegisterPrefab("UI/set_guildQuest", typeof(UI_GuildQuest));
-			// The clan scene (ClanManager moves to it): its screen and the clan's player control on the root.
-			EngineHost.RegisterScene("Clan", typeof(UI_ClanScene), typeof(Cha_Control_Clan), typeof(Sound_manager));
+			// The clan scene (ClanManager moves to it): its screen, the clan's player control and the pets' control on the root.
+			EngineHost.RegisterScene("Clan", typeof(UI_ClanScene), typeof(Cha_Control_Clan), typeof(Sound_manager), typeof(Pet_Control));
 
 			// The screens the house and the clan scene open (UI_House, UI_ClanScene: UIOn_...), and the option
 			// screen of the stage (UI_ingame.UIOn_Option).

@@ -7,7 +7,7 @@
 // only the components the table names. A component made in a placeholder gets a blank object for each of
 // its serialized (public) reference fields (GameObject, Transform or a component) that is still null, and empty
 // arrays and lists where they are null; inside a placeholder Transform.Find makes the child asked for and
-// GetComponent adds the component asked for.
+// GetComponent adds the component asked for (a scene's root none that the table puts only on other scenes' roots).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -137,6 +137,15 @@ namespace UnityEngine
 
 		// The loaded scene's blank root while it lives, else null.
 		internal static GameObject PlaceholderScene => sceneRoot != null ? sceneRoot : null;
+
+		// Whether go is the loaded scene's root and type a root component of other scenes, not of this one.
+		internal static bool OtherScenesRoot(GameObject go, Type type)
+		{
+			if (go != sceneRoot || Array.IndexOf(scenes[go.name], type) >= 0) return false;
+			foreach (var scene in scenes)
+				if (Array.IndexOf(scene.Value, type) >= 0) return true;
+			return false;
+		}
 
 		// The scene is built at the end of the frame.
 		internal static void LoadLevel(string name) { pendingLevel = name; }

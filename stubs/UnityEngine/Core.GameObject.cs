@@ -79,11 +79,12 @@ namespace UnityEngine
 			return null;
 		}
 
-		// Outside placeholders a missing component is null; a placeholder gets the asked-for component added.
+		// Outside placeholders a missing component is null; a placeholder gets the asked-for component added,
+		// but a scene's root not one that the table puts only on other scenes' roots (the house is no stage).
 		internal Component GetComponent(Type type)
 		{
 			Component c = FindComponent(type);
-			if (c == null && placeholder && !destroyed && !type.IsAbstract && !type.IsInterface)
+			if (c == null && placeholder && !destroyed && !type.IsAbstract && !type.IsInterface && !EngineHost.OtherScenesRoot(this, type))
 				c = AddComponent(type);
 			return c;
 		}
