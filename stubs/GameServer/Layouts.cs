@@ -56,6 +56,7 @@ namespace GameServer
 			[2101] = new[] { F.Int("resultCode"), F.Int("UserId"), F.Str("NickName"), F.Int("IconIndex"), F.Int("GuildLevel"), F.Str("ClanName"), F.Int("PvpPoint"), F.Long("LoginDate"), F.Int("KnightJobType"), F.Int("KnightLevel"), F.Int("VipPoint") },
 			[2104] = new[] { F.Int("CmdType"), F.Int("ClanCount"), F.Int("ClanID"), F.Str("ClanName"), F.List("Children_1", new[] { F.Int("ClanID"), F.Str("ClanName"), F.Int("Level"), F.Int("Exp"), F.Int("Point"), F.Int("UserCount"), F.Int("SlotCount"), F.Str("MasterName"), F.Int("RequestFlag"), F.Int("FlagIndex"), F.Int("PvpPoint") }) },
 			[2105] = new[] { F.Int("CmdType"), F.Int("TargetID"), F.Str("InputParam1"), F.Str("InputParam2"), F.Str("ResultParam1"), F.Str("ResultParam2") },
+			[2106] = new[] { F.Int("resultCode"), F.List("Children_1", new[] { F.Int("ArenaIndex"), F.Int("UserId"), F.Str("NickName"), F.Int("GuildLevel"), F.Int("PvpPoint"), F.Int("PvpRank"), F.Str("KnightList") }) },
 			[2107] = new[] { F.Int("ReqType"), F.Str("ReqFriendID"), F.Int("ResultCode"), F.Int("ResInviteCount"), F.Int("ResHeartCount"), F.List("Children_1", new[] { F.Str("FriendUserId") }) },
 			[2108] = new[] { F.Int("ReqType"), F.Int("ClanID"), F.List("Children_1", new[] { F.Int("UserID"), F.Int("Code"), F.Int("knightLevel"), F.Int("weaponLevel"), F.Int("equipCode1"), F.Int("equipCode2"), F.Int("equipCode3"), F.Int("equipCode4"), F.Int("equipCode5"), F.Int("costumeCode1"), F.Int("costumeCode2"), F.Int("costumeCode3"), F.Int("costumeCode4") }) },
 			[2500] = new[] { F.Int("ClientCode"), F.Int("ServerCode") },
