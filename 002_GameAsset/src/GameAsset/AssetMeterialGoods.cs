@@ -1,61 +1,18 @@
 namespace GameAsset
 {
     /// <summary>
-    /// One material shop good: the slot it shows in (_itemGrade, _itemIndex), how it is paid for
-    /// (_buyType, _buyCost), its draw weight (_property) and what it grants (_rewardType,
-    /// _rewardCode, _rewardCount).
+    /// One material shop good. Its row has the very fields of an arena (red cube) good: the slot it
+    /// shows in (_itemGrade, _itemIndex), how it is paid for (_buyType, _buyCost), its draw weight
+    /// (_property) and what it grants (_rewardType, _rewardCode, _rewardCount).
     /// </summary>
-    public class AssetMeterialGoods
+    public class AssetMeterialGoods : AssetArenaGoods
     {
-        public int ID;
-        public int _code;
-        public int _index;
-        public string _name;
-        public int _goodsType;
-        public int _itemGrade;
-        public int _itemIndex;
-        public int _buyType;
-        public int _buyCost;
-        public int _property;
-        public int _rewardType;
-        public int _rewardCode;
-        public int _rewardCount;
-
         public AssetMeterialGoods()
         {
-            ID = 0;
-            _code = 0;
-            _index = 0;
-            _name = string.Empty;
-            _goodsType = 0;
-            _itemGrade = 0;
-            _itemIndex = 0;
-            _buyType = 0;
-            _buyCost = 0;
-            _property = 0;
-            _rewardType = 0;
-            _rewardCode = 0;
-            _rewardCount = 0;
         }
 
         public AssetMeterialGoods(int ID, int _code, int _index, string _name, int _goodsType, int _itemGrade, int _itemIndex, int _buyType, int _buyCost, int _property, int _rewardType, int _rewardCode, int _rewardCount)
-        {
-            this.ID = ID;
-            this._code = _code;
-            this._index = _index;
-            this._name = _name;
-            this._goodsType = _goodsType;
-            this._itemGrade = _itemGrade;
-            this._itemIndex = _itemIndex;
-            this._buyType = _buyType;
-            this._buyCost = _buyCost;
-            this._property = _property;
-            this._rewardType = _rewardType;
-            this._rewardCode = _rewardCode;
-            this._rewardCount = _rewardCount;
-        }
-
-        ~AssetMeterialGoods()
+            : base(ID, _code, _index, _name, _goodsType, _itemGrade, _itemIndex, _buyType, _buyCost, _property, _rewardType, _rewardCode, _rewardCount)
         {
         }
     }

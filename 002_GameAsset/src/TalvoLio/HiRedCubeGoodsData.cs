@@ -1,52 +1,23 @@
-using System;
 using DordeRex;
-using Newtonsoft.Json;
 
 namespace TalvoLio
 {
 	/// <summary>
-	/// Plain serializable record of one red cube shop good: id, goods code, count and whether it
-	/// was bought.
+	/// Plain serializable record of one red cube shop good: the same id, goods code, count and
+	/// bought flag as a material good.
 	/// </summary>
-	public class RedCubeGoodsData
+	public class RedCubeGoodsData : MaterialGoodsData
 	{
-		public long m_ID;
-		public int m_Code;
-		public int m_Count;
-		public bool m_Buying;
-
 		public RedCubeGoodsData()
 		{
-			ClearData();
 		}
 
-		public RedCubeGoodsData(long _id, int _code, int _count, bool _buying)
+		public RedCubeGoodsData(long _id, int _code, int _count, bool _buying) : base(_id, _code, _count, _buying)
 		{
-			m_ID = _id;
-			m_Code = _code;
-			m_Count = _count;
-			m_Buying = _buying;
 		}
 
-		public RedCubeGoodsData(RedCubeGoodsData pGoodsData)
+		public RedCubeGoodsData(RedCubeGoodsData pGoodsData) : base(pGoodsData)
 		{
-			m_ID = pGoodsData.m_ID;
-			m_Code = pGoodsData.m_Code;
-			m_Count = pGoodsData.m_Count;
-			m_Buying = pGoodsData.m_Buying;
-		}
-
-		public void ClearData()
-		{
-			m_ID = 0;
-			m_Code = 0;
-			m_Count = 0;
-			m_Buying = false;
-		}
-
-		public String ToJson()
-		{
-			return JsonConvert.SerializeObject(this);
 		}
 	}
 
