@@ -32,15 +32,24 @@ namespace Host
 				typeof(Cha_Magic), typeof(EffectManager), typeof(Sound_manager), typeof(Pet_Control));
 			// The play finds the stage's parts by tag (Player: Cha_Control, Respawn, bulletManager, magic, ef,
 			// sound, pet): on the stage's root. What the stage loads:
-			// the monsters its maps send (Respawn.SummonEnemy, "Monster/<resName>");
+			// the knights' bodies (CharacterManager.SetCharacterFromDetail, "Character/<resName>"), on the
+			// allies' layer that enemy shots look for;
+			foreach (GameAsset.AssetKnightData knight in GameAsset.AssetManager.Instance.KnightList.m_assetDataList)
+				EngineHost.RegisterPrefab("Character/" + knight._resName, (int)EnumLayer.ALLY, typeof(Cha_Animator_Receiver), typeof(Animator), typeof(CapsuleCollider));
+			// the monsters its maps send (Respawn.SummonEnemy, "Monster/<resName>"), on the enemies' layer
+			// (their hit collider is the first child);
 			foreach (GameAsset.AssetMonData mon in GameAsset.AssetManager.Instance.MonList.m_assetDataList)
-				EngineHost.RegisterPrefab("Monster/" + mon._resName, typeof(Enemy_Control), typeof(Animation));
+				EngineHost.RegisterPrefab("Monster/" + mon._resName, (int)EnumLayer.Enemy, typeof(Enemy_Control), typeof(Animation));
 			// the enemies' bullets (BulletManager.BulletResourceLoader falls back to bulletEnemy0);
 			EngineHost.RegisterPrefab("BulletEnemy/bulletEnemy0", typeof(Bullet_Stat), typeof(Bullet_Enemy_reflection), typeof(SphereCollider));
 			// the knights' shots by skill level 1..6 (Cha_Control.SetCharacter, "Bullet/bullet_<resName><level>").
 			foreach (GameAsset.AssetKnightData knight in GameAsset.AssetManager.Instance.KnightList.m_assetDataList)
 				for (int level = 1; level <= 6; level++)
+				{
 					EngineHost.RegisterPrefab("Bullet/bullet_" + knight._resName + level, typeof(Bullet_ally), typeof(SphereCollider));
+					// and their burst shots by skill 2 level ("Bullet/bullet_<resName>_burst<level>").
+					EngineHost.RegisterPrefab("Bullet/bullet_" + knight._resName + "_burst" + level, typeof(Skill_stat), typeof(SphereCollider));
+				}
 			// the pets' shots by pet kind 1..4 and grade 1..5 (PetMove_Stage.InitPet, "BulletPet/bullet_pet_<kind>_<grade>").
 			for (int kind = 1; kind <= 4; kind++)
 				for (int grade = 1; grade <= 5; grade++)

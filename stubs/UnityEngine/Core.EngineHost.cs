@@ -7,7 +7,8 @@
 // only the components the table names. A component made in a placeholder gets a blank object for each of
 // its serialized (public) reference fields (GameObject, Transform or a component) that is still null, and empty
 // arrays and lists where they are null; inside a placeholder Transform.Find makes the child asked for and
-// GetComponent adds the component asked for (a scene's root none that the table puts only on other scenes' roots).
+// GetComponent adds the component asked for (a scene's root none that the table puts only on other scenes' roots;
+// a bare Collider asked for is a sphere). A blank child takes its parent's layer; missing art is blank.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -26,6 +27,7 @@ namespace UnityEngine
 		static readonly List<KeyValuePair<Object, double>> destroyQueue = new List<KeyValuePair<Object, double>>();
 		static readonly Dictionary<string, Type[]> scenes = new Dictionary<string, Type[]>();
 		static readonly Dictionary<string, Type[]> prefabs = new Dictionary<string, Type[]>();
+		static readonly Dictionary<string, int> prefabLayers = new Dictionary<string, int>();
 		static readonly Dictionary<string, GameObject> prefabCache = new Dictionary<string, GameObject>();
 		static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
 		static readonly Dictionary<Type, Dictionary<string, MethodInfo>> lifeMethods = new Dictionary<Type, Dictionary<string, MethodInfo>>();
@@ -55,6 +57,13 @@ namespace UnityEngine
 		{
 			prefabs[resourcePath] = rootComponents;
 			prefabCache.Remove(resourcePath);
+		}
+
+		// A prefab whose objects sit on a layer (the layer the code sorts hits by); its blank children take it too.
+		public static void RegisterPrefab(string resourcePath, int layer, params Type[] rootComponents)
+		{
+			RegisterPrefab(resourcePath, rootComponents);
+			prefabLayers[resourcePath] = layer;
 		}
 
 		public static void LoadFirstScene(string name) => LoadScene(name);
@@ -184,6 +193,7 @@ namespace UnityEngine
 				types = Type.EmptyTypes;
 			}
 			var go = new GameObject(path.Substring(path.LastIndexOf('/') + 1)) { placeholder = true, asset = true };
+			if (prefabLayers.TryGetValue(path, out int layer)) go.layer = layer;
 			AddRootComponents(go, types);
 			prefabCache[path] = go;
 			return go;
@@ -191,7 +201,7 @@ namespace UnityEngine
 
 		internal static GameObject MakeBlank(string name, Transform parent)
 		{
-			var go = new GameObject(name) { placeholder = true };
+			var go = new GameObject(name) { placeholder = true, layer = parent.gameObject.layer };
 			go.transform.SetParent(parent, false);
 			return go;
 		}
@@ -221,6 +231,8 @@ namespace UnityEngine
 					else if (ft == typeof(GameObject)) f.SetValue(c, MakeBlank(f.Name, c.transform));
 					else if (ft == typeof(Transform)) f.SetValue(c, MakeBlank(f.Name, c.transform).transform);
 					else if (typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract) f.SetValue(c, MakeBlank(f.Name, c.transform).AddComponent(ft));
+					// Missing art (a material, a texture, a mesh, ...) is a blank one.
+					else if (typeof(Object).IsAssignableFrom(ft) && !ft.IsAbstract && ft.GetConstructor(Type.EmptyTypes) != null) f.SetValue(c, Activator.CreateInstance(ft));
 				}
 			}
 			finally { filling.Remove(type); }

@@ -84,6 +84,8 @@ namespace UnityEngine
 		internal Component GetComponent(Type type)
 		{
 			Component c = FindComponent(type);
+			// The engine adds no bare Collider: blank art's collider is a sphere.
+			if (c == null && type == typeof(Collider)) type = typeof(SphereCollider);
 			if (c == null && placeholder && !destroyed && !type.IsAbstract && !type.IsInterface && !EngineHost.OtherScenesRoot(this, type))
 				c = AddComponent(type);
 			return c;

@@ -152,7 +152,7 @@ namespace TalvoLio
 
 		Transform FindOrMake(Transform _body, string _name)
 		{
-			Transform part = FindDeep(_body, _name);
+			Transform part = FindDeep(_body, _name) ?? _body.Find(_name);
 			if (part == null)
 			{
 				part = new GameObject(_name).transform;
