@@ -28,10 +28,12 @@ namespace Host
 			EngineHost.RegisterScene("House", typeof(UI_House), typeof(Cha_Control_House), typeof(KnightWorkControl), typeof(Sound_manager), typeof(Pet_Control));
 
 			// A stage (StageManager.SetStageMode / SetStageModeTutorial).
-			EngineHost.RegisterScene("Stage", typeof(UI_ingame), typeof(Cha_Control), typeof(Respawn), typeof(BulletManager),
+			EngineHost.RegisterScene("Stage", typeof(UI_ingame), typeof(Cha_Control), typeof(BulletManager),
 				typeof(Cha_Magic), typeof(EffectManager), typeof(Sound_manager), typeof(Pet_Control));
-			// The play finds the stage's parts by tag (Player: Cha_Control, Respawn, bulletManager, magic, ef,
-			// sound, pet): on the stage's root. What the stage loads:
+			// The play finds the stage's parts by tag (Player: Cha_Control, bulletManager, magic, ef, sound, pet):
+			// on the stage's root. The ground (Respawn) turns with the enemies on it, apart from the knights.
+			EngineHost.RegisterSceneObject("Stage", "Respawn", typeof(Respawn));
+			// What the stage loads:
 			// the knights' bodies (CharacterManager.SetCharacterFromDetail, "Character/<resName>"), on the
 			// allies' layer that enemy shots look for;
 			foreach (GameAsset.AssetKnightData knight in GameAsset.AssetManager.Instance.KnightList.m_assetDataList)

@@ -102,11 +102,11 @@ public class Respawn : MonoBehaviour
 
 				for (int i=0; i<WAVE_SIZE; ++i)
 				{
-					SummonEnemy(i % 2 == 0 ? map._monCode1 : map._monCode2, EnemyKind.normal, 1, m);
+					SummonEnemy(i % 2 == 0 ? map._monCode1 : map._monCode2, EnemyKind.normal, 0, m);
 					yield return new WaitForSeconds(0.5f);
 				}
 				if (map._flycode != 0)
-					SummonEnemy(map._flycode, EnemyKind.flying, 1, m);
+					SummonEnemy(map._flycode, EnemyKind.flying, 0, m);
 
 				// The next wave comes when this one is gone.
 				while (LiveCount() > 0 && !finish)
@@ -123,9 +123,9 @@ public class Respawn : MonoBehaviour
 
 	/// <summary>
 	/// Puts monster _monCode on the ground ahead of the knights, with the stage level's stats (hp
-	/// times _hpFactor). A code the table doesn't have summons nothing.
+	/// raised by _plusHp percent). A code the table doesn't have summons nothing.
 	/// </summary>
-	Transform SummonEnemy(int _monCode, int _enemyKind, int _hpFactor, int _mapOrder)
+	Transform SummonEnemy(int _monCode, int _enemyKind, int _plusHp, int _mapOrder)
 	{
 		AssetMonData mon = AssetManager.Instance.MonList.FindCode(_monCode);
 		if (mon == null)
@@ -140,7 +140,7 @@ public class Respawn : MonoBehaviour
 		enemyShadow.parent = myTransform;
 
 		short level = stageAsset != null ? stageAsset._level : (short)1;
-		int hp = (mon._hp + (level - 1) * BALANCE.LevelUpEnemyHp) * _hpFactor;
+		int hp = (mon._hp + (level - 1) * BALANCE.LevelUpEnemyHp) * (100 + _plusHp) / 100;
 		int atk = mon._atk + (level - 1) * BALANCE.LevelUpEnemyAtk;
 		short[] attribute = new short[4] { mon._attribute_melee, mon._attribute_gun, mon._attribute_range, mon._attribute_magic };
 		int index = enemies.Count;
@@ -188,7 +188,7 @@ public class Respawn : MonoBehaviour
 		if (map == null)
 			return;
 		for (int i=0; i<_count; ++i)
-			SummonEnemy(map._monCode1, EnemyKind.summon, 1, 0);
+			SummonEnemy(map._monCode1, EnemyKind.summon, 0, 0);
 	}
 
 	/// <summary> A meteor falls on a random place near the knights with the stage level's power. </summary>
@@ -217,7 +217,7 @@ public class Respawn : MonoBehaviour
 		return stageAsset != null ? stageAsset.ID : 0;
 	}
 
-	/// <summary> The ground turns _speed degrees a second toward the knights. </summary>
+	/// <summary> The ground turns _speed degrees a second toward the knights (below zero, back from them). </summary>
 	public void Rotation_Run(float _speed)
 	{
 		runSpeed = _speed;
@@ -237,7 +237,7 @@ public class Respawn : MonoBehaviour
 
 	void Update()
 	{
-		if (runSpeed > 0)
+		if (runSpeed != 0)
 			myTransform.RotateAround(-Vector3.up * RADIUS, -Vector3.right, runSpeed * Time.deltaTime);
 	}
 	#endregion

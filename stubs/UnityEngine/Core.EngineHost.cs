@@ -4,11 +4,13 @@
 // host presses.
 //
 // Placeholders: a scene or prefab that the project does not ship is a blank object carrying on its root
-// only the components the table names. A component made in a placeholder gets a blank object for each of
+// only the components the table names. Such a part (or one asked for; not one the code adds) gets a blank object for each of
 // its serialized (public) reference fields (GameObject, Transform or a component) that is still null, and empty
 // arrays and lists where they are null; inside a placeholder Transform.Find makes the child asked for and
 // GetComponent adds the component asked for (a scene's root none that the table puts only on other scenes' roots;
-// a bare Collider asked for is a sphere). A blank child takes its parent's layer; missing art is blank.
+// a bare Collider asked for is a sphere). A blank child takes its parent's layer; missing art is blank. A scene's
+// root holds the parts the table lists for it, each part's blank objects under a blank of its own (Find on the root
+// looks there too); a scene's other objects (RegisterSceneObject) carry their tag.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -28,6 +30,7 @@ namespace UnityEngine
 		static readonly Dictionary<string, Type[]> scenes = new Dictionary<string, Type[]>();
 		static readonly Dictionary<string, Type[]> prefabs = new Dictionary<string, Type[]>();
 		static readonly Dictionary<string, int> prefabLayers = new Dictionary<string, int>();
+		static readonly Dictionary<string, List<KeyValuePair<string, Type[]>>> sceneObjects = new Dictionary<string, List<KeyValuePair<string, Type[]>>>();
 		static readonly Dictionary<string, GameObject> prefabCache = new Dictionary<string, GameObject>();
 		static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
 		static readonly Dictionary<Type, Dictionary<string, MethodInfo>> lifeMethods = new Dictionary<Type, Dictionary<string, MethodInfo>>();
@@ -52,6 +55,13 @@ namespace UnityEngine
 		// ---- the table and the loop ----
 
 		public static void RegisterScene(string name, params Type[] rootComponents) { scenes[name] = rootComponents; }
+
+		// Another object of a scene, found by its tag, with the components on it.
+		public static void RegisterSceneObject(string scene, string tag, params Type[] components)
+		{
+			if (!sceneObjects.TryGetValue(scene, out var list)) sceneObjects[scene] = list = new List<KeyValuePair<string, Type[]>>();
+			list.Add(new KeyValuePair<string, Type[]>(tag, components));
+		}
 
 		public static void RegisterPrefab(string resourcePath, params Type[] rootComponents)
 		{
@@ -179,7 +189,13 @@ namespace UnityEngine
 			Time.LevelLoaded();
 			var root = new GameObject(name) { placeholder = true };
 			sceneRoot = root;
-			AddRootComponents(root, types);
+			// Every object of the scene is there before the first Awake.
+			var parts = new List<KeyValuePair<GameObject, Type[]>> { new KeyValuePair<GameObject, Type[]>(root, types) };
+			if (sceneObjects.TryGetValue(name, out var others))
+				foreach (var other in others)
+					parts.Add(new KeyValuePair<GameObject, Type[]>(new GameObject(other.Key) { placeholder = true, tag = other.Key }, other.Value));
+			foreach (var part in parts) Attach(part.Key, part.Value);
+			foreach (var part in parts) WakeAll(part.Key);
 		}
 
 		// A prefab registered by the host (or any other missing prefab) is a blank template object, kept out of
@@ -220,6 +236,13 @@ namespace UnityEngine
 		{
 			Type type = c.GetType();
 			if (!filling.Add(type)) return;
+			// On a scene's root, which holds every listed part, a part's objects sit under a blank of its own.
+			Transform holder = c.transform;
+			if (c.gameObject == sceneRoot)
+			{
+				holder = MakeBlank(type.Name, c.transform).transform;
+				holder.gameObject.partHolder = true;
+			}
 			try
 			{
 				foreach (var f in OwnFields(type))
@@ -228,9 +251,9 @@ namespace UnityEngine
 					Type ft = f.FieldType;
 					if (ft.IsArray) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
 					else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(ft));
-					else if (ft == typeof(GameObject)) f.SetValue(c, MakeBlank(f.Name, c.transform));
-					else if (ft == typeof(Transform)) f.SetValue(c, MakeBlank(f.Name, c.transform).transform);
-					else if (typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract) f.SetValue(c, MakeBlank(f.Name, c.transform).AddComponent(ft));
+					else if (ft == typeof(GameObject)) f.SetValue(c, MakeBlank(f.Name, holder));
+					else if (ft == typeof(Transform)) f.SetValue(c, MakeBlank(f.Name, holder).transform);
+					else if (typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract) f.SetValue(c, AddPart(MakeBlank(f.Name, holder), ft));
 					// Missing art (a material, a texture, a mesh, ...) is a blank one.
 					else if (typeof(Object).IsAssignableFrom(ft) && !ft.IsAbstract && ft.GetConstructor(Type.EmptyTypes) != null) f.SetValue(c, Activator.CreateInstance(ft));
 				}
@@ -284,9 +307,13 @@ namespace UnityEngine
 			return c;
 		}
 
-		internal static Component AddComponent(GameObject go, Type type) => AddComponent(go, type, true);
+		// The code's AddComponent: a new component's fields are its defaults, placeholder or not.
+		internal static Component AddComponent(GameObject go, Type type) => AddComponent(go, type, true, false);
 
-		static Component AddComponent(GameObject go, Type type, bool wake)
+		// A part of a placeholder (the table's, or one asked for): it stands for art, so its fields are filled.
+		internal static Component AddPart(GameObject go, Type type) => AddComponent(go, type, true, true);
+
+		static Component AddComponent(GameObject go, Type type, bool wake, bool part)
 		{
 			if (type == null)
 			{
@@ -294,9 +321,9 @@ namespace UnityEngine
 				return null;
 			}
 			foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
-				if (go.FindComponent(req.required) == null) AddComponent(go, req.required, wake);
+				if (go.FindComponent(req.required) == null) AddComponent(go, req.required, wake, part);
 			Component c = CreateComponent(go, type);
-			if (go.placeholder) FillFields(c);
+			if (part && go.placeholder) FillFields(c);
 			if (wake && c is MonoBehaviour mb && go.IsLive && go.activeInHierarchy) Wake(mb);
 			return c;
 		}
@@ -304,8 +331,18 @@ namespace UnityEngine
 		// A scene's or prefab's root: all its components are there before the first Awake.
 		static void AddRootComponents(GameObject go, Type[] types)
 		{
+			Attach(go, types);
+			WakeAll(go);
+		}
+
+		static void Attach(GameObject go, Type[] types)
+		{
 			foreach (var t in types)
-				if (go.FindComponent(t) == null) AddComponent(go, t, false);
+				if (go.FindComponent(t) == null) AddComponent(go, t, false, true);
+		}
+
+		static void WakeAll(GameObject go)
+		{
 			if (!go.IsLive) return;
 			foreach (var c in go.components.ToArray())
 				if (c is MonoBehaviour mb && !mb.destroyed) Wake(mb);

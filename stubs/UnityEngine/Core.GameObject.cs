@@ -17,6 +17,7 @@ namespace UnityEngine
 		internal bool keepOnLoad;
 		// A blank stand-in for an object the project does not ship (see EngineHost).
 		internal bool placeholder;
+		internal bool partHolder;
 		// A prefab kept by Resources: not in the running scene, its components get no life cycle.
 		internal bool asset;
 		bool m_activeSelf = true;
@@ -87,7 +88,7 @@ namespace UnityEngine
 			// The engine adds no bare Collider: blank art's collider is a sphere.
 			if (c == null && type == typeof(Collider)) type = typeof(SphereCollider);
 			if (c == null && placeholder && !destroyed && !type.IsAbstract && !type.IsInterface && !EngineHost.OtherScenesRoot(this, type))
-				c = AddComponent(type);
+				c = EngineHost.AddPart(this, type);
 			return c;
 		}
 

@@ -80,6 +80,9 @@ namespace UnityEngine
 				Transform next = null;
 				foreach (var c in t.children)
 					if (c.gameObject.name == part) { next = c; break; }
+				// A scene root's part keeps its objects under a blank of its own: they stand for the root's children.
+				foreach (var h in t.children)
+					if (next == null && h.gameObject.partHolder) next = h.children.Find(c => c.gameObject.name == part);
 				if (next == null)
 				{
 					if (!t.gameObject.placeholder) return null;

@@ -24,7 +24,7 @@ namespace TalvoLio
 
 		/// <summary>
 		/// Makes the knight's body (a body code other than 0 or -1 takes that knight's look) and
-		/// puts its parts on the knight; a body it had is destroyed first.
+		/// puts its parts and weapons on the knight; a body it had is destroyed first.
 		/// </summary>
 		public Transform SetCharacterFromDetail(int _type, int _bodyCode, KnightPlayer _player)
 		{
@@ -49,6 +49,7 @@ namespace TalvoLio
 			_player.glass = body.Find("glass");
 			_player.wing = body.Find("wing");
 			SetCostume(_player);
+			SetWeapon(_player, null);
 			return body;
 		}
 

@@ -243,10 +243,10 @@ namespace TalvoLio
 			return 100f * (1f + Mathf.Max(0, _stageLevel - 1) * _rate * 0.01f);
 		}
 
-		/// <summary> Attack bonus of the weekly challenge for a knight attribute (the weekly job type). </summary>
+		/// <summary> The weekly challenge's multiplier for a knight attribute (the weekly job type); 1 for the others. </summary>
 		public float GetBuffAmount_Rate(int _attribute)
 		{
-			return (_attribute == m_weeklyJobType) ? m_weeklyLevelupRate : 0f;
+			return (_attribute == m_weeklyJobType) ? m_weeklyLevelupRate : 1f;
 		}
 
 		/// <summary> Whether boost item _index (0..BOOST_ITEM_COUNT-1) is used in the play. </summary>
