@@ -127,8 +127,8 @@ namespace UnityEngine
 			Input.EndFrame();
 		}
 
-		// Ends every object (with their OnDisable/OnDestroy), drops coroutines, invokes and time; the scene
-		// and prefab table stays.
+		// Ends every object (with their OnDisable/OnDestroy), drops coroutines, invokes and time, and seeds the
+		// random numbers again; the scene and prefab table stays.
 		public static void Reset()
 		{
 			foreach (var go in objects.ToArray())
@@ -145,6 +145,7 @@ namespace UnityEngine
 			QuitRequested = false;
 			PlayerPrefs.Unload();
 			Time.Reset();
+			Random.InitState(0);
 			Triggers.Reset();
 		}
 

@@ -20,6 +20,57 @@ public class PlayTests
 		SceneManager.Instance.InitDefaultData(false);
 	}
 
+	// A new player with three new knights, all three in the game team.
+	static void NewTeam()
+	{
+		NewUser();
+		KnightManager.Instance.ClearData();
+		for (int i = 0; i < 3; i++)
+			KnightManager.Instance.CreateKnight(KnightManager.Instance.GetCreatePlayer(0, 30001001 + i));
+		for (int i = 0; i < 3; i++)
+			KnightManager.Instance.SetGameTeamId(i, KnightManager.Instance.ltKnightPlayer[i].id);
+	}
+
+	// The stage as the explore screen starts it; the stage scene is loaded and running.
+	static Cha_Control StartStage(GameAsset.AssetStageData stage)
+	{
+		StageManager.Instance.SetStageMode(StageManager.MODE_NORMAL, stage);
+		EngineHost.Run(1f);
+		return GameObject.FindWithTag("Player").GetComponent<Cha_Control>();
+	}
+
+	// The art a fight needs and the stand-in lacks, as the prefabs would give it: each monster's hit part
+	// (its first child) is a trigger as big as the monster...
+	static void MonsterHitParts()
+	{
+		foreach (GameAsset.AssetMonData mon in GameAsset.AssetManager.Instance.MonList.m_assetDataList)
+		{
+			GameObject monster = (GameObject)Resources.Load("Monster/" + mon._resName, typeof(GameObject));
+			SphereCollider hit = monster.transform.GetChild(0).gameObject.AddComponent<SphereCollider>();
+			hit.isTrigger = true;
+			hit.radius = 7f;
+			hit.center = Vector3.up * 7f;
+		}
+	}
+
+	// ...and the knights' clips, whose events the animator sends to each knight's body: the weapon-draw clip
+	// (while "equipSwitch" is on) draws the weapon, the attack clip (while "shootMode" is set) fires a shot.
+	static void FightFor(Cha_Control cha, float seconds)
+	{
+		for (int i = 0; i < seconds * 4 && !cha.IsFinishStage(); i++)
+		{
+			EngineHost.Run(0.25f);
+			for (int k = 0; k < 3; k++)
+			{
+				Transform body = cha.GetKnight(k);
+				if (body.GetComponent<Animator>().GetBool("equipSwitch"))
+					body.SendMessage("SwitchWeapon");
+				if (body.GetComponent<Animator>().GetInteger("shootMode") != 0)
+					body.SendMessage("BulletShoot", 0, SendMessageOptions.RequireReceiver);
+			}
+		}
+	}
+
 	// A finger pressed at fromX, moved to toX over ten frames and lifted.
 	static void Drag(float fromX, float toX)
 	{
@@ -52,5 +103,87 @@ public class PlayTests
 		Assert.InRange(cam.dx, 100f, 108f);
 		for (int i = 0; i < 40; i++) Drag(Screen.width * 0.9f, Screen.width * 0.1f);
 		Assert.InRange(cam.dx, -40f, -35f);
+	}
+
+	[Fact]
+	public void AStrongTeamClearsTheFirstStageAndItsScoreIsSaved()
+	{
+		NewTeam();
+		MonsterHitParts();
+		GameAsset.AssetStageData stage = GameAsset.AssetManager.Instance.StageList.FindStage(1, 1);
+		Cha_Control cha = StartStage(stage);
+
+		FightFor(cha, 200f);
+		EngineHost.Run(3f);
+
+		Assert.True(cha.IsFinishStage());
+		Assert.True(StageManager.Instance.GetStageResult());
+		Assert.Equal(stage.ID, ScoreManager.Instance.GetHighStageId());
+		Assert.True(ScoreManager.Instance.GetBestStarCount(stage.ID) > 0);
+	}
+
+	[Fact]
+	public void AStageNotClearedInItsTimeIsLostAndNothingIsSaved()
+	{
+		// Knights whose shots never fire hold the enemies off until the stage's time (50 s a map) runs out.
+		NewTeam();
+		GameAsset.AssetStageData stage = GameAsset.AssetManager.Instance.StageList.FindStage(1, 1);
+		Cha_Control cha = StartStage(stage);
+
+		EngineHost.Run(140f);
+		Assert.False(cha.IsFinishStage());
+		EngineHost.Run(20f);
+
+		Assert.True(cha.IsFinishStage());
+		Assert.False(StageManager.Instance.GetStageResult());
+		Assert.Equal(0, ScoreManager.Instance.GetBestStarCount(stage.ID));
+	}
+
+	[Fact]
+	public void AnEnemyShotThatReachesAKnightTakesItsDamageLessTheDefenceOffTheHpBar()
+	{
+		// A knight takes hits once it has drawn its weapon and aims at the first enemies.
+		NewTeam();
+		Cha_Control cha = StartStage(GameAsset.AssetManager.Instance.StageList.FindStage(1, 1));
+		FightFor(cha, 8f);
+		KnightPlayer knight = cha.GetPlayer(0);
+		UIProgressBar hpBar = GameObject.FindWithTag("ui").GetComponent<UI_ingame>().portraits_ally.transform.GetChild(0).GetChild(2).GetComponent<UIProgressBar>();
+		float before = hpBar.value;
+
+		// One shot of 500 where the first knight stands (BulletManager's single-shot pattern, kind 3 at level 1).
+		GameObject.FindWithTag("bulletManager").GetComponent<BulletManager>().ShootEnemyBullets(null, cha.GetKnight(0).position, Vector3.forward, 500, 0, 0, 3, 1);
+		EngineHost.Run(0.3f);
+
+		float damage = 500f * Mathf.Pow(2.718f, -0.005f * (int)knight.defence);
+		Assert.Equal(damage / (int)knight.maxHp, before - hpBar.value, 3);
+	}
+
+	[Fact]
+	public void AHouseKnightWalksToTheObjectItsAIPicked()
+	{
+		NewTeam();
+		EngineHost.LoadFirstScene("House");
+
+		// Wait for a knight that has picked a work object away from where it stands.
+		Cha_AI_House walker = null;
+		for (int frame = 0; frame < 120 * 30 && walker == null; frame++)
+		{
+			EngineHost.Step();
+			foreach (KnightPlayer kp in KnightManager.Instance.ltKnightPlayer)
+			{
+				Cha_AI_House ai = kp.body.GetComponent<Cha_AI_House>();
+				if (ai.GetTargetObj() != null && Vector3.Distance(kp.body.position, ai.GetTargetObj().position) > 10f)
+					walker = ai;
+			}
+		}
+		Assert.NotNull(walker);
+		Transform target = walker.GetTargetObj();
+		float distance = Vector3.Distance(walker.transform.position, target.position);
+
+		// It walks (5 a second), it doesn't jump there, and it gets there.
+		EngineHost.Run(1f);
+		Assert.InRange(distance - Vector3.Distance(walker.transform.position, target.position), 2f, 6f);
+		EngineHost.Run(distance / 5f + 2f);
+		Assert.True(Vector3.Distance(walker.transform.position, target.position) < 0.5f);
 	}
 }

@@ -68,4 +68,21 @@ public class StartTests
 		Assert.Single(world.GetComponents<UI_World>());
 		Assert.Equal(Localization.Get("World Map1"), world.Find("txt_title").GetComponent<UILabel>().text);
 	}
+
+	[Fact]
+	public void ANewPlayersStoryLeadsThroughTheTutorialStageToTheHouse()
+	{
+		NewDevice();
+		TalvoLio.SceneManager.Instance.InitDefaultData(false);
+		EngineHost.LoadFirstScene("Intro");
+		EngineHost.Step();
+
+		GameObject.Find("Intro").SendMessage("Skip");
+		EngineHost.Run(5f);
+		Assert.Equal("Stage", GameObject.FindWithTag("Player").name);
+
+		// The tutorial ends when its three maps' time (150 s) runs out, if not before.
+		EngineHost.Run(160f);
+		Assert.Single(GameObject.FindWithTag("ui").GetComponents<UI_House>());
+	}
 }
