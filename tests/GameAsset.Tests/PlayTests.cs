@@ -186,4 +186,23 @@ public class PlayTests
 		EngineHost.Run(distance / 5f + 2f);
 		Assert.True(Vector3.Distance(walker.transform.position, target.position) < 0.5f);
 	}
+
+	[Fact]
+	public void TheClanCameraFollowsDragsToItsLeftLimitAndTheRightEdgeLeadsHome()
+	{
+		NewUser();
+		EngineHost.LoadFirstScene("Clan");
+		EngineHost.Run(3f);
+		Camera_Main_Clan cam = Camera.main.GetComponent<Camera_Main_Clan>();
+
+		Drag(Screen.width * 0.5f, Screen.width * 0.9f);
+		Assert.True(cam.dx > 0f);
+		for (int i = 0; i < 40; i++) Drag(Screen.width * 0.9f, Screen.width * 0.1f);
+		Assert.Equal(-49f, cam.dx);
+
+		// Far to the right the knight walks past x 49, out of the clan and home.
+		for (int i = 0; i < 40; i++) Drag(Screen.width * 0.1f, Screen.width * 0.9f);
+		EngineHost.Run(3f);
+		Assert.Single(GameObject.FindWithTag("ui").GetComponents<UI_House>());
+	}
 }
