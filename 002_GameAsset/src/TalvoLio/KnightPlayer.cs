@@ -252,10 +252,12 @@ namespace TalvoLio
 			return Singleton<KnightManager>.Instance.GetGameTeamIndex((long)id);
 		}
 
-		/// <summary> A knight away on a dispatch quest cannot be sent again. </summary>
+		/// <summary> The knight meets the guild quest's asks (AssetGuildQuest): grade, level and upgrade or more, and its job when one is asked. </summary>
 		public bool IsDispatch(object _questAsset)
 		{
-			return (int)actionType == (int)eKnightActionType.WORKING;
+			AssetGuildQuest quest = _questAsset as AssetGuildQuest;
+			return quest != null && GetMyGrade() >= quest._knightGrade && level >= quest._limitLevel && GetWeaponLevel() >= quest._upgrade
+				&& (quest._jobIndex <= 0 || GetJobIndex() == quest._jobIndex);
 		}
 
 		public void SetDefaultKnight(int _level, int _weaponLevel)
