@@ -30,7 +30,7 @@ namespace TalvoLio
 			GameAction.Send(defActionType.LoadEquipHistory, param, true, Recv_LoadData);
 		}
 
-		/// <summary> Keeps the history and hands it to the scene's screen (UI_ClanScene.ShowGiftUI_CB). </summary>
+		/// <summary> Keeps the history and hands it to the scene's screen (UI_ClanScene.ShowGiftUI_CB), or in the house to the open book. </summary>
 		public void Recv_LoadData(eNetReceiveType type, GameAction gameAction)
 		{
 			ActionResult body = gameAction.GetResponseData();
@@ -48,6 +48,8 @@ namespace TalvoLio
 			UI_ClanScene scene = ui != null ? ui.GetComponent<UI_ClanScene>() : null;
 			if (scene != null)
 				scene.ShowGiftUI_CB(m_normalCount, m_epicCount, m_equipCodeList);
+			else if (UI_Control.Instance.IsOpenUI(eGUISetID.Book))
+				UI_Control.Instance.GetScriptObj(eGUISetID.Book).GetComponent<UI_Book>().ShowGiftUI_CB(m_normalCount, m_epicCount, m_equipCodeList);
 		}
 	}
 }

@@ -199,6 +199,7 @@ namespace TalvoLio
 				return false;
 			}
 
+			Singleton<RewardManager>.Instance.SetCallbackAction(_successCB);
 			PacketModel.CUserRewardPacket reward = new PacketModel.CUserRewardPacket();
 			reward.reqType = eREQ_TYPE.REQ_ITEM_PURCASE;
 			reward.isSave = true;
