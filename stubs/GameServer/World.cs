@@ -1,7 +1,8 @@
 // Stand-in server: what it keeps in memory during a run and how it answers each action. Accounts,
 // nicknames, saved game data, stage scores, knights, items and push ids are the users' own, stored
 // when they send them and given back when they load them; anything the server holds nothing of is
-// an empty list. Store payments cannot be verified here, so every verification answers "not paid".
+// an empty list. The pvp rankings rank the users by the guilds they saved. Store payments cannot
+// be verified here, so every verification answers "not paid".
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -83,6 +84,8 @@ namespace GameServer
 					reply.Values["gameLoginTime"] = user.GameLogin;
 					reply.Values["todayFirstLogin"] = user.LastLogin.Date != user.GameLogin.Date;
 					break;
+				case 2012: PvpRanking(user, reply, false); break;
+				case 2022: PvpRanking(user, reply, true); break;
 				case 2101: FindUser(request, reply); break;
 				case 2108: ClanKnights(request, reply); break;
 				case 3000:
@@ -208,6 +211,56 @@ namespace GameServer
 			reply.Values["NickName"] = found.NickName;
 			// Milliseconds since 1970; 0 for a user who never logged in to the game server.
 			reply.Values["LoginDate"] = found.GameLogin == default ? 0L : new DateTimeOffset(found.GameLogin).ToUnixTimeMilliseconds();
+		}
+
+		private void PvpRanking(Account user, Reply reply, bool ownLeague)
+		{
+			// The users who saved a guild (game data 1, "Data_Guild"), by their pvp points; the
+			// league list holds those of the user's own league. The best knight is the one of the
+			// highest level; knights' jobs and attack come from the client's tables, which the
+			// server does not hold.
+			var ranked = new List<(Account Account, int Point, JsonElement Guild)>();
+			foreach (var account in accounts)
+			{
+				if (!account.GameData.TryGetValue((1, "Data_Guild"), out string json))
+					continue;
+				var guild = JsonDocument.Parse(json).RootElement;
+				ranked.Add((account, guild.GetProperty("pvpPoint").GetInt32(), guild));
+			}
+			int myPoint = ranked.Find(r => r.Account == user).Point;
+			ranked.RemoveAll(r => ownLeague && League(r.Point) != League(myPoint));
+			ranked.Sort((a, b) => a.Point != b.Point ? b.Point.CompareTo(a.Point) : a.Account.UserId.CompareTo(b.Account.UserId));
+			var list = new List<Dictionary<string, object>>();
+			foreach (var (account, point, guild) in ranked)
+			{
+				long bestLevel = 0;
+				foreach (var knight in account.Knights.Values)
+					if (knight.TryGetValue("Level", out var level))
+						bestLevel = Math.Max(bestLevel, Convert.ToInt64(level));
+				var clanName = guild.GetProperty("clanName");
+				list.Add(new Dictionary<string, object>
+				{
+					["RankIdx"] = list.Count + 1,
+					["UserId"] = account.UserId,
+					["PvpPoint"] = point,
+					["GuildLevel"] = guild.GetProperty("level").GetInt32(),
+					["Nickname"] = account.NickName,
+					["BestKnightLevel"] = bestLevel,
+					["VipPoint"] = guild.GetProperty("vipPoint").GetInt32(),
+					["KnightCount"] = account.Knights.Count,
+					["ClanName"] = clanName.ValueKind == JsonValueKind.String ? clanName.GetString() : string.Empty,
+				});
+				if (account == user)
+					reply.Values["myRank"] = list.Count;
+			}
+			reply.Values["myPvpPoint"] = myPoint;
+			reply.Values["Children_1"] = list;
+		}
+
+		// One league per 200 pvp points, 1 to 10, as the client counts them (BALANCE.GetPvpLeague).
+		private static int League(int pvpPoint)
+		{
+			return Math.Clamp(pvpPoint / 200 + 1, 1, 10);
 		}
 
 		private void ClanKnights(Request request, Reply reply)
