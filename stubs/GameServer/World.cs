@@ -84,6 +84,7 @@ namespace GameServer
 					reply.Values["todayFirstLogin"] = user.LastLogin.Date != user.GameLogin.Date;
 					break;
 				case 2101: FindUser(request, reply); break;
+				case 2106: ArenaLadder(user, reply); break;
 				case 2108: ClanKnights(request, reply); break;
 				case 3000:
 				case 3005:
@@ -208,6 +209,29 @@ namespace GameServer
 			reply.Values["NickName"] = found.NickName;
 			// Milliseconds since 1970; 0 for a user who never logged in to the game server.
 			reply.Values["LoginDate"] = found.GameLogin == default ? 0L : new DateTimeOffset(found.GameLogin).ToUnixTimeMilliseconds();
+		}
+
+		private void ArenaLadder(Account user, Reply reply)
+		{
+			// The ladder's ten steps: the other users who saved knights, in the order they joined,
+			// each with its knights as "code:level".
+			var list = new List<Dictionary<string, object>>();
+			foreach (var other in accounts)
+			{
+				if (other == user || other.Knights.Count == 0 || list.Count == 10)
+					continue;
+				var knights = new List<string>();
+				foreach (var knight in other.Knights.Values)
+					knights.Add(knight["Code"] + ":" + (knight.TryGetValue("Level", out var level) ? level : 1));
+				list.Add(new Dictionary<string, object>
+				{
+					["ArenaIndex"] = list.Count + 1,
+					["UserId"] = other.UserId,
+					["NickName"] = other.NickName,
+					["KnightList"] = string.Join(",", knights),
+				});
+			}
+			reply.Values["Children_1"] = list;
 		}
 
 		private void ClanKnights(Request request, Reply reply)

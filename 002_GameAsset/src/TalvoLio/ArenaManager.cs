@@ -67,7 +67,10 @@ namespace TalvoLio
 		public void Send_ReqArenaData(bool _refresh)
 		{
 			if (!_refresh && m_arenaList.Count > 0)
+			{
+				DrawArena();
 				return;
+			}
 			if (Singleton<NetManager>.Instance.IsNetworkPlay())
 			{
 				ActionParam param = new ActionParam();
@@ -76,6 +79,13 @@ namespace TalvoLio
 				return;
 			}
 			MakeLocalArena();
+			DrawArena();
+		}
+
+		/// <summary> The arena screen draws the ladder once it is here. </summary>
+		void DrawArena()
+		{
+			Singleton<UI_Control>.Instance.GetScriptObj(eGUISetID.GameMode_Arena).GetComponent<UI_Arena>().DrawUI();
 		}
 
 		/// <summary>
@@ -110,6 +120,7 @@ namespace TalvoLio
 				}
 				m_arenaList[(int)child["ArenaIndex"]] = data;
 			}
+			DrawArena();
 		}
 
 		void MakeLocalArena()

@@ -154,10 +154,11 @@ namespace TalvoLio
 			}
 		}
 
-		/// <summary> Clears the opponent so the next match looks for a new one. </summary>
+		/// <summary> A new opponent (the search of the pvp screen), drawn on the screen. </summary>
 		public void RefreshPvpUser()
 		{
-			enemyKnight.Clear();
+			NewRandomTeamEnemy(3);
+			((UIStage_Pvp)m_uiScript).RefreshEnemyUI();
 		}
 
 		/// <summary> Looks the opponent up by user id (the FindUserInfo request). </summary>

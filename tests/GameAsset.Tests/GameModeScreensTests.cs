@@ -1,0 +1,97 @@
+using System;
+using System.IO;
+using GameAsset;
+using TalvoLio;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The house's game-mode screens as the game-mode panel opens them (UI_GameMode.SetMode ->
+/// UI_House.UIOn_...): each shows what its data offers and its start button starts that stage.
+/// </summary>
+public class GameModeScreensTests
+{
+	// A player on a new device in the house, with three knights in the game team.
+	static UI_House House()
+	{
+		Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(Path.GetTempPath(), "modes-" + Guid.NewGuid().ToString("N")));
+		EngineHost.Reset();
+		Host.SceneTable.Register();
+		UI_Control.Instance.ClearData();
+		KnightManager knights = KnightManager.Instance;
+		knights.ClearData();
+		for (int i = 0; i < 3; i++)
+			knights.CreateKnight(knights.GetCreatePlayer(0, 30001001 + i));
+		EngineHost.LoadFirstScene("House");
+		EngineHost.Run(1f);
+		for (int i = 0; i < 3; i++)
+			knights.SetGameTeamId(i, knights.ltKnightPlayer[i].id);
+		StageManager.Instance.SetRepeatMode(false);
+		return GameObject.FindWithTag("ui").GetComponent<UI_House>();
+	}
+
+	[Fact]
+	public void ExploreScreenShowsTheChapterAndStartsItsFirstStage()
+	{
+		House().UIOn_StageExplore();
+		Transform set = UI_Control.Instance.GetUIObj(eGUISetID.GameMode_Explore);
+		AssetStageData first = AssetManager.Instance.StageList.FindStage(1, 1);
+
+		Transform stages = set.Find("set_stage").GetChild(0).GetChild(0).GetChild(0);
+		Assert.Equal("1 - 1", stages.GetChild(0).Find("txt_stage").GetComponent<UILabel>().text);
+		Assert.Equal("1 - 6", stages.GetChild(5).Find("txt_stage").GetComponent<UILabel>().text);
+		Assert.Equal(first._needHeart.ToString(), set.Find("set_stageStart/bt_stageStart/num_amount").GetComponent<UILabel>().text);
+
+		set.GetComponent<UIStage_Explore>().StageStart();
+
+		Assert.Equal(0, StageManager.Instance.m_gameMode);
+		Assert.Equal(first.ID, StageManager.Instance.m_selectStageAsset.ID);
+	}
+
+	[Fact]
+	public void PvpScreenFindsAnOpponentAndStartsTheMatch()
+	{
+		UI_House house = House();
+		// The pvp team that the team screen saved.
+		GuildManager.Instance.SetPvpKnightList(new System.Collections.Generic.List<short> { 1, 2, 3 });
+		house.UIOn_StagePvp();
+		Transform set = UI_Control.Instance.GetUIObj(eGUISetID.GameMode_Pvp);
+		UIStage_Pvp pvp = set.GetComponent<UIStage_Pvp>();
+		Assert.False(set.Find("bt_stageStart").gameObject.activeSelf);
+
+		pvp.SearchEnemy();
+		Assert.Equal(3, PvpManager.Instance.enemyKnight.GetCount());
+		Assert.True(set.Find("bt_stageStart").gameObject.activeSelf);
+		Assert.Equal(KnightManager.Instance.AttackPointUI(PvpManager.Instance.enemyKnight.GetPvpPlayer(0)).ToString(), set.Find("set_cha_enemy").GetChild(0).GetComponent<UILabel>().text);
+
+		pvp.StageStart();
+		Assert.Equal(10, StageManager.Instance.m_gameMode);
+	}
+
+	[Fact]
+	public void WeeklyScreenFixesTheStagesKnightFillsTheTeamAndStartsTheWeeklyStage()
+	{
+		UI_House house = House();
+		// Today's weekly knights, as the stage score load hands them over.
+		PacketModel.CWeeklyKnight today = new PacketModel.CWeeklyKnight();
+		today.week = (int)UserManager.Instance.GetServerTime().DayOfWeek;
+		today.knightCodeList.Add(1);
+		StageManager.Instance.SetWeeklyList(new System.Collections.Generic.List<PacketModel.CWeeklyKnight> { today });
+		house.UIOn_Weekly();
+		Transform set = UI_Control.Instance.GetUIObj(eGUISetID.Weekly);
+		UIStage_Weekly weekly = set.GetComponent<UIStage_Weekly>();
+		AssetStageData stage = StageManager.Instance.GetWeekelyStageAsset();
+
+		// The first slot holds the knight of the stage's job; two slots are still empty.
+		Assert.Same(KnightManager.Instance.FindJob((short)stage._jobType1), KnightManager.Instance.GetWeeklyTeamPlayer(0));
+		Assert.False(set.Find("bt_stageStart").gameObject.activeSelf);
+		Assert.Equal("3 / 3", set.Find("bt_stageStart/num_amount").GetComponent<UILabel>().text);
+
+		weekly.SelectKnightAuto();
+		Assert.True(set.Find("bt_stageStart").gameObject.activeSelf);
+
+		weekly.StageStart();
+		Assert.Equal(12, StageManager.Instance.m_gameMode);
+		Assert.Equal(stage.ID, StageManager.Instance.m_selectStageAsset.ID);
+	}
+}
