@@ -87,6 +87,7 @@ namespace GameServer
 				case 2012: PvpRanking(user, reply, false); break;
 				case 2022: PvpRanking(user, reply, true); break;
 				case 2101: FindUser(request, reply); break;
+				case 2106: ArenaLadder(user, reply); break;
 				case 2108: ClanKnights(request, reply); break;
 				case 3000:
 				case 3005:
@@ -261,6 +262,29 @@ namespace GameServer
 		private static int League(int pvpPoint)
 		{
 			return Math.Clamp(pvpPoint / 200 + 1, 1, 10);
+		}
+
+		private void ArenaLadder(Account user, Reply reply)
+		{
+			// The ladder's ten steps: the other users who saved knights, in the order they joined,
+			// each with its knights as "code:level".
+			var list = new List<Dictionary<string, object>>();
+			foreach (var other in accounts)
+			{
+				if (other == user || other.Knights.Count == 0 || list.Count == 10)
+					continue;
+				var knights = new List<string>();
+				foreach (var knight in other.Knights.Values)
+					knights.Add(knight["Code"] + ":" + (knight.TryGetValue("Level", out var level) ? level : 1));
+				list.Add(new Dictionary<string, object>
+				{
+					["ArenaIndex"] = list.Count + 1,
+					["UserId"] = other.UserId,
+					["NickName"] = other.NickName,
+					["KnightList"] = string.Join(",", knights),
+				});
+			}
+			reply.Values["Children_1"] = list;
 		}
 
 		private void ClanKnights(Request request, Reply reply)
