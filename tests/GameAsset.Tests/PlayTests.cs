@@ -20,10 +20,11 @@ public class PlayTests
 		SceneManager.Instance.InitDefaultData(false);
 	}
 
-	// A new player with three new knights, all three in the game team.
+	// A new player with three new knights, all three in the game team, and no weekly challenge chosen.
 	static void NewTeam()
 	{
 		NewUser();
+		StageManager.Instance.SetWeeklyJobType(0);
 		KnightManager.Instance.ClearData();
 		for (int i = 0; i < 3; i++)
 			KnightManager.Instance.CreateKnight(KnightManager.Instance.GetCreatePlayer(0, 30001001 + i));
