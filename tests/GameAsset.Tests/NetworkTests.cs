@@ -82,6 +82,35 @@ public class NetworkTests : IDisposable
 	}
 
 	[Fact]
+	public void AReturningGuestSignsInAgainWithAKeyOnTheLogInScreenAndGoesToTheHouse()
+	{
+		Host.SceneTable.Register();
+		EngineHost.LoadFirstScene("LogIn");
+		EngineHost.Run(1f);
+		UI_LogIn screen = GameObject.Find("LogIn").GetComponent<UI_LogIn>();
+		screen.GuestBtnClick();
+		GameManager.Instance.PopupYes();
+		Pump(() => TNetPacket<NetLogin>.Instance.gameLogined);
+		screen.nickname.value = "net_back";
+		screen.SetNickName();
+		EngineHost.Run(1f);
+
+		// The program starts again on the same device: after the notices question the login screen signs
+		// in with the saved token once the player touches the screen.
+		EngineHost.Reset();
+		Host.SceneTable.Register();
+		EngineHost.LoadFirstScene("LogIn");
+		EngineHost.Run(3f);
+		GameManager.Instance.PopupYes();
+		EngineHost.Run(1f);
+		EngineHost.PressKey(KeyCode.Escape);
+		EngineHost.Run(3f);
+
+		Assert.Equal("net_back", Singleton<UserManager>.Instance.NickName);
+		Assert.Single(GameObject.FindWithTag("ui").GetComponents<UI_House>());
+	}
+
+	[Fact]
 	public void SavedGameDataComesBackInTheLoadedList()
 	{
 		SignIn("net_gamedata");

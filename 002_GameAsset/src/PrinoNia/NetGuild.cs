@@ -68,7 +68,7 @@ namespace PrinoNia
         }
 
         /// <summary>
-        /// Reads the client and server codes and does nothing else with them.
+        /// Reads the client and server codes; the login that asked for them goes on to the House.
         /// </summary>
         public static void Recv_UserTask(eNetReceiveType type, GameAction gameAction)
         {
@@ -76,6 +76,7 @@ namespace PrinoNia
 
             int ClientCode = (int)_body["ClientCode"];
             int ServerCode = (int)_body["ServerCode"];
+            GameManager.Instance.MoveScene("House");
         }
 
 
