@@ -35,25 +35,10 @@ public class NetworkTests : IDisposable
 		EngineHost.Reset();
 	}
 
-	// Runs frames until done (the library hands replies over on the frame loop).
-	static void Pump(Func<bool> done)
-	{
-		for (int i = 0; i < 20 && !done(); i++)
-			EngineHost.Step();
-	}
-
-	static NetLogin SignIn(string accountId)
-	{
-		NetLogin login = TNetPacket<NetLogin>.Instance;
-		login.AccountRegistAuth((int)eLoginType.DIRECT, 0, accountId, "secret");
-		Pump(() => login.gameLogined);
-		return login;
-	}
-
 	[Fact]
 	public void LoginSignsInAtTheAccountServerThenTheGameServer()
 	{
-		NetLogin login = SignIn("net_login");
+		NetLogin login = TestWorld.SignIn("net_login");
 
 		Assert.True(login.accountLogined);
 		Assert.True(login.gameLogined);
@@ -71,7 +56,7 @@ public class NetworkTests : IDisposable
 
 		screen.GuestBtnClick();
 		GameManager.Instance.PopupYes();
-		Pump(() => TNetPacket<NetLogin>.Instance.gameLogined);
+		TestWorld.Pump(() => TNetPacket<NetLogin>.Instance.gameLogined);
 		screen.nickname.value = "net_guest";
 		screen.SetNickName();
 		EngineHost.Run(1f);
@@ -90,7 +75,7 @@ public class NetworkTests : IDisposable
 		UI_LogIn screen = GameObject.Find("LogIn").GetComponent<UI_LogIn>();
 		screen.GuestBtnClick();
 		GameManager.Instance.PopupYes();
-		Pump(() => TNetPacket<NetLogin>.Instance.gameLogined);
+		TestWorld.Pump(() => TNetPacket<NetLogin>.Instance.gameLogined);
 		screen.nickname.value = "net_back";
 		screen.SetNickName();
 		EngineHost.Run(1f);
@@ -113,14 +98,14 @@ public class NetworkTests : IDisposable
 	[Fact]
 	public void SavedGameDataComesBackInTheLoadedList()
 	{
-		SignIn("net_gamedata");
+		TestWorld.SignIn("net_gamedata");
 		// The save is a packet request (CUserDataPacket), the load a list reply.
 		NetUser.Send_SaveGameData(7, "net_test_entry", "saved value");
 		EngineHost.Step();
 		Crypto.SetPrefsString("net_test_entry", string.Empty);
 
 		NetUser.Send_LoadUserGameData(7);
-		Pump(() => Crypto.GetPrefsString("net_test_entry", string.Empty) == "saved value");
+		TestWorld.Pump(() => Crypto.GetPrefsString("net_test_entry", string.Empty) == "saved value");
 
 		Assert.Equal("saved value", Crypto.GetPrefsString("net_test_entry", string.Empty));
 	}
@@ -137,7 +122,7 @@ public class NetworkTests : IDisposable
 			received = type;
 			clans = (ActionResult[])action.GetResponseData()["Children_1"];
 		});
-		Pump(() => received != null);
+		TestWorld.Pump(() => received != null);
 
 		Assert.Equal(eNetReceiveType.Fail, received);
 		Assert.Empty(clans);

@@ -12,9 +12,7 @@ public class PlayTests
 	// A new player, offline: the engine's world, saved data of its own, the host's table and the managers' defaults.
 	static void NewUser()
 	{
-		Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(Path.GetTempPath(), "play-" + Guid.NewGuid().ToString("N")));
-		EngineHost.Reset();
-		Host.SceneTable.Register();
+		TestWorld.NewDevice("play");
 		UI_Control.Instance.ClearData();
 		Crypto.SetDefaultKey();
 		SceneManager.Instance.InitDefaultData(false);

@@ -11,26 +11,10 @@ using Xunit;
 /// </summary>
 public class ScreenTests
 {
-	// A player on a new device in the house: the engine's world, saved data of its own, the host's table.
-	static UI_House House()
-	{
-		Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(Path.GetTempPath(), "screens-" + Guid.NewGuid().ToString("N")));
-		EngineHost.Reset();
-		Host.SceneTable.Register();
-		EngineHost.LoadFirstScene("House");
-		EngineHost.Step();
-		return GameObject.FindWithTag("ui").GetComponent<UI_House>();
-	}
-
-	static void Click(Transform button)
-	{
-		button.gameObject.SendMessage("OnClick");
-	}
-
 	[Fact]
 	public void TeamScreenPutsKnightsInTheFreeSlotsAndSavesTheDefenceTeam()
 	{
-		UI_House house = House();
+		UI_House house = TestWorld.House("screens");
 		KnightManager knights = KnightManager.Instance;
 		knights.ClearData();
 		knights.CreateKnight(knights.GetCreatePlayer(0, 30001001));
@@ -42,20 +26,20 @@ public class ScreenTests
 		Transform roster = set.Find("set_knightPosess").GetChild(0);
 		Transform team = set.Find("set_cha_ready").GetChild(0);
 
-		Click(roster.GetChild(0));
+		TestWorld.Click(roster.GetChild(0));
 		Assert.False(team.GetChild(0).Find("num_count").gameObject.activeSelf);
 		Assert.Equal("2", team.GetChild(1).Find("num_count").GetComponent<UILabel>().text);
 
 		// The same knight twice, or a roster slot with no knight, adds nothing.
-		Click(roster.GetChild(0));
-		Click(roster.GetChild(5));
+		TestWorld.Click(roster.GetChild(0));
+		TestWorld.Click(roster.GetChild(5));
 		Assert.True(team.GetChild(1).Find("num_count").gameObject.activeSelf);
 
 		// A team short of the open slots is not saved.
 		set.GetComponent<UI_TeamSet>().SaveTeam();
 		Assert.True(UI_Control.Instance.IsOpenUI(eGUISetID.TeamSet));
 
-		Click(roster.GetChild(1));
+		TestWorld.Click(roster.GetChild(1));
 		set.GetComponent<UI_TeamSet>().SaveTeam();
 		Assert.Equal(new List<int> { 1, 2 }, knights.GetDefenceJobIndex());
 		Assert.False(UI_Control.Instance.IsOpenUI(eGUISetID.TeamSet));
@@ -84,7 +68,7 @@ public class ScreenTests
 		Transform japanese = languages.GetChild(2);
 		Assert.Equal("icon_Jpn", japanese.GetChild(0).GetComponent<UISprite>().spriteName);
 
-		Click(japanese);
+		TestWorld.Click(japanese);
 		Assert.Equal("Japanese", Localization.language);
 		Assert.Equal("icon_Jpn", set.Find("language/icon_language").GetComponent<UISprite>().spriteName);
 		Assert.False(set.Find("set_popup_language").gameObject.activeSelf);
@@ -94,7 +78,7 @@ public class ScreenTests
 	[Fact]
 	public void ShopListsTheGoldGoodsOfItsTable()
 	{
-		House().UIOn_Shop_Gold();
+		TestWorld.House("screens").UIOn_Shop_Gold();
 		Transform set = UI_Control.Instance.GetUIObj(eGUISetID.Shop);
 
 		Transform goods = set.GetChild(0).GetChild(1).GetChild(0);
@@ -107,7 +91,7 @@ public class ScreenTests
 	[Fact]
 	public void ChatWindowSendsTheTypedLineAndShowsItInTheNormalChannel()
 	{
-		UI_House house = House();
+		UI_House house = TestWorld.House("screens");
 		PrinoNia.NetChat.Instance.Connect(7, 0);
 		// The chat opens from guild level 5; its window is the chatting set's first child.
 		GuildManager.Instance.SetLevel(5, (int)GuildManager.SaveData.NONE);
@@ -130,7 +114,7 @@ public class ScreenTests
 	public void ItemDetailPopupStacksTheAbilityLinesAroundItsMiddle()
 	{
 		// The equipment screens fill it once the house has opened it.
-		House().UIOn_PopDetail();
+		TestWorld.House("screens").UIOn_PopDetail();
 		Transform set = UI_Control.Instance.GetUIObj(eGUISetID.Popup_Detail);
 		UI_PopupDetail popup = set.GetComponent<UI_PopupDetail>();
 		Transform lines = set.Find("txt_ability");

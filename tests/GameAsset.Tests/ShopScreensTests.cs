@@ -14,42 +14,15 @@ using Xunit;
 /// </summary>
 public class ShopScreensTests
 {
-	// A player on a new device in the house: the engine's world, saved data of its own, the host's table.
-	static UI_House House()
-	{
-		Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(Path.GetTempPath(), "shops-" + Guid.NewGuid().ToString("N")));
-		EngineHost.Reset();
-		Host.SceneTable.Register();
-		EngineHost.LoadFirstScene("House");
-		EngineHost.Step();
-		return GameObject.FindWithTag("ui").GetComponent<UI_House>();
-	}
-
 	// The same player signed in at the server stand-in first (the screens that ask the server).
 	static UI_House SignedInHouse(string accountId)
 	{
-		Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(Path.GetTempPath(), "shops-" + Guid.NewGuid().ToString("N")));
-		EngineHost.Reset();
-		Host.SceneTable.Register();
+		TestWorld.NewDevice("shops");
 		GameManager.Instance.SetServer((int)Server.Global);
-		NetLogin login = TNetPacket<NetLogin>.Instance;
-		login.AccountRegistAuth((int)eLoginType.DIRECT, 0, accountId, "secret");
-		Run(() => login.gameLogined);
+		TestWorld.SignIn(accountId);
 		EngineHost.LoadFirstScene("House");
 		EngineHost.Step();
 		return GameObject.FindWithTag("ui").GetComponent<UI_House>();
-	}
-
-	// Runs frames until done (replies are handed over on the frame loop).
-	static void Run(Func<bool> done)
-	{
-		for (int i = 0; i < 30 && !done(); i++)
-			EngineHost.Step();
-	}
-
-	static void Click(Transform button)
-	{
-		button.gameObject.SendMessage("OnClick");
 	}
 
 	[Fact]
@@ -62,7 +35,7 @@ public class ShopScreensTests
 			SignedInHouse("shops_levelup").UIOn_ShopLevelUp();
 			Transform set = UI_Control.Instance.GetUIObj(eGUISetID.Shop_LevelUp);
 			// The screen shows once the server has answered with the rewards taken so far.
-			Run(() => set.localPosition.z == 0f);
+			TestWorld.Pump(() => set.localPosition.z == 0f);
 
 			List<AssetLevelupPackage> tier = new List<AssetLevelupPackage>();
 			for (int i = 0; i < AssetManager.Instance.LevelPack.GetCount(); i++)
@@ -95,7 +68,7 @@ public class ShopScreensTests
 	{
 		// The shop's goods are rolled for the new player: the same roll on every run.
 		UnityEngine.Random.InitState(1);
-		House().UIOn_ShopMaterial();
+		TestWorld.House("shops").UIOn_ShopMaterial();
 		Transform set = UI_Control.Instance.GetUIObj(eGUISetID.ShopMaterial);
 		// The material tab, as its tab button chooses it.
 		set.GetComponent<UI_Shop_Material>().SetTab(0);
@@ -107,7 +80,7 @@ public class ShopScreensTests
 		GuildManager.Instance.SetGold(good._buyCost + 500, 0);
 		int had = GuildItemManager.Instance.GetItemCodeCount(good._rewardCode);
 
-		Click(row.Find("set_cost/bt_buy"));
+		TestWorld.Click(row.Find("set_cost/bt_buy"));
 		Assert.Equal(500, GuildManager.Instance.GetGold());
 		Assert.Equal(had + good._rewardCount, GuildItemManager.Instance.GetItemCodeCount(good._rewardCode));
 		Assert.True(row.Find("txt_soldOut").gameObject.activeSelf);
@@ -118,7 +91,7 @@ public class ShopScreensTests
 	public void WingShopListsItsFiveBundlesOpensOnlyTheFirstAndTheStoreLeavesItUnbought()
 	{
 		// The wing shop opens when the level-up shop closes.
-		House().UIOn_ShopLevelUp();
+		TestWorld.House("shops").UIOn_ShopLevelUp();
 		EngineHost.Step();
 		UI_Control.Instance.CloseUI(eGUISetID.Shop_LevelUp);
 		Transform set = UI_Control.Instance.GetUIObj(eGUISetID.Shop_SpecialWing);
@@ -136,7 +109,7 @@ public class ShopScreensTests
 			Assert.Equal(i > 0, rows.GetChild(i).Find("set_lock").gameObject.activeSelf);
 		}
 
-		Click(rows.GetChild(0).Find("bt_buyNow"));
+		TestWorld.Click(rows.GetChild(0).Find("bt_buyNow"));
 		EngineHost.Run(1f);
 		Assert.False(UserManager.Instance.IsBuyBillingInnateNumber(4000001));
 		Assert.True(rows.GetChild(0).Find("bt_buyNow").gameObject.activeSelf);
@@ -146,7 +119,7 @@ public class ShopScreensTests
 	[Fact]
 	public void GachaShopTakesTheGemsOfTheChosenBoxAndGivesItsEquipment()
 	{
-		House().UIOn_GachaShop();
+		TestWorld.House("shops").UIOn_GachaShop();
 		Transform set = UI_Control.Instance.GetUIObj(eGUISetID.GachaShop);
 		Transform boxes = set.GetChild(0).GetChild(0);
 		// The shown boxes of the gacha table: the medal box, then the gem boxes.
@@ -155,7 +128,7 @@ public class ShopScreensTests
 		GuildManager.Instance.SetCash(100, 0);
 
 		// The one-equipment gem box, then the keeper is dragged down until the box drops.
-		Click(boxes.GetChild(1));
+		TestWorld.Click(boxes.GetChild(1));
 		EngineHost.Run(0.5f);
 		Input.mousePosition = new Vector3(360f, 900f, 0f);
 		Input.SetMouseButton(0, true);
@@ -180,7 +153,7 @@ public class ShopScreensTests
 	[Fact]
 	public void RouletteSpinTakesAnOrbAndGivesTheRewardItLandsOn()
 	{
-		UI_House house = House();
+		UI_House house = TestWorld.House("shops");
 		int orb = AssetManager.Instance.ItemList.FindTypeAndIndex((int)eItemType.ITEM_TYPE_MATERIAL, 1)._code;
 		GuildItemManager.Instance.NewItem(orb, 2, false);
 		house.UIOn_Roulette();
@@ -216,7 +189,7 @@ public class ShopScreensTests
 			Transform set = UI_Control.Instance.GetUIObj(eGUISetID.Book);
 			Transform items = set.GetChild(0);
 			// The list is drawn once the server has answered with the equipment got so far.
-			Run(() => items.childCount > 0);
+			TestWorld.Pump(() => items.childCount > 0);
 
 			// The first tab: weapons of grade 1 and rarity 1; none got yet, so all are greyed.
 			List<AssetEquipData> weapons = AssetManager.Instance.EquipList.FindEquipListAll(11, 1, 1);

@@ -9,18 +9,10 @@ using Xunit;
 /// </summary>
 public class StartTests
 {
-	// A player on a new device: the engine's world, saved data of its own, and the host's table.
-	static void NewDevice()
-	{
-		Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(Path.GetTempPath(), "start-" + Guid.NewGuid().ToString("N")));
-		EngineHost.Reset();
-		Host.SceneTable.Register();
-	}
-
 	[Fact]
 	public void TheLogInScreenRefusesAnEmptyNickname()
 	{
-		NewDevice();
+		TestWorld.NewDevice("start");
 		EngineHost.LoadFirstScene("LogIn");
 		EngineHost.Step();
 		UI_LogIn login = GameObject.Find("LogIn").GetComponent<UI_LogIn>();
@@ -38,7 +30,7 @@ public class StartTests
 	[Fact]
 	public void TheLogoLeadsToTheLogInScreenAndItToTheHouse()
 	{
-		NewDevice();
+		TestWorld.NewDevice("start");
 		EngineHost.LoadFirstScene("UI_CI");
 		EngineHost.Run(2f);
 		UI_LogIn login = GameObject.Find("LogIn").GetComponent<UI_LogIn>();
@@ -54,7 +46,7 @@ public class StartTests
 	[Fact]
 	public void TheHouseOpensTheWorldMap()
 	{
-		NewDevice();
+		TestWorld.NewDevice("start");
 		EngineHost.LoadFirstScene("House");
 		EngineHost.Step();
 		UI_House house = GameObject.FindWithTag("ui").GetComponent<UI_House>();
@@ -72,7 +64,7 @@ public class StartTests
 	[Fact]
 	public void ANewPlayersStoryLeadsThroughTheTutorialStageToTheHouse()
 	{
-		NewDevice();
+		TestWorld.NewDevice("start");
 		TalvoLio.SceneManager.Instance.InitDefaultData(false);
 		EngineHost.LoadFirstScene("Intro");
 		EngineHost.Step();

@@ -13,17 +13,11 @@ using Xunit;
 /// </summary>
 public class UI_ArenaTests
 {
-	static void Pump(Func<bool> done)
-	{
-		for (int i = 0; i < 20 && !done(); i++)
-			EngineHost.Step();
-	}
-
 	static void SignIn(string accountId)
 	{
 		int before = NetWriter.UserID;
 		TNetPacket<NetLogin>.Instance.AccountRegistAuth((int)eLoginType.DIRECT, 0, accountId, "secret");
-		Pump(() => NetWriter.UserID != before && NetManager.Instance.IsNetworkPlay());
+		TestWorld.Pump(() => NetWriter.UserID != before && NetManager.Instance.IsNetworkPlay());
 	}
 
 	[Fact]
@@ -46,7 +40,7 @@ public class UI_ArenaTests
 			name["RewardCode"] = 0;
 			bool named = false;
 			GameAction.Send(defActionType.CreateUser, name, false, (eNetReceiveType type, GameAction action) => named = true);
-			Pump(() => named);
+			TestWorld.Pump(() => named);
 			knights.ClearData();
 			knights.CreateKnight(knights.GetCreatePlayer(0, 30001002));
 			knights.Save_KnightData(0, 30001002);
@@ -67,7 +61,7 @@ public class UI_ArenaTests
 			Transform set = UI_Control.Instance.GetUIObj(eGUISetID.GameMode_Arena);
 			UI_Arena arena = set.GetComponent<UI_Arena>();
 			arena.RefreshList();
-			Pump(() => set.Find("set_stageStart").gameObject.activeSelf);
+			TestWorld.Pump(() => set.Find("set_stageStart").gameObject.activeSelf);
 
 			Transform first = set.Find("set_stage").GetChild(0);
 			Assert.Equal("rival", first.Find("txt_name").GetComponent<UILabel>().text);
