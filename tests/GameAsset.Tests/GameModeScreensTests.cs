@@ -18,10 +18,8 @@ public class GameModeScreensTests
 		EngineHost.Reset();
 		Host.SceneTable.Register();
 		UI_Control.Instance.ClearData();
+		TestWorld.NewKnights(3);
 		KnightManager knights = KnightManager.Instance;
-		knights.ClearData();
-		for (int i = 0; i < 3; i++)
-			knights.CreateKnight(knights.GetCreatePlayer(0, 30001001 + i));
 		EngineHost.LoadFirstScene("House");
 		EngineHost.Run(1f);
 		for (int i = 0; i < 3; i++)

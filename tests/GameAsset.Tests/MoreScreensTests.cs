@@ -17,9 +17,7 @@ public class MoreScreensTests
 		EngineHost.Reset();
 		Host.SceneTable.Register();
 		UI_Control.Instance.ClearData();
-		KnightManager.Instance.ClearData();
-		for (int i = 0; i < 3; i++)
-			KnightManager.Instance.CreateKnight(KnightManager.Instance.GetCreatePlayer(0, 30001001 + i));
+		TestWorld.NewKnights(3);
 		EngineHost.LoadFirstScene("House");
 		EngineHost.Run(1f);
 		return GameObject.FindWithTag("ui").GetComponent<UI_House>();

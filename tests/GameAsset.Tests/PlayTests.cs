@@ -23,9 +23,7 @@ public class PlayTests
 	{
 		NewUser();
 		StageManager.Instance.SetWeeklyJobType(0);
-		KnightManager.Instance.ClearData();
-		for (int i = 0; i < 3; i++)
-			KnightManager.Instance.CreateKnight(KnightManager.Instance.GetCreatePlayer(0, 30001001 + i));
+		TestWorld.NewKnights(3);
 		for (int i = 0; i < 3; i++)
 			KnightManager.Instance.SetGameTeamId(i, KnightManager.Instance.ltKnightPlayer[i].id);
 	}

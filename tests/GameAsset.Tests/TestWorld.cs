@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using PrinoNia;
+using TalvoLio;
 using UnityEngine;
 
 /// <summary>
@@ -25,6 +26,14 @@ static class TestWorld
 		EngineHost.LoadFirstScene("House");
 		EngineHost.Step();
 		return GameObject.FindWithTag("ui").GetComponent<UI_House>();
+	}
+
+	// The player's knights are only the first count knights of the table (codes from 30001001 on).
+	public static void NewKnights(int count)
+	{
+		KnightManager.Instance.ClearData();
+		for (int i = 0; i < count; i++)
+			KnightManager.Instance.CreateKnight(KnightManager.Instance.GetCreatePlayer(0, 30001001 + i));
 	}
 
 	// Runs frames until done (the network library hands replies over on the frame loop).

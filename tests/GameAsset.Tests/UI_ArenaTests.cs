@@ -49,9 +49,7 @@ public class UI_ArenaTests
 			// The player, on the ladder's first step, with three knights in the game team.
 			SignIn("arena_player");
 			UI_Control.Instance.ClearData();
-			knights.ClearData();
-			for (int i = 0; i < 3; i++)
-				knights.CreateKnight(knights.GetCreatePlayer(0, 30001001 + i));
+			TestWorld.NewKnights(3);
 			EngineHost.LoadFirstScene("House");
 			EngineHost.Run(1f);
 			for (int i = 0; i < 3; i++)

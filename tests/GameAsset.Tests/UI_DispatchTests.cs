@@ -12,10 +12,8 @@ public class UI_DispatchTests
 		EngineHost.Reset();
 		Host.SceneTable.Register();
 		UI_Control.Instance.ClearData();
+		TestWorld.NewKnights(4);
 		KnightManager knights = KnightManager.Instance;
-		knights.ClearData();
-		for (int i = 0; i < 4; i++)
-			knights.CreateKnight(knights.GetCreatePlayer(0, 30001001 + i));
 		EngineHost.LoadFirstScene("House");
 		EngineHost.Step();
 
