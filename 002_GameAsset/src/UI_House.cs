@@ -168,13 +168,27 @@ public partial class UI_House : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Step 2 of the tutorial is the first exploration: the mark points at the explore button of
-	/// the game-mode panel (the explore screen marks its own start button). Other steps are marked
-	/// by the screens they happen on.
+	/// Step 1 of the tutorial leads the knight list to its knight _con_chaCount (counted from 0, as
+	/// the list's slots are): the mark points at the new-knight button past the last knight until
+	/// that knight has joined, which completes the step. Step 2 is the first exploration: the mark
+	/// points at the explore button of the game-mode panel (the explore screen marks its own start
+	/// button). Other steps are marked by the screens they happen on.
 	/// </summary>
 	public void RefreshTutorialMark()
 	{
-		if (GameManager.Instance.GetTutorialIndex() == 2 && IsShowGameMode() && !UI_Control.Instance.IsOpenUI(eGUISetID.GameMode_Explore))
+		int index = GameManager.Instance.GetTutorialIndex();
+		int chaCount = index < 0 ? 0 : AssetManager.Instance.Tutorial[index]._con_chaCount;
+		if (chaCount > 0 && KnightManager.Instance.GetCount() > chaCount)
+		{
+			GameManager.Instance.CompleteTutorialIndex();
+			index = GameManager.Instance.GetTutorialIndex();
+			chaCount = 0;
+		}
+		if (chaCount > 0)
+		{
+			menu_character.ShowTutorialMark(true);
+		}
+		else if (index == 2 && IsShowGameMode() && !UI_Control.Instance.IsOpenUI(eGUISetID.GameMode_Explore))
 		{
 			Mark_Tutorial(true, set_gameMode.GetComponent<UI_GameMode>().GetButton_Explore(), Vector3.zero);
 		}
@@ -981,10 +995,33 @@ public partial class UI_House : MonoBehaviour
 		UI_Control.Instance.StartUI(eGUISetID.GachaRewardInfo);
 	}
 
-	/// <summary> A new knight comes from the gacha shop. </summary>
+	/// <summary>
+	/// A new knight joins the list: the first knight of the table that the player lacks and that
+	/// nothing locks (UNLOCK.None) is bought for its gold price and comes into the house.
+	/// </summary>
 	public void UIOn_BuyCha()
 	{
-		UIOn_GachaShop();
+		AssetKnightData asset = null;
+		for (int i = 0; i < AssetManager.Instance.KnightList.GetCount() && asset == null; i++)
+		{
+			AssetKnightData data = AssetManager.Instance.KnightList[i];
+			if (data._unLockType == UNLOCK.None && KnightManager.Instance.FindCode(data._code) == null)
+				asset = data;
+		}
+		if (asset == null)
+			return;
+		if (!GuildManager.Instance.ChargeMoney((int)eMoneyType.GOLD, -asset._buyGoldCost, true, (int)GuildManager.SaveData.GUILD_DATA))
+		{
+			GameManager.Instance.ShortGold();
+			return;
+		}
+		KnightPlayer knightPlayer = KnightManager.Instance.GetCreatePlayer(0, asset._code);
+		knightPlayer.SetDefaultKnight(1, 0);
+		KnightManager.Instance.CreateKnight(knightPlayer);
+		KnightManager.Instance.Save_KnightData(0, (int)knightPlayer.code);
+		GameObject.FindWithTag("Player").GetComponent<Cha_Control_House>().LoadKnight(-1, knightPlayer, false, true, Vector3.zero, 0);
+		RefreshCharacterSlotAll();
+		RefreshTutorialMark();
 	}
 
 	public void UIOn_Shop_Event()

@@ -1,7 +1,9 @@
 /// <summary>
 /// Id of each UI set registered with UI_Control. The tutorial names the one screen that may open
 /// during a step by its number (AssetTutorial._uiIndex, read through GameManager.OnlyOpenUI), so
-/// the screens that tutorial steps point at keep those numbers.
+/// the screens that tutorial steps point at keep those numbers. Step 1's 101 is the new knight of
+/// the house's knight list (UI_House.UIOn_BuyCha), which joins with no screen of its own, so no
+/// Main1 screen opens until that step is done.
 /// </summary>
 public enum eGUISetID
 {
@@ -60,11 +62,11 @@ public enum eGUISetID
 	GameMode_Undead,
 	GameMode_Arena,
 	FriendQuest,
-	Roulette,
 	Popup_Guide_Pvp,
 	Popup_Guide_Arena,
 	// The event share screen (RewardManager hands it the share state).
 	EventShare,
 
 	ShopMaterial = 102,
+	Roulette = 103,
 }
