@@ -186,7 +186,10 @@ public partial class UI_House : MonoBehaviour
 		}
 		if (chaCount > 0)
 		{
-			menu_character.ShowTutorialMark(true);
+			// The house's control may ask before the knight list is made (GameManager.CheckTutorial
+			// in its Awake); Start asks again.
+			if (menu_character != null)
+				menu_character.ShowTutorialMark(true);
 		}
 		else if (index == 2 && IsShowGameMode() && !UI_Control.Instance.IsOpenUI(eGUISetID.GameMode_Explore))
 		{
