@@ -35,4 +35,39 @@ public class MenuCharacterListTests
 		Assert.Same(KnightManager.Instance.FindSlot(1), KnightManager.Instance.GetMainKnight());
 		Assert.NotSame(KnightManager.Instance.FindSlot(0), KnightManager.Instance.GetMainKnight());
 	}
+
+	[Fact]
+	public void TutorialStepOneMarksTheNewKnightButtonUntilTheListHoldsItsThirdKnight()
+	{
+		// A new player back from the tutorial stage: one knight, the start gold, tutorial step 1.
+		TestWorld.NewDevice("tutorial1");
+		UI_Control.Instance.ClearData();
+		TestWorld.NewKnights(1);
+		TalvoLio.GuildManager.Instance.SetGold(BALANCE.StartGuildGold, 0);
+		GameManager.Instance.StartTutorial();
+		GameManager.Instance.CompleteTutorialIndex();
+		EngineHost.LoadFirstScene("House");
+		EngineHost.Run(1f);
+		UI_House house = GameObject.FindWithTag("ui").GetComponent<UI_House>();
+		Transform buy = house.menu_character.transform.Find("bt_select_character_empty(Clone)");
+		Assert.Same(buy, house.mark_tutorial.parent);
+		Assert.True(house.mark_tutorial.gameObject.activeSelf);
+		// Step 1's screen lock holds: the explore screen waits.
+		house.UIOn_StageExplore();
+		Assert.False(UI_Control.Instance.IsOpenUI(eGUISetID.GameMode_Explore));
+
+		// The first new knight (Berserker, 100 gold) is the list's knight 1: still step 1.
+		TestWorld.Click(buy);
+		Assert.Equal(2, KnightManager.Instance.GetCount());
+		Assert.Equal(BALANCE.StartGuildGold - 100, TalvoLio.GuildManager.Instance.GetGold());
+		Assert.Equal(1, GameManager.Instance.GetTutorialIndex());
+
+		// The second (Sorceress) is knight 2 (_con_chaCount): step 1 is done, the explore screen of step 2 opens.
+		TestWorld.Click(buy);
+		Assert.NotNull(KnightManager.Instance.FindCode(30001007));
+		Assert.Equal(2, GameManager.Instance.GetTutorialIndex());
+		Assert.NotSame(buy, house.mark_tutorial.parent);
+		house.UIOn_StageExplore();
+		Assert.True(UI_Control.Instance.IsOpenUI(eGUISetID.GameMode_Explore));
+	}
 }
