@@ -26,6 +26,9 @@ namespace Host
 
 			// The home screen (after the first stage, or a returning player's login); the pets' control (tag "pet") on it too.
 			EngineHost.RegisterScene("House", typeof(UI_House), typeof(Cha_Control_House), typeof(KnightWorkControl), typeof(Sound_manager), typeof(Pet_Control));
+			// The house's panels in its fields: the knight details (UI_House.set_character_info) and the game modes (set_gameMode).
+			EngineHost.RegisterSceneField("House", "set_character_info", typeof(InvenKnightEquip));
+			EngineHost.RegisterSceneField("House", "set_gameMode", typeof(UI_GameMode));
 
 			// A stage (StageManager.SetStageMode / SetStageModeTutorial).
 			EngineHost.RegisterScene("Stage", typeof(UI_ingame), typeof(Cha_Control), typeof(BulletManager),

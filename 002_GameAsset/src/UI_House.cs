@@ -1127,7 +1127,7 @@ public partial class UI_House : MonoBehaviour
 		if (set_levelGrade == null)
 		{
 			set_levelGrade = GameManager.Instance.ResourcesLoadGUI(uiRoot, "UI/set_levelGrade");
-			UI_Control.Instance.RegistUI(eGUISetID.LevelGradeUp, eTwinUI_Type.Scale, eGUILayer.Main2, set_levelGrade, set_character_info, "", "OnCloseLevelGradeUpUI");
+			UI_Control.Instance.RegistUI(eGUISetID.LevelGradeUp, eTwinUI_Type.Scale, eGUILayer.Main2, set_levelGrade, set_character_info, "OnOpenLevelGradeUpUI", "OnCloseLevelGradeUpUI");
 		}
 		UI_Control.Instance.StartUI(eGUISetID.LevelGradeUp);
 	}
@@ -1147,7 +1147,7 @@ public partial class UI_House : MonoBehaviour
 		if (set_weaponUpgrade == null)
 		{
 			set_weaponUpgrade = GameManager.Instance.ResourcesLoadGUI(uiRoot, "UI/set_weaponUpgrade");
-			UI_Control.Instance.RegistUI(eGUISetID.UpgradeWeapon, eTwinUI_Type.Scale, eGUILayer.Main2, set_weaponUpgrade, set_character_info, "", "OnCloseWeaponUI");
+			UI_Control.Instance.RegistUI(eGUISetID.UpgradeWeapon, eTwinUI_Type.Scale, eGUILayer.Main2, set_weaponUpgrade, set_character_info, "OnOpenWeaponUI", "OnCloseWeaponUI");
 		}
 		UI_Control.Instance.StartUI(eGUISetID.UpgradeWeapon);
 	}

@@ -10,7 +10,8 @@
 // GetComponent adds the component asked for (a scene's root none that the table puts only on other scenes' roots;
 // a bare Collider asked for is a sphere). A blank child takes its parent's layer; missing art is blank. A scene's
 // root holds the parts the table lists for it, each part's blank objects under a blank of its own (Find on the root
-// looks there too); a scene's other objects (RegisterSceneObject) carry their tag.
+// looks there too); a scene's other objects (RegisterSceneObject) carry their tag,
+// and a field's object of a scene's root part carries the components the table names for it (RegisterSceneField).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -31,6 +32,8 @@ namespace UnityEngine
 		static readonly Dictionary<string, Type[]> prefabs = new Dictionary<string, Type[]>();
 		static readonly Dictionary<string, int> prefabLayers = new Dictionary<string, int>();
 		static readonly Dictionary<string, List<KeyValuePair<string, Type[]>>> sceneObjects = new Dictionary<string, List<KeyValuePair<string, Type[]>>>();
+		static readonly Dictionary<string, Type[]> sceneFields = new Dictionary<string, Type[]>();
+		static readonly List<GameObject> fieldObjects = new List<GameObject>();
 		static readonly Dictionary<string, GameObject> prefabCache = new Dictionary<string, GameObject>();
 		static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
 		static readonly Dictionary<Type, Dictionary<string, MethodInfo>> lifeMethods = new Dictionary<Type, Dictionary<string, MethodInfo>>();
@@ -62,6 +65,9 @@ namespace UnityEngine
 			if (!sceneObjects.TryGetValue(scene, out var list)) sceneObjects[scene] = list = new List<KeyValuePair<string, Type[]>>();
 			list.Add(new KeyValuePair<string, Type[]>(tag, components));
 		}
+
+		// An object that a part of a scene's root holds in a field (by the field's name), with the components on it.
+		public static void RegisterSceneField(string scene, string field, params Type[] components) { sceneFields[scene + "/" + field] = components; }
 
 		public static void RegisterPrefab(string resourcePath, params Type[] rootComponents)
 		{
@@ -197,6 +203,9 @@ namespace UnityEngine
 					parts.Add(new KeyValuePair<GameObject, Type[]>(new GameObject(other.Key) { placeholder = true, tag = other.Key }, other.Value));
 			foreach (var part in parts) Attach(part.Key, part.Value);
 			foreach (var part in parts) WakeAll(part.Key);
+			// The fields' objects that are still active (an inactive one wakes when it is shown).
+			foreach (var go in fieldObjects) if (go.IsLive && go.activeInHierarchy) WakeAll(go);
+			fieldObjects.Clear();
 		}
 
 		// A prefab registered by the host (or any other missing prefab) is a blank template object, kept out of
@@ -252,14 +261,26 @@ namespace UnityEngine
 					Type ft = f.FieldType;
 					if (ft.IsArray) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
 					else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(ft));
-					else if (ft == typeof(GameObject)) f.SetValue(c, MakeBlank(f.Name, holder));
-					else if (ft == typeof(Transform)) f.SetValue(c, MakeBlank(f.Name, holder).transform);
+					else if (ft == typeof(GameObject)) f.SetValue(c, FieldBlank(f.Name, holder, c));
+					else if (ft == typeof(Transform)) f.SetValue(c, FieldBlank(f.Name, holder, c).transform);
 					else if (typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract) f.SetValue(c, AddPart(MakeBlank(f.Name, holder), ft));
 					// Missing art (a material, a texture, a mesh, ...) is a blank one.
 					else if (typeof(Object).IsAssignableFrom(ft) && !ft.IsAbstract && ft.GetConstructor(Type.EmptyTypes) != null) f.SetValue(c, Activator.CreateInstance(ft));
 				}
 			}
 			finally { filling.Remove(type); }
+		}
+
+		// A field's blank; on a scene's root, with the components the table names for the field.
+		static GameObject FieldBlank(string name, Transform holder, Component c)
+		{
+			GameObject go = MakeBlank(name, holder);
+			if (c.gameObject == sceneRoot && sceneFields.TryGetValue(sceneRoot.name + "/" + name, out Type[] types))
+			{
+				Attach(go, types);
+				fieldObjects.Add(go);
+			}
+			return go;
 		}
 
 		// ---- objects and components ----
