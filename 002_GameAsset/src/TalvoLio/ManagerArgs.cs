@@ -50,7 +50,8 @@ namespace TalvoLio
 	public enum eMailArriveType
 	{
 		MISSION_REWARD = eREQ_TYPE.REQ_GUILD_HOUSE_MISSION_REWARD,
-		BUILD_ACTION = eREQ_TYPE.REQ_BUILD_REWARD,
+		// A building work's end: the knight (resultStr1), its energy (2) and the building's points (3) are read under this number.
+		BUILD_ACTION = eREQ_TYPE.REQ_DUNGEON_SWEEP,
 		BUILD_CHARGE = eREQ_TYPE.REQ_BUILD_FEED,
 		TREASURE_HOUSE = 30,
 	}
