@@ -10,8 +10,7 @@
 // GetComponent adds the component asked for (a scene's root none that the table puts only on other scenes' roots;
 // a bare Collider asked for is a sphere). A blank child takes its parent's layer; missing art is blank. A scene's
 // root holds the parts the table lists for it, each part's blank objects under a blank of its own (Find on the root
-// looks there too); a scene's other objects (RegisterSceneObject) carry their tag,
-// and a field's object of a scene's root part carries the components the table names for it (RegisterSceneField).
+// looks there too); a scene's other objects (RegisterSceneObject) carry their tag.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -33,7 +32,6 @@ namespace UnityEngine
 		static readonly Dictionary<string, int> prefabLayers = new Dictionary<string, int>();
 		static readonly Dictionary<string, List<KeyValuePair<string, Type[]>>> sceneObjects = new Dictionary<string, List<KeyValuePair<string, Type[]>>>();
 		static readonly Dictionary<string, Type[]> sceneFields = new Dictionary<string, Type[]>();
-		static readonly List<GameObject> fieldObjects = new List<GameObject>();
 		static readonly Dictionary<string, GameObject> prefabCache = new Dictionary<string, GameObject>();
 		static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
 		static readonly Dictionary<Type, Dictionary<string, MethodInfo>> lifeMethods = new Dictionary<Type, Dictionary<string, MethodInfo>>();
@@ -202,10 +200,10 @@ namespace UnityEngine
 				foreach (var other in others)
 					parts.Add(new KeyValuePair<GameObject, Type[]>(new GameObject(other.Key) { placeholder = true, tag = other.Key }, other.Value));
 			foreach (var part in parts) Attach(part.Key, part.Value);
+			List<GameObject> fields = AttachFields(root);
 			foreach (var part in parts) WakeAll(part.Key);
 			// The fields' objects that are still active (an inactive one wakes when it is shown).
-			foreach (var go in fieldObjects) if (go.IsLive && go.activeInHierarchy) WakeAll(go);
-			fieldObjects.Clear();
+			foreach (var go in fields) if (go.IsLive && go.activeInHierarchy) WakeAll(go);
 		}
 
 		// A prefab registered by the host (or any other missing prefab) is a blank template object, kept out of
@@ -261,8 +259,8 @@ namespace UnityEngine
 					Type ft = f.FieldType;
 					if (ft.IsArray) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
 					else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(ft));
-					else if (ft == typeof(GameObject)) f.SetValue(c, FieldBlank(f.Name, holder, c));
-					else if (ft == typeof(Transform)) f.SetValue(c, FieldBlank(f.Name, holder, c).transform);
+					else if (ft == typeof(GameObject)) f.SetValue(c, MakeBlank(f.Name, holder));
+					else if (ft == typeof(Transform)) f.SetValue(c, MakeBlank(f.Name, holder).transform);
 					else if (typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract) f.SetValue(c, AddPart(MakeBlank(f.Name, holder), ft));
 					// Missing art (a material, a texture, a mesh, ...) is a blank one.
 					else if (typeof(Object).IsAssignableFrom(ft) && !ft.IsAbstract && ft.GetConstructor(Type.EmptyTypes) != null) f.SetValue(c, Activator.CreateInstance(ft));
@@ -271,16 +269,19 @@ namespace UnityEngine
 			finally { filling.Remove(type); }
 		}
 
-		// A field's blank; on a scene's root, with the components the table names for the field.
-		static GameObject FieldBlank(string name, Transform holder, Component c)
+		// The table's components on the objects that the parts of a scene's root hold in their fields (RegisterSceneField).
+		static List<GameObject> AttachFields(GameObject root)
 		{
-			GameObject go = MakeBlank(name, holder);
-			if (c.gameObject == sceneRoot && sceneFields.TryGetValue(sceneRoot.name + "/" + name, out Type[] types))
-			{
-				Attach(go, types);
-				fieldObjects.Add(go);
-			}
-			return go;
+			var list = new List<GameObject>();
+			foreach (var c in root.components.ToArray())
+				foreach (var f in OwnFields(c.GetType()))
+					if (IsSerialized(f) && sceneFields.TryGetValue(root.name + "/" + f.Name, out Type[] types) && f.GetValue(c) is Object o && o != null)
+					{
+						GameObject go = o is Component part ? part.gameObject : (GameObject)o;
+						Attach(go, types);
+						list.Add(go);
+					}
+			return list;
 		}
 
 		// ---- objects and components ----
