@@ -31,6 +31,7 @@ namespace UnityEngine
 		static readonly Dictionary<string, Type[]> prefabs = new Dictionary<string, Type[]>();
 		static readonly Dictionary<string, int> prefabLayers = new Dictionary<string, int>();
 		static readonly Dictionary<string, List<KeyValuePair<string, Type[]>>> sceneObjects = new Dictionary<string, List<KeyValuePair<string, Type[]>>>();
+		static readonly Dictionary<string, Type[]> sceneFields = new Dictionary<string, Type[]>();
 		static readonly Dictionary<string, GameObject> prefabCache = new Dictionary<string, GameObject>();
 		static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
 		static readonly Dictionary<Type, Dictionary<string, MethodInfo>> lifeMethods = new Dictionary<Type, Dictionary<string, MethodInfo>>();
@@ -62,6 +63,9 @@ namespace UnityEngine
 			if (!sceneObjects.TryGetValue(scene, out var list)) sceneObjects[scene] = list = new List<KeyValuePair<string, Type[]>>();
 			list.Add(new KeyValuePair<string, Type[]>(tag, components));
 		}
+
+		// An object that a part of a scene's root holds in a field (by the field's name), with the components on it.
+		public static void RegisterSceneField(string scene, string field, params Type[] components) { sceneFields[scene + "/" + field] = components; }
 
 		public static void RegisterPrefab(string resourcePath, params Type[] rootComponents)
 		{
@@ -196,7 +200,10 @@ namespace UnityEngine
 				foreach (var other in others)
 					parts.Add(new KeyValuePair<GameObject, Type[]>(new GameObject(other.Key) { placeholder = true, tag = other.Key }, other.Value));
 			foreach (var part in parts) Attach(part.Key, part.Value);
+			List<GameObject> fields = AttachFields(root);
 			foreach (var part in parts) WakeAll(part.Key);
+			// The fields' objects that are still active (an inactive one wakes when it is shown).
+			foreach (var go in fields) if (go.IsLive && go.activeInHierarchy) WakeAll(go);
 		}
 
 		// A prefab registered by the host (or any other missing prefab) is a blank template object, kept out of
@@ -260,6 +267,21 @@ namespace UnityEngine
 				}
 			}
 			finally { filling.Remove(type); }
+		}
+
+		// The table's components on the objects that the parts of a scene's root hold in their fields (RegisterSceneField).
+		static List<GameObject> AttachFields(GameObject root)
+		{
+			var list = new List<GameObject>();
+			foreach (var c in root.components.ToArray())
+				foreach (var f in OwnFields(c.GetType()))
+					if (IsSerialized(f) && sceneFields.TryGetValue(root.name + "/" + f.Name, out Type[] types) && f.GetValue(c) is Object o && o != null)
+					{
+						GameObject go = o is Component part ? part.gameObject : (GameObject)o;
+						Attach(go, types);
+						list.Add(go);
+					}
+			return list;
 		}
 
 		// ---- objects and components ----
