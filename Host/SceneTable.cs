@@ -107,6 +107,24 @@ namespace Host
 			EngineHost.RegisterPrefab("UI/set_chatting");
 			// The store's loading cover (ShopManager.Instance).
 			EngineHost.RegisterPrefab("loadingObj");
+			// The screens that only the house opens (UI_House.UIOn_Option, UIOn_Present, ..., UIOn_ClanWar), and the
+			// arena's guide (UIOn_Guide_Arena), which is art only.
+			EngineHost.RegisterPrefab("UI/set_present", typeof(UI_Present2));
+			EngineHost.RegisterPrefab("UI/set_present3", typeof(UI_Present3));
+			EngineHost.RegisterPrefab("UI/set_LvUpReward", typeof(UI_LvUpReward));
+			EngineHost.RegisterPrefab("UI/set_banner", typeof(UI_Banner));
+			EngineHost.RegisterPrefab("UI/set_eventBanner", typeof(UI_EventBanner));
+			EngineHost.RegisterPrefab("UI/set_eventShare", typeof(UI_EventShare));
+			EngineHost.RegisterPrefab("UI/set_recommend", typeof(UI_recommendSys));
+			EngineHost.RegisterPrefab("UI/set_master", typeof(UI_Master));
+			EngineHost.RegisterPrefab("UI/set_cheat", typeof(UI_cheat));
+			EngineHost.RegisterPrefab("UI/set_shop_bluepay", typeof(UI_BluePay));
+			EngineHost.RegisterPrefab("UI/set_deliveryQuest", typeof(UI_DeliveryGuildItem));
+			EngineHost.RegisterPrefab("UI/set_invenGuildItem", typeof(InvenGuildItem));
+			EngineHost.RegisterPrefab("UI/set_linkShare", typeof(UI_LinkShare));
+			EngineHost.RegisterPrefab("UI/set_screenShot", typeof(UI_ScreenShot));
+			EngineHost.RegisterPrefab("UI/set_clanWar", typeof(UI_ClanWar));
+			EngineHost.RegisterPrefab("UI/set_arenaGuide");
 		}
 	}
 }

@@ -62,7 +62,7 @@ public class UI_DeliveryGuildItem : MonoBehaviour
             int assetIdx = i;
 
             // HouseManager의 건물AI 관련 입력범위보다 +1 되어있다. 배열 인덱스와 관련이 있으므로 이대로 쓴다. 
-            AssetBuildData assetData = DordeRex.Singleton<AssetManager>.Instance.BuildList.FindKnightAction((short)assetIdx);
+            AssetBuildData assetData = DordeRex.Singleton<AssetManager>.Instance.BuildList.FindKnightAction((short)(assetIdx + 1));
 
             Transform tmpBtnTapObj = this.transform.Find("bt_tap_buildIcon" + (i + 1).ToString());
             // The click handler reads this index back to know which tab was pressed.
@@ -146,7 +146,7 @@ public class UI_DeliveryGuildItem : MonoBehaviour
             return;
         }
 
-        AssetBuildData assetData = DordeRex.Singleton<AssetManager>.Instance.BuildList.FindKnightAction((short)select_lifeType);
+        AssetBuildData assetData = DordeRex.Singleton<AssetManager>.Instance.BuildList.FindKnightAction((short)(select_lifeType + 1));
         if (assetData == null)
         {
             return;
@@ -185,7 +185,7 @@ public class UI_DeliveryGuildItem : MonoBehaviour
         if (select_lifeType != -1)
         {
             // 확인용
-            AssetBuildData assetData = DordeRex.Singleton<AssetManager>.Instance.BuildList.FindKnightAction((short)select_lifeType);
+            AssetBuildData assetData = DordeRex.Singleton<AssetManager>.Instance.BuildList.FindKnightAction((short)(select_lifeType + 1));
             if (assetData != null)
             {
                 // 건물 icon

@@ -76,6 +76,22 @@ public partial class UI_House : MonoBehaviour
 	Transform set_guide_pvp;
 	Transform set_guide_arena;
 	Transform set_guide_clanWar;
+	Transform set_option;
+	Transform set_present;
+	Transform set_present3;
+	Transform set_LvUpReward;
+	Transform set_banner;
+	Transform set_eventBanner;
+	Transform set_eventShare;
+	Transform set_recommend;
+	Transform set_master;
+	Transform set_cheat;
+	Transform set_shop_bluepay;
+	Transform set_deliveryQuest;
+	Transform set_invenGuildItem;
+	Transform set_linkShare;
+	Transform set_screenShot;
+	Transform set_clanWar;
 	Transform set_gachaRewardInfo;
 	Transform set_shop_levelup;
 
@@ -102,6 +118,7 @@ public partial class UI_House : MonoBehaviour
 		script_cam = Camera.main.GetComponent<Camera_Main_House>();
 		txt_cash = topBar.Find("box_cash/num_cash").GetComponent<UILabel>();
 		UI_Control.Instance.RegistUI(eGUISetID.KnightInfo, eTwinUI_Type.Scale, eGUILayer.Main1, set_character_info, set_character_info, "OnStartUI", "OnCloseUI");
+		EventDelegate.Add(shortCut_main_r.Find("bt_ads").GetComponent<UIButton>().onClick, UIOn_Ads);
 		SceneManager.Instance.OnEnterScene(eSceneType.House);
 		// With image effects available, blur handles dimming, so the black overlay only goes to
 		// half alpha.
@@ -1043,6 +1060,125 @@ public partial class UI_House : MonoBehaviour
 			UI_Control.Instance.RegistUI(eGUISetID.Shop_SpecialWing, eTwinUI_Type.Scale, eGUILayer.Main1, set_shop_specialWing, set_shop_specialWing, "OnStartUI", "");
 		}
 		UI_Control.Instance.StartUI(eGUISetID.Shop_SpecialWing);
+	}
+
+	/// <summary> A screen of the house: its prefab loaded once and registered under its id, then opened. </summary>
+	Transform UIOn_Screen(ref Transform _set, string _prefab, eGUISetID _id, eGUILayer _layer, string _onFunc, string _offFunc)
+	{
+		if (_set == null)
+		{
+			_set = GameManager.Instance.ResourcesLoadGUI(uiRoot, _prefab);
+			UI_Control.Instance.RegistUI(_id, eTwinUI_Type.Scale, _layer, _set, _set, _onFunc, _offFunc);
+		}
+		return UI_Control.Instance.StartUI(_id);
+	}
+
+	/// <summary> The options, with the house's part (push, coupon, user info). </summary>
+	public void UIOn_Option()
+	{
+		if (set_option == null)
+		{
+			set_option = GameManager.Instance.ResourcesLoadGUI(uiRoot, "UI/set_option");
+			UI_Control.Instance.RegistUI(eGUISetID.OptionInfo, eTwinUI_Type.Active, eGUILayer.Main1, set_option, set_option, "OnStartOptionUI", "OnCloseOptionUI");
+		}
+		UI_Control.Instance.StartUI(eGUISetID.OptionInfo);
+	}
+
+	/// <summary> The day's present (the login calendar); its close opens the shop again. </summary>
+	public void UIOn_Present()
+	{
+		UIOn_Screen(ref set_present, "UI/set_present", eGUISetID.Present, eGUILayer.Main1, "OnStartUI", "OnCloseUI");
+	}
+
+	/// <summary> The relay rewards. </summary>
+	public void UIOn_Present3()
+	{
+		UIOn_Screen(ref set_present3, "UI/set_present3", eGUISetID.Present3, eGUILayer.Main1, "OnStartUI", "OnCloseUI");
+	}
+
+	public void UIOn_LvUpReward()
+	{
+		UIOn_Screen(ref set_LvUpReward, "UI/set_LvUpReward", eGUISetID.LevelUpReward, eGUILayer.Main1, "OnStartUI", "");
+	}
+
+	public void UIOn_Banner()
+	{
+		UIOn_Screen(ref set_banner, "UI/set_banner", eGUISetID.Banner, eGUILayer.Main1, "OnStartUI", "OnCloseUI");
+	}
+
+	public void UIOn_EventBanner()
+	{
+		UIOn_Screen(ref set_eventBanner, "UI/set_eventBanner", eGUISetID.EventBanner, eGUILayer.Main1, "OnStartUI", "");
+	}
+
+	/// <summary> The event share; RewardManager hands it the share state (2027). </summary>
+	public void UIOn_EventShare()
+	{
+		UIOn_Screen(ref set_eventShare, "UI/set_eventShare", eGUISetID.EventShare, eGUILayer.Main1, "OnStartUI", "");
+	}
+
+	/// <summary> The side menu's recommender (bt_recommend, hidden once rewarded). </summary>
+	public void UIOn_Recommend()
+	{
+		UIOn_Screen(ref set_recommend, "UI/set_recommend", eGUISetID.Supporter, eGUILayer.Main1, "OnStartUI", "");
+	}
+
+	/// <summary> The GM's user info; it closes itself for a user without a GM level. </summary>
+	public void UIOn_Master()
+	{
+		UIOn_Screen(ref set_master, "UI/set_master", eGUISetID.Master, eGUILayer.Main1, "OnOpenMaster", "OnCloseMaster");
+	}
+
+	/// <summary> The cheat console; the GM command's reply (NetUser.Recv_GMCommand) goes to it. </summary>
+	public void UIOn_Cheat()
+	{
+		UIOn_Screen(ref set_cheat, "UI/set_cheat", eGUISetID.Cheat, eGUILayer.Main1, "OnOpenCheat", "OnCloseCheat");
+	}
+
+	/// <summary> The BluePay packages; Pay3rd reads the chosen one. </summary>
+	public void UIOn_Shop_Bluepay()
+	{
+		UIOn_Screen(ref set_shop_bluepay, "UI/set_shop_bluepay", eGUISetID.Shop_Bluepay, eGUILayer.Main1, "OnStartUI", "OnCloseUI");
+	}
+
+	/// <summary> The delivery quest, which levels up the house's buildings. </summary>
+	public void UIOn_DeliveryQuest()
+	{
+		UIOn_Screen(ref set_deliveryQuest, "UI/set_deliveryQuest", eGUISetID.DeliveryQuest, eGUILayer.Main1, "OnStartUI", "OnCloseUI");
+	}
+
+	/// <summary> The guild items; an item's details open over it (UIOn_PopDetail). </summary>
+	public void UIOn_InvenGuildItem()
+	{
+		UIOn_Screen(ref set_invenGuildItem, "UI/set_invenGuildItem", eGUISetID.InvenGuildItem, eGUILayer.Main1, "OnStartUI", "OnCloseUI");
+	}
+
+	public void UIOn_LinkShare()
+	{
+		UIOn_Screen(ref set_linkShare, "UI/set_linkShare", eGUISetID.LinkShare, eGUILayer.Main1, "", "");
+	}
+
+	public void UIOn_ScreenShot()
+	{
+		UIOn_Screen(ref set_screenShot, "UI/set_screenShot", eGUISetID.ScreenShot, eGUILayer.Main1, "OnStartUI", "OnCloseUI");
+	}
+
+	/// <summary> The clan war; its battle opens the pvp screen (UIOn_StagePvp). </summary>
+	public void UIOn_ClanWar()
+	{
+		UIOn_Screen(ref set_clanWar, "UI/set_clanWar", eGUISetID.ClanWar, eGUILayer.Main1, "OnStartUI", "OnCloseUI");
+	}
+
+	/// <summary> The ad button (shortCut_main_r/bt_ads): a rewarded ad for gems (type 1). </summary>
+	public void UIOn_Ads()
+	{
+		UnityAdsManager.Instance.ShowRewardAds(1);
+	}
+
+	/// <summary> The clan: the reply to the clan members' request (2015) moves to the clan scene. </summary>
+	public void UIOn_Clan()
+	{
+		ClanManager.Instance.Send_RequestClanMemberData();
 	}
 
 	public void UIOn_Book()

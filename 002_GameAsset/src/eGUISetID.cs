@@ -65,6 +65,11 @@ public enum eGUISetID
 	Popup_Guide_Arena,
 	// The event share screen (RewardManager hands it the share state).
 	EventShare,
+	// Screens written for the house that name no id of their own (UI_House.UIOn_ClanWar, UIOn_LinkShare,
+	// UIOn_ScreenShot).
+	ClanWar,
+	LinkShare,
+	ScreenShot,
 
 	ShopMaterial = 102,
 }

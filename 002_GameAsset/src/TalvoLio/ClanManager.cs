@@ -658,6 +658,10 @@ namespace TalvoLio
             data.RegistDateTick = (long)UserData["RegistTick"];
             data.FlagIndex = (int)UserData["FlagIndex"];
             data.PvpPoint = (int)UserData["PvpPoint"];
+            if (Singleton<UI_Control>.Instance.IsOpenUI(eGUISetID.ClanWar))
+            {
+                Singleton<UI_Control>.Instance.GetScriptObj(eGUISetID.ClanWar).GetComponent<UI_ClanWar>().SearchClan_CB(data);
+            }
         }
 
         //------------------------------------------
@@ -707,6 +711,10 @@ namespace TalvoLio
 
                 data.PvpPoint = (int)Children_Item_1["PvpPoint"];
                 list.Add(data);
+            }
+            if (Singleton<UI_Control>.Instance.IsOpenUI(eGUISetID.ClanWar))
+            {
+                Singleton<UI_Control>.Instance.GetScriptObj(eGUISetID.ClanWar).GetComponent<UI_ClanWar>().SearchClanMember_CB(list);
             }
         }
 

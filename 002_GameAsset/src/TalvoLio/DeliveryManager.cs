@@ -91,7 +91,7 @@ namespace TalvoLio
 			itemInven.itemList.RemoveAll(item => item.GetItemCount() <= 0);
 			Singleton<LifeItemManager>.Instance.SaveData(true);
 			Singleton<GuildManager>.Instance.ChargeMoney((int)eMoneyType.GOLD, gold, true, (int)GuildManager.SaveData.GUILD_DATA);
-			AssetBuildData buildAsset = Singleton<AssetManager>.Instance.BuildList.FindKnightAction(_lifeType);
+			AssetBuildData buildAsset = Singleton<AssetManager>.Instance.BuildList.FindKnightAction((short)(_lifeType + 1));
 			if (buildAsset != null)
 				Singleton<BuildManager>.Instance.AddBuildExp(buildAsset._index, exp);
 			return true;
