@@ -14,17 +14,6 @@ using Xunit;
 /// </summary>
 public class ShopScreensTests
 {
-	// The same player signed in at the server stand-in first (the screens that ask the server).
-	static UI_House SignedInHouse(string accountId)
-	{
-		TestWorld.NewDevice("shops");
-		GameManager.Instance.SetServer((int)Server.Global);
-		TestWorld.SignIn(accountId);
-		EngineHost.LoadFirstScene("House");
-		EngineHost.Step();
-		return GameObject.FindWithTag("ui").GetComponent<UI_House>();
-	}
-
 	[Fact]
 	public void LevelUpShopListsTheRewardsOfItsFirstTierAndTheStoreLeavesItUnbought()
 	{
@@ -32,7 +21,7 @@ public class ShopScreensTests
 		server.Start();
 		try
 		{
-			SignedInHouse("shops_levelup").UIOn_ShopLevelUp();
+			TestWorld.SignedInHouse("shops", "shops_levelup").UIOn_ShopLevelUp();
 			Transform set = UI_Control.Instance.GetUIObj(eGUISetID.Shop_LevelUp);
 			// The screen shows once the server has answered with the rewards taken so far.
 			TestWorld.Pump(() => set.localPosition.z == 0f);
@@ -185,7 +174,7 @@ public class ShopScreensTests
 		server.Start();
 		try
 		{
-			SignedInHouse("shops_book").UIOn_Book();
+			TestWorld.SignedInHouse("shops", "shops_book").UIOn_Book();
 			Transform set = UI_Control.Instance.GetUIObj(eGUISetID.Book);
 			Transform items = set.GetChild(0);
 			// The list is drawn once the server has answered with the equipment got so far.

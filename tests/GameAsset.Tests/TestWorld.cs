@@ -28,6 +28,17 @@ static class TestWorld
 		return GameObject.FindWithTag("ui").GetComponent<UI_House>();
 	}
 
+	// The same player signed in at the server stand-in first (the screens that ask the server).
+	public static UI_House SignedInHouse(string name, string accountId)
+	{
+		NewDevice(name);
+		GameManager.Instance.SetServer((int)Server.Global);
+		SignIn(accountId);
+		EngineHost.LoadFirstScene("House");
+		EngineHost.Step();
+		return GameObject.FindWithTag("ui").GetComponent<UI_House>();
+	}
+
 	// The player's knights are only the first count knights of the table (codes from 30001001 on).
 	public static void NewKnights(int count)
 	{
