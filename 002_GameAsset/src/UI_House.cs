@@ -1063,14 +1063,14 @@ public partial class UI_House : MonoBehaviour
 	}
 
 	/// <summary> A screen of the house: its prefab loaded once and registered under its id, then opened. </summary>
-	Transform UIOn_Screen(ref Transform _set, string _prefab, eGUISetID _id, eGUILayer _layer, string _onFunc, string _offFunc)
+	void UIOn_Screen(ref Transform _set, string _prefab, eGUISetID _id, string _onFunc, string _offFunc)
 	{
 		if (_set == null)
 		{
 			_set = GameManager.Instance.ResourcesLoadGUI(uiRoot, _prefab);
-			UI_Control.Instance.RegistUI(_id, eTwinUI_Type.Scale, _layer, _set, _set, _onFunc, _offFunc);
+			UI_Control.Instance.RegistUI(_id, eTwinUI_Type.Scale, eGUILayer.Main1, _set, _set, _onFunc, _offFunc);
 		}
-		return UI_Control.Instance.StartUI(_id);
+		UI_Control.Instance.StartUI(_id);
 	}
 
 	/// <summary> The options, with the house's part (push, coupon, user info). </summary>
@@ -1087,86 +1087,86 @@ public partial class UI_House : MonoBehaviour
 	/// <summary> The day's present (the login calendar); its close opens the shop again. </summary>
 	public void UIOn_Present()
 	{
-		UIOn_Screen(ref set_present, "UI/set_present", eGUISetID.Present, eGUILayer.Main1, "OnStartUI", "OnCloseUI");
+		UIOn_Screen(ref set_present, "UI/set_present", eGUISetID.Present, "OnStartUI", "OnCloseUI");
 	}
 
 	/// <summary> The relay rewards. </summary>
 	public void UIOn_Present3()
 	{
-		UIOn_Screen(ref set_present3, "UI/set_present3", eGUISetID.Present3, eGUILayer.Main1, "OnStartUI", "OnCloseUI");
+		UIOn_Screen(ref set_present3, "UI/set_present3", eGUISetID.Present3, "OnStartUI", "OnCloseUI");
 	}
 
 	public void UIOn_LvUpReward()
 	{
-		UIOn_Screen(ref set_LvUpReward, "UI/set_LvUpReward", eGUISetID.LevelUpReward, eGUILayer.Main1, "OnStartUI", "");
+		UIOn_Screen(ref set_LvUpReward, "UI/set_LvUpReward", eGUISetID.LevelUpReward, "OnStartUI", "");
 	}
 
 	public void UIOn_Banner()
 	{
-		UIOn_Screen(ref set_banner, "UI/set_banner", eGUISetID.Banner, eGUILayer.Main1, "OnStartUI", "OnCloseUI");
+		UIOn_Screen(ref set_banner, "UI/set_banner", eGUISetID.Banner, "OnStartUI", "OnCloseUI");
 	}
 
 	public void UIOn_EventBanner()
 	{
-		UIOn_Screen(ref set_eventBanner, "UI/set_eventBanner", eGUISetID.EventBanner, eGUILayer.Main1, "OnStartUI", "");
+		UIOn_Screen(ref set_eventBanner, "UI/set_eventBanner", eGUISetID.EventBanner, "OnStartUI", "");
 	}
 
 	/// <summary> The event share; RewardManager hands it the share state (2027). </summary>
 	public void UIOn_EventShare()
 	{
-		UIOn_Screen(ref set_eventShare, "UI/set_eventShare", eGUISetID.EventShare, eGUILayer.Main1, "OnStartUI", "");
+		UIOn_Screen(ref set_eventShare, "UI/set_eventShare", eGUISetID.EventShare, "OnStartUI", "");
 	}
 
 	/// <summary> The side menu's recommender (bt_recommend, hidden once rewarded). </summary>
 	public void UIOn_Recommend()
 	{
-		UIOn_Screen(ref set_recommend, "UI/set_recommend", eGUISetID.Supporter, eGUILayer.Main1, "OnStartUI", "");
+		UIOn_Screen(ref set_recommend, "UI/set_recommend", eGUISetID.Supporter, "OnStartUI", "");
 	}
 
 	/// <summary> The GM's user info; it closes itself for a user without a GM level. </summary>
 	public void UIOn_Master()
 	{
-		UIOn_Screen(ref set_master, "UI/set_master", eGUISetID.Master, eGUILayer.Main1, "OnOpenMaster", "OnCloseMaster");
+		UIOn_Screen(ref set_master, "UI/set_master", eGUISetID.Master, "OnOpenMaster", "OnCloseMaster");
 	}
 
 	/// <summary> The cheat console; the GM command's reply (NetUser.Recv_GMCommand) goes to it. </summary>
 	public void UIOn_Cheat()
 	{
-		UIOn_Screen(ref set_cheat, "UI/set_cheat", eGUISetID.Cheat, eGUILayer.Main1, "OnOpenCheat", "OnCloseCheat");
+		UIOn_Screen(ref set_cheat, "UI/set_cheat", eGUISetID.Cheat, "OnOpenCheat", "OnCloseCheat");
 	}
 
 	/// <summary> The BluePay packages; Pay3rd reads the chosen one. </summary>
 	public void UIOn_Shop_Bluepay()
 	{
-		UIOn_Screen(ref set_shop_bluepay, "UI/set_shop_bluepay", eGUISetID.Shop_Bluepay, eGUILayer.Main1, "OnStartUI", "OnCloseUI");
+		UIOn_Screen(ref set_shop_bluepay, "UI/set_shop_bluepay", eGUISetID.Shop_Bluepay, "OnStartUI", "OnCloseUI");
 	}
 
 	/// <summary> The delivery quest, which levels up the house's buildings. </summary>
 	public void UIOn_DeliveryQuest()
 	{
-		UIOn_Screen(ref set_deliveryQuest, "UI/set_deliveryQuest", eGUISetID.DeliveryQuest, eGUILayer.Main1, "OnStartUI", "OnCloseUI");
+		UIOn_Screen(ref set_deliveryQuest, "UI/set_deliveryQuest", eGUISetID.DeliveryQuest, "OnStartUI", "OnCloseUI");
 	}
 
 	/// <summary> The guild items; an item's details open over it (UIOn_PopDetail). </summary>
 	public void UIOn_InvenGuildItem()
 	{
-		UIOn_Screen(ref set_invenGuildItem, "UI/set_invenGuildItem", eGUISetID.InvenGuildItem, eGUILayer.Main1, "OnStartUI", "OnCloseUI");
+		UIOn_Screen(ref set_invenGuildItem, "UI/set_invenGuildItem", eGUISetID.InvenGuildItem, "OnStartUI", "OnCloseUI");
 	}
 
 	public void UIOn_LinkShare()
 	{
-		UIOn_Screen(ref set_linkShare, "UI/set_linkShare", eGUISetID.LinkShare, eGUILayer.Main1, "", "");
+		UIOn_Screen(ref set_linkShare, "UI/set_linkShare", eGUISetID.LinkShare, "", "");
 	}
 
 	public void UIOn_ScreenShot()
 	{
-		UIOn_Screen(ref set_screenShot, "UI/set_screenShot", eGUISetID.ScreenShot, eGUILayer.Main1, "OnStartUI", "OnCloseUI");
+		UIOn_Screen(ref set_screenShot, "UI/set_screenShot", eGUISetID.ScreenShot, "OnStartUI", "OnCloseUI");
 	}
 
 	/// <summary> The clan war; its battle opens the pvp screen (UIOn_StagePvp). </summary>
 	public void UIOn_ClanWar()
 	{
-		UIOn_Screen(ref set_clanWar, "UI/set_clanWar", eGUISetID.ClanWar, eGUILayer.Main1, "OnStartUI", "OnCloseUI");
+		UIOn_Screen(ref set_clanWar, "UI/set_clanWar", eGUISetID.ClanWar, "OnStartUI", "OnCloseUI");
 	}
 
 	/// <summary> The ad button (shortCut_main_r/bt_ads): a rewarded ad for gems (type 1). </summary>
