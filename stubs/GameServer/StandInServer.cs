@@ -56,10 +56,12 @@ namespace GameServer
 		private const string MinVersion = "0";
 
 		private readonly HttpListener listener = new HttpListener();
-		private readonly World world = new World();
+		private readonly World world;
 
-		public StandInServer(int port)
+		/// <summary>gmAccounts: the account ids that sign in with the GM level (Master).</summary>
+		public StandInServer(int port, params string[] gmAccounts)
 		{
+			world = new World(gmAccounts);
 			listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
 		}
 

@@ -33,7 +33,7 @@ namespace GameServer
 		public readonly SortedDictionary<long, int> EquipLocks = new SortedDictionary<long, int>();
 	}
 
-	internal class World
+	internal partial class World
 	{
 		private const int NotFound = 1;
 		private const int WrongPassword = 2;
@@ -74,6 +74,7 @@ namespace GameServer
 				case 1151:
 					user.LastLogin = user.GameLogin;
 					user.GameLogin = DateTime.Now;
+					reply.Values["GmLevel"] = gmAccounts.Contains(user.AccountId) ? 2 : 0;
 					break;
 				case 2000: CreateUser(user, request, reply); break;
 				case 2003: reply.Values["Children_1"] = new List<Dictionary<string, object>>(user.Knights.Values); break;
@@ -86,6 +87,21 @@ namespace GameServer
 					break;
 				case 2012: PvpRanking(user, reply, false); break;
 				case 2022: PvpRanking(user, reply, true); break;
+				case 2013: PvpRanking(user, reply, false, "defenseScore"); break;
+				case 2023: ClanRanking(user, reply); break;
+				case 2025: EquipHistory(user, request, reply); break;
+				case 2014:
+				case 2015:
+				case 2016:
+				case 2018:
+				case 2020:
+				case 2021:
+				case 2026:
+				case 2028:
+				case 2104:
+				case 2105:
+					ClanAction(user, request, reply);
+					break;
 				case 2101: FindUser(request, reply); break;
 				case 2106: ArenaLadder(user, reply); break;
 				case 2108: ClanKnights(request, reply); break;
@@ -107,13 +123,11 @@ namespace GameServer
 					break;
 				case 4007: SaveGameData(user, request); break;
 				case 4008: SaveStageScore(user, request); break;
-				case 4100: UserReward(request, reply); break;
+				case 4100: UserReward(request, reply); Rewarded(user, reply); break;
 				case 4103: UpdateKnight(user, request, reply); break;
 				case 4104: UpdateGameItem(user, request, reply); break;
 				case 4105: UpdateEquip(user, request, reply); break;
-				case 10000:
-					reply.Fail(NotAllowed, "the user has no GM level");
-					break;
+				case 10000: GmCommand(user, request, reply); break;
 			}
 		}
 
@@ -214,7 +228,7 @@ namespace GameServer
 			reply.Values["LoginDate"] = found.GameLogin == default ? 0L : new DateTimeOffset(found.GameLogin).ToUnixTimeMilliseconds();
 		}
 
-		private void PvpRanking(Account user, Reply reply, bool ownLeague)
+		private void PvpRanking(Account user, Reply reply, bool ownLeague, string score = "pvpPoint")
 		{
 			// The users who saved a guild (game data 1, "Data_Guild"), by their pvp points; the
 			// league list holds those of the user's own league. The best knight is the one of the
@@ -226,7 +240,7 @@ namespace GameServer
 				if (!account.GameData.TryGetValue((1, "Data_Guild"), out string json))
 					continue;
 				var guild = JsonDocument.Parse(json).RootElement;
-				ranked.Add((account, guild.GetProperty("pvpPoint").GetInt32(), guild));
+				ranked.Add((account, guild.GetProperty(score).GetInt32(), guild));
 			}
 			int myPoint = ranked.Find(r => r.Account == user).Point;
 			ranked.RemoveAll(r => ownLeague && League(r.Point) != League(myPoint));
