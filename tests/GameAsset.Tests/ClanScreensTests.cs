@@ -38,6 +38,15 @@ public class ClanScreensTests : IDisposable
 	// starts, which saves its new data to the server.
 	static void NewPlayer(string account, string nickname)
 	{
+		UI_LogIn login = LogIn(account);
+		login.nickname.value = nickname;
+		login.SetNickName();
+		EngineHost.Run(1f);
+	}
+
+	// The login screen's sign-in with the account's id and password.
+	static UI_LogIn LogIn(string account)
+	{
 		EngineHost.LoadFirstScene("LogIn");
 		EngineHost.Run(1f);
 		UI_LogIn login = GameObject.Find("LogIn").GetComponent<UI_LogIn>();
@@ -45,9 +54,7 @@ public class ClanScreensTests : IDisposable
 		login.pw.value = "secret";
 		login.LogInClick();
 		EngineHost.Run(1f);
-		login.nickname.value = nickname;
-		login.SetNickName();
-		EngineHost.Run(1f);
+		return login;
 	}
 
 	static UI_ClanScene ClanScene()
@@ -119,5 +126,57 @@ public class ClanScreensTests : IDisposable
 		Transform stage = UI_Control.Instance.GetUIObj(eGUISetID.ClanRaid).Find("set_stage");
 		Assert.True(stage.Find("set_creat").gameObject.activeSelf);
 		Assert.False(stage.Find("set_wait").gameObject.activeSelf);
+	}
+
+	static UI_Clan OpenClan()
+	{
+		ClanScene().UIOn_Clan();
+		EngineHost.Step();
+		return UI_Control.Instance.GetUIObj(eGUISetID.Clan).GetComponent<UI_Clan>();
+	}
+
+	[Fact]
+	public void TwoPlayersFoundAClanJoinItAndMeetInTheClanScene()
+	{
+		// Alder founds "Lions" (a clan costs 1,000,000 gold).
+		NewPlayer("clan_founder", "Alder");
+		GuildManager.Instance.SetGold(1000000, 0);
+		UI_Clan set = OpenClan();
+		set.OpenCreatClan();
+		set.transform.Find("pop_Create/inputBox").GetComponent<UIInput>().value = "Lions";
+		set.CreatClan();
+		TestWorld.Pump(() => ClanManager.Instance.GetName() == "Lions");
+		Assert.True(ClanManager.Instance.IsMaster());
+
+		// Birch finds it among the recommended clans and asks to join (the row's join button).
+		NewPlayer("clan_joiner", "Birch");
+		set = OpenClan();
+		TestWorld.Pump(() => ClanManager.Instance.m_searchList.Count > 0);
+		Assert.Equal("Lions", ClanManager.Instance.m_searchList[0].ClanName);
+		set.SendMessage("ButtonClickObject_0", (object)0);
+		TestWorld.Pump(() => ClanManager.Instance.m_searchList[0].RequestFlag == 1);
+
+		// Alder, signed in again, takes Birch in from the tab of the requests.
+		LogIn("clan_founder");
+		set = OpenClan();
+		TestWorld.Pump(() => ClanManager.Instance.m_memberList.Count > 0);
+		Transform tab = set.transform.Find("tabs").GetChild(3);
+		tab.GetComponent<ButtonHelper>().index = 3;
+		UIButton.current = tab.GetComponent<UIButton>();
+		set.SetTabButton();
+		TestWorld.Pump(() => ClanManager.Instance.m_requestList.Count > 0);
+		Assert.Equal("Birch", ClanManager.Instance.m_requestList[0].NickName);
+		set.SendMessage("ButtonClickObject_0", (object)0);
+		TestWorld.Pump(() => ClanManager.Instance.m_clanData.UserCount == 2);
+
+		// Birch goes from the house to the clan scene (the reply to 2015 moves it) and meets Alder's knight.
+		LogIn("clan_joiner");
+		EngineHost.LoadFirstScene("House");
+		EngineHost.Step();
+		ClanManager.Instance.Send_RequestClanMemberData();
+		TestWorld.Pump(() => SceneManager.Instance.IsClan());
+		EngineHost.Run(1f);
+		Transform cards = GameObject.FindWithTag("ui").GetComponent<UI_ClanScene>().set_nameCard.transform;
+		Assert.Equal("Alder", cards.GetChild(cards.childCount - 1).GetChild(0).GetChild(0).GetComponent<UILabel>().text);
 	}
 }
