@@ -183,5 +183,7 @@ public class NetworkTests : IDisposable
 		TestWorld.Pump(() => EquipHistoryManager.Instance.m_normalCount > 0);
 		Assert.Equal(1, EquipHistoryManager.Instance.m_normalCount);
 		Assert.Equal(code, EquipHistoryManager.Instance.m_equipCodeList[0]);
+		// An empty history later keeps the codes held: the book's tests start with none.
+		EquipHistoryManager.Instance.m_equipCodeList.Clear();
 	}
 }
