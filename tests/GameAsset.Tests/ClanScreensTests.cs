@@ -176,7 +176,39 @@ public class ClanScreensTests : IDisposable
 		ClanManager.Instance.Send_RequestClanMemberData();
 		TestWorld.Pump(() => SceneManager.Instance.IsClan());
 		EngineHost.Run(1f);
-		Transform cards = GameObject.FindWithTag("ui").GetComponent<UI_ClanScene>().set_nameCard.transform;
+		UI_ClanScene scene = GameObject.FindWithTag("ui").GetComponent<UI_ClanScene>();
+		Transform cards = scene.set_nameCard.transform;
 		Assert.Equal("Alder", cards.GetChild(cards.childCount - 1).GetChild(0).GetChild(0).GetComponent<UILabel>().text);
+
+		// The clan ranking (its tab, 3) lists Lions with its two members (the list holds its row prefab and a row per clan).
+		PlayerPrefs.SetInt("rankingFactor", 3);
+		scene.UIOn_Ranking();
+		Transform rows = UI_Control.Instance.GetUIObj(eGUISetID.RankingRaid).GetComponent<UI_Ranking>().populator.transform;
+		TestWorld.Pump(() => rows.childCount > 1);
+		Assert.Equal("Lions", rows.Find("item0/txt_nick").GetComponent<UILabel>().text);
+		Assert.Equal("2", rows.Find("item0/num_totalAtk").GetComponent<UILabel>().text);
+		PlayerPrefs.SetInt("rankingFactor", 0);
+	}
+
+	[Fact]
+	public void DefenceRankingListsThePlayersByTheirSavedDefenceScores()
+	{
+		NewPlayer("defence_first", "Fern");
+		GuildManager.Instance.GetData().SetDefenseScore(300);
+		GuildManager.Instance.SaveGameData();
+		NewPlayer("defence_second", "Gorse");
+		GuildManager.Instance.GetData().SetDefenseScore(700);
+		GuildManager.Instance.SaveGameData();
+		UI_ClanScene clan = ClanScene();
+
+		// The defence tab (2) of the ranking (Action2013): its row prefab and a row per player, the best first.
+		PlayerPrefs.SetInt("rankingFactor", 2);
+		clan.UIOn_Ranking();
+		PlayerPrefs.SetInt("rankingFactor", 0);
+		Transform rows = UI_Control.Instance.GetUIObj(eGUISetID.RankingRaid).GetComponent<UI_Ranking>().populator.transform;
+		TestWorld.Pump(() => rows.childCount > 2);
+		Assert.Equal("Gorse", rows.Find("item0/txt_nick").GetComponent<UILabel>().text);
+		Assert.Equal("700", rows.Find("item0/num_WinPoint").GetComponent<UILabel>().text);
+		Assert.Equal("Fern", rows.Find("item1/txt_nick").GetComponent<UILabel>().text);
 	}
 }
