@@ -450,7 +450,7 @@ namespace GameServer
 					reply.Values["resultStr1"] = spent.Normal.ToString();
 					reply.Values["resultStr2"] = spent.Epic.ToString();
 					break;
-				case 71: // a clan building's daily reward (paramStr its index)
+				case 71: // a clan building's daily reward (paramStr its index): resultStr1 answers the rewards left today
 					if (ClanOf(user) == null || (clanBuildRewards.TryGetValue((user.UserId, code), out var day) && day == DateTime.Today))
 					{
 						reply.Fail(NotAllowed, "no clan reward to take today");
@@ -458,6 +458,7 @@ namespace GameServer
 						return;
 					}
 					clanBuildRewards[(user.UserId, code)] = DateTime.Today;
+					reply.Values["resultStr1"] = "0";
 					break;
 			}
 		}

@@ -211,4 +211,30 @@ public class ClanScreensTests : IDisposable
 		Assert.Equal("700", rows.Find("item0/num_WinPoint").GetComponent<UILabel>().text);
 		Assert.Equal("Fern", rows.Find("item1/txt_nick").GetComponent<UILabel>().text);
 	}
+
+	[Fact]
+	public void AClanBuildingsRewardIsTakenOnceADay()
+	{
+		NewPlayer("clan_builder", "Hazel");
+		GuildManager.Instance.SetGold(1000000, 0);
+		UI_Clan set = OpenClan();
+		set.OpenCreatClan();
+		set.transform.Find("pop_Create/inputBox").GetComponent<UIInput>().value = "Oaks";
+		set.CreatClan();
+		TestWorld.Pump(() => ClanManager.Instance.GetName() == "Oaks");
+
+		// The clan scene marks the daily reward building (2026); its button (index 0) takes the reward.
+		UI_ClanScene scene = ClanScene();
+		Transform icon = scene.set_buildIcon.transform.GetChild(0);
+		Assert.True(icon.gameObject.activeSelf);
+		UIButton.current = scene.buildShortCuts.GetComponent<UIButton>();
+		scene.buildShortCuts.GetComponent<ButtonHelper>().index = 0;
+		scene.ButtonCallBack_ActionButton();
+		TestWorld.Pump(() => !icon.gameObject.activeSelf);
+		Assert.False(icon.gameObject.activeSelf);
+
+		// The next visit today finds it taken.
+		scene = ClanScene();
+		Assert.False(scene.set_buildIcon.transform.GetChild(0).gameObject.activeSelf);
+	}
 }

@@ -30,7 +30,8 @@ namespace TalvoLio
 		/// <summary> The equipment gift of the book (AssetContentData.eContentType.EQUIPGIFT). </summary>
 		public const int REQ_USE_PARTNER_BOOK = 68;
 		public const int REQ_CHECK_EVENT_SHARE = 21;
-		public const int REQ_CLAN_BUILDLEVELUP = 22;
+		/// <summary> A clan building's daily reward (UI_ClanScene.ButtonCallBack_ActionButton: paramStr the building). </summary>
+		public const int REQ_CLAN_BUILDLEVELUP = 71;
 		public const int REQ_ADS_GEM = 23;
 		public const int REQ_LEVEL_UP_EQUIP = 24;
 		public const int REQ_RAID_RESET_UPDATE = 25;
