@@ -135,22 +135,27 @@ public class ClanScreensTests : IDisposable
 		return UI_Control.Instance.GetUIObj(eGUISetID.Clan).GetComponent<UI_Clan>();
 	}
 
-	[Fact]
-	public void TwoPlayersFoundAClanJoinItAndMeetInTheClanScene()
+	// A new player founds a clan on the clan screen (a clan costs 1,000,000 gold).
+	static void FoundClan(string account, string nickname, string clanName)
 	{
-		// Alder founds "Lions" (a clan costs 1,000,000 gold).
-		NewPlayer("clan_founder", "Alder");
+		NewPlayer(account, nickname);
 		GuildManager.Instance.SetGold(1000000, 0);
 		UI_Clan set = OpenClan();
 		set.OpenCreatClan();
-		set.transform.Find("pop_Create/inputBox").GetComponent<UIInput>().value = "Lions";
+		set.transform.Find("pop_Create/inputBox").GetComponent<UIInput>().value = clanName;
 		set.CreatClan();
-		TestWorld.Pump(() => ClanManager.Instance.GetName() == "Lions");
+		TestWorld.Pump(() => ClanManager.Instance.GetName() == clanName);
+	}
+
+	[Fact]
+	public void TwoPlayersFoundAClanJoinItAndMeetInTheClanScene()
+	{
+		FoundClan("clan_founder", "Alder", "Lions");
 		Assert.True(ClanManager.Instance.IsMaster());
 
 		// Birch finds it among the recommended clans and asks to join (the row's join button).
 		NewPlayer("clan_joiner", "Birch");
-		set = OpenClan();
+		UI_Clan set = OpenClan();
 		TestWorld.Pump(() => ClanManager.Instance.m_searchList.Count > 0);
 		Assert.Equal("Lions", ClanManager.Instance.m_searchList[0].ClanName);
 		set.SendMessage("ButtonClickObject_0", (object)0);
@@ -215,13 +220,7 @@ public class ClanScreensTests : IDisposable
 	[Fact]
 	public void AClanBuildingsRewardIsTakenOnceADay()
 	{
-		NewPlayer("clan_builder", "Hazel");
-		GuildManager.Instance.SetGold(1000000, 0);
-		UI_Clan set = OpenClan();
-		set.OpenCreatClan();
-		set.transform.Find("pop_Create/inputBox").GetComponent<UIInput>().value = "Oaks";
-		set.CreatClan();
-		TestWorld.Pump(() => ClanManager.Instance.GetName() == "Oaks");
+		FoundClan("clan_builder", "Hazel", "Oaks");
 
 		// The clan scene marks the daily reward building (2026); its button (index 0) takes the reward.
 		UI_ClanScene scene = ClanScene();
