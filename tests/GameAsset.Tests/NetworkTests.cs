@@ -48,6 +48,64 @@ public class NetworkTests : IDisposable
 	}
 
 	[Fact]
+	public void OnlyAnAccountNamedAtTheServersStartSignsInAsGM()
+	{
+		TestWorld.SignIn("net_gm");
+		Assert.True(UserManager.Instance.IsGMLevelMaster());
+	}
+
+	// A reward request as the house and the shop send it, with the reply handled (RewardManager.Recv_UserReward).
+	static void Reward(CUserRewardPacket packet)
+	{
+		RewardManager.Instance.Create(packet);
+		TestWorld.Pump(() => !RewardManager.Instance.IsSendPacket());
+	}
+
+	[Fact]
+	public void ABuildingsWorkRewardBringsBackItsChargeCountNotTheKnight()
+	{
+		TestWorld.SignIn("net_build");
+		BuildManager.Instance.SetDefaultBuild(false);
+		HiBuildData build = BuildManager.Instance.m_ltBuildData[0];
+		// A charge to the first count (Cha_Control_House.RechargeBuildPoint), then a work's reward with the knight's code (ValidActionComplete).
+		Reward(new CUserRewardPacket { reqType = (int)eMailArriveType.BUILD_CHARGE, isSave = true, paramStr = "" + build.m_Data.m_code, resultStr1 = "1" });
+		Reward(new CUserRewardPacket { reqType = (int)eMailArriveType.BUILD_ACTION, isSave = true, paramStr = "" + build.m_Data.m_code, resultStr1 = "30001001" });
+		Assert.Equal(1L, build.m_Data.m_chargeCount);
+	}
+
+	[Fact]
+	public void TheFifthAdOfTheDayHidesTheHousesAdButton()
+	{
+		Host.SceneTable.Register();
+		TestWorld.SignIn("net_ads");
+		EngineHost.LoadFirstScene("House");
+		EngineHost.Step();
+		UI_House house = GameObject.FindWithTag("ui").GetComponent<UI_House>();
+		for (int i = 0; i < 5; i++)
+		{
+			UnityAdsManager.Instance.ShowRewardAds(1);
+			TestWorld.Pump(() => !RewardManager.Instance.IsSendPacket());
+		}
+		Assert.False(house.shortCut_main_r.Find("bt_ads").gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void TheEquipmentHistoryHoldsWhatTheShopGave()
+	{
+		TestWorld.SignIn("net_history");
+		int code = GameAsset.AssetManager.Instance.EquipList[0]._code;
+		CUserRewardPacket draw = new CUserRewardPacket { reqType = 37, isSave = true, paramStr = "80000001" };
+		draw.AddReward(eAssetType.EQUIP_ITEM, code, 1);
+		Reward(draw);
+		EquipHistoryManager.Instance.Send_LoadData(0);
+		TestWorld.Pump(() => EquipHistoryManager.Instance.m_normalCount > 0);
+		Assert.Equal(1, EquipHistoryManager.Instance.m_normalCount);
+		Assert.Equal(code, EquipHistoryManager.Instance.m_equipCodeList[0]);
+		// An empty history later keeps the codes held: the book's tests start with none.
+		EquipHistoryManager.Instance.m_equipCodeList.Clear();
+	}
+
+	[Fact]
 	public void AGuestOfTheLogInScreenGetsTheNicknameTheServerRegistered()
 	{
 		Host.SceneTable.Register();
@@ -127,63 +185,5 @@ public class NetworkTests : IDisposable
 
 		Assert.Equal(eNetReceiveType.Fail, received);
 		Assert.Empty(clans);
-	}
-
-	[Fact]
-	public void OnlyAnAccountNamedAtTheServersStartSignsInAsGM()
-	{
-		TestWorld.SignIn("net_gm");
-		Assert.True(UserManager.Instance.IsGMLevelMaster());
-	}
-
-	// A reward request as the house and the shop send it, with the reply handled (RewardManager.Recv_UserReward).
-	static void Reward(CUserRewardPacket packet)
-	{
-		RewardManager.Instance.Create(packet);
-		TestWorld.Pump(() => !RewardManager.Instance.IsSendPacket());
-	}
-
-	[Fact]
-	public void ABuildingsWorkRewardBringsBackItsChargeCountNotTheKnight()
-	{
-		TestWorld.SignIn("net_build");
-		BuildManager.Instance.SetDefaultBuild(false);
-		HiBuildData build = BuildManager.Instance.m_ltBuildData[0];
-		// A charge to the first count (Cha_Control_House.RechargeBuildPoint), then a work's reward with the knight's code (ValidActionComplete).
-		Reward(new CUserRewardPacket { reqType = (int)eMailArriveType.BUILD_CHARGE, isSave = true, paramStr = "" + build.m_Data.m_code, resultStr1 = "1" });
-		Reward(new CUserRewardPacket { reqType = (int)eMailArriveType.BUILD_ACTION, isSave = true, paramStr = "" + build.m_Data.m_code, resultStr1 = "30001001" });
-		Assert.Equal(1L, build.m_Data.m_chargeCount);
-	}
-
-	[Fact]
-	public void TheFifthAdOfTheDayHidesTheHousesAdButton()
-	{
-		Host.SceneTable.Register();
-		TestWorld.SignIn("net_ads");
-		EngineHost.LoadFirstScene("House");
-		EngineHost.Step();
-		UI_House house = GameObject.FindWithTag("ui").GetComponent<UI_House>();
-		for (int i = 0; i < 5; i++)
-		{
-			UnityAdsManager.Instance.ShowRewardAds(1);
-			TestWorld.Pump(() => !RewardManager.Instance.IsSendPacket());
-		}
-		Assert.False(house.shortCut_main_r.Find("bt_ads").gameObject.activeSelf);
-	}
-
-	[Fact]
-	public void TheEquipmentHistoryHoldsWhatTheShopGave()
-	{
-		TestWorld.SignIn("net_history");
-		int code = GameAsset.AssetManager.Instance.EquipList[0]._code;
-		CUserRewardPacket draw = new CUserRewardPacket { reqType = 37, isSave = true, paramStr = "80000001" };
-		draw.AddReward(eAssetType.EQUIP_ITEM, code, 1);
-		Reward(draw);
-		EquipHistoryManager.Instance.Send_LoadData(0);
-		TestWorld.Pump(() => EquipHistoryManager.Instance.m_normalCount > 0);
-		Assert.Equal(1, EquipHistoryManager.Instance.m_normalCount);
-		Assert.Equal(code, EquipHistoryManager.Instance.m_equipCodeList[0]);
-		// An empty history later keeps the codes held: the book's tests start with none.
-		EquipHistoryManager.Instance.m_equipCodeList.Clear();
 	}
 }
