@@ -180,9 +180,10 @@ public class ClanScreensTests : IDisposable
 		EngineHost.Step();
 		ClanManager.Instance.Send_RequestClanMemberData();
 		TestWorld.Pump(() => SceneManager.Instance.IsClan());
-		EngineHost.Run(1f);
+		EngineHost.Step();
 		UI_ClanScene scene = GameObject.FindWithTag("ui").GetComponent<UI_ClanScene>();
 		Transform cards = scene.set_nameCard.transform;
+		TestWorld.Pump(() => cards.childCount > 0);
 		Assert.Equal("Alder", cards.GetChild(cards.childCount - 1).GetChild(0).GetChild(0).GetComponent<UILabel>().text);
 
 		// The clan ranking (its tab, 3) lists Lions with its two members (the list holds its row prefab and a row per clan).
