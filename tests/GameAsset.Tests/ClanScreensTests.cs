@@ -38,6 +38,15 @@ public class ClanScreensTests : IDisposable
 	// starts, which saves its new data to the server.
 	static void NewPlayer(string account, string nickname)
 	{
+		UI_LogIn login = LogIn(account);
+		login.nickname.value = nickname;
+		login.SetNickName();
+		EngineHost.Run(1f);
+	}
+
+	// The login screen's sign-in with the account's id and password.
+	static UI_LogIn LogIn(string account)
+	{
 		EngineHost.LoadFirstScene("LogIn");
 		EngineHost.Run(1f);
 		UI_LogIn login = GameObject.Find("LogIn").GetComponent<UI_LogIn>();
@@ -45,9 +54,7 @@ public class ClanScreensTests : IDisposable
 		login.pw.value = "secret";
 		login.LogInClick();
 		EngineHost.Run(1f);
-		login.nickname.value = nickname;
-		login.SetNickName();
-		EngineHost.Run(1f);
+		return login;
 	}
 
 	static UI_ClanScene ClanScene()
@@ -119,5 +126,115 @@ public class ClanScreensTests : IDisposable
 		Transform stage = UI_Control.Instance.GetUIObj(eGUISetID.ClanRaid).Find("set_stage");
 		Assert.True(stage.Find("set_creat").gameObject.activeSelf);
 		Assert.False(stage.Find("set_wait").gameObject.activeSelf);
+	}
+
+	static UI_Clan OpenClan()
+	{
+		ClanScene().UIOn_Clan();
+		EngineHost.Step();
+		return UI_Control.Instance.GetUIObj(eGUISetID.Clan).GetComponent<UI_Clan>();
+	}
+
+	// A new player founds a clan on the clan screen (a clan costs 1,000,000 gold).
+	static void FoundClan(string account, string nickname, string clanName)
+	{
+		NewPlayer(account, nickname);
+		GuildManager.Instance.SetGold(1000000, 0);
+		UI_Clan set = OpenClan();
+		set.OpenCreatClan();
+		set.transform.Find("pop_Create/inputBox").GetComponent<UIInput>().value = clanName;
+		set.CreatClan();
+		TestWorld.Pump(() => ClanManager.Instance.GetName() == clanName);
+	}
+
+	[Fact]
+	public void TwoPlayersFoundAClanJoinItAndMeetInTheClanScene()
+	{
+		FoundClan("clan_founder", "Alder", "Lions");
+		Assert.True(ClanManager.Instance.IsMaster());
+
+		// Birch finds it among the recommended clans and asks to join (the row's join button).
+		NewPlayer("clan_joiner", "Birch");
+		UI_Clan set = OpenClan();
+		TestWorld.Pump(() => ClanManager.Instance.m_searchList.Count > 0);
+		Assert.Equal("Lions", ClanManager.Instance.m_searchList[0].ClanName);
+		set.SendMessage("ButtonClickObject_0", (object)0);
+		TestWorld.Pump(() => ClanManager.Instance.m_searchList[0].RequestFlag == 1);
+
+		// Alder, signed in again, takes Birch in from the tab of the requests.
+		LogIn("clan_founder");
+		set = OpenClan();
+		TestWorld.Pump(() => ClanManager.Instance.m_memberList.Count > 0);
+		Transform tab = set.transform.Find("tabs").GetChild(3);
+		tab.GetComponent<ButtonHelper>().index = 3;
+		UIButton.current = tab.GetComponent<UIButton>();
+		set.SetTabButton();
+		TestWorld.Pump(() => ClanManager.Instance.m_requestList.Count > 0);
+		Assert.Equal("Birch", ClanManager.Instance.m_requestList[0].NickName);
+		set.SendMessage("ButtonClickObject_0", (object)0);
+		TestWorld.Pump(() => ClanManager.Instance.m_clanData.UserCount == 2);
+
+		// Birch goes from the house to the clan scene (the reply to 2015 moves it) and meets Alder's knight.
+		LogIn("clan_joiner");
+		EngineHost.LoadFirstScene("House");
+		EngineHost.Step();
+		ClanManager.Instance.Send_RequestClanMemberData();
+		TestWorld.Pump(() => SceneManager.Instance.IsClan());
+		EngineHost.Step();
+		UI_ClanScene scene = GameObject.FindWithTag("ui").GetComponent<UI_ClanScene>();
+		Transform cards = scene.set_nameCard.transform;
+		TestWorld.Pump(() => cards.childCount > 0);
+		Assert.Equal("Alder", cards.GetChild(cards.childCount - 1).GetChild(0).GetChild(0).GetComponent<UILabel>().text);
+
+		// The clan ranking (its tab, 3) lists Lions with its two members (the list holds its row prefab and a row per clan).
+		PlayerPrefs.SetInt("rankingFactor", 3);
+		scene.UIOn_Ranking();
+		Transform rows = UI_Control.Instance.GetUIObj(eGUISetID.RankingRaid).GetComponent<UI_Ranking>().populator.transform;
+		TestWorld.Pump(() => rows.childCount > 1);
+		Assert.Equal("Lions", rows.Find("item0/txt_nick").GetComponent<UILabel>().text);
+		Assert.Equal("2", rows.Find("item0/num_totalAtk").GetComponent<UILabel>().text);
+		PlayerPrefs.SetInt("rankingFactor", 0);
+	}
+
+	[Fact]
+	public void DefenceRankingListsThePlayersByTheirSavedDefenceScores()
+	{
+		NewPlayer("defence_first", "Fern");
+		GuildManager.Instance.GetData().SetDefenseScore(300);
+		GuildManager.Instance.SaveGameData();
+		NewPlayer("defence_second", "Gorse");
+		GuildManager.Instance.GetData().SetDefenseScore(700);
+		GuildManager.Instance.SaveGameData();
+		UI_ClanScene clan = ClanScene();
+
+		// The defence tab (2) of the ranking (Action2013): its row prefab and a row per player, the best first.
+		PlayerPrefs.SetInt("rankingFactor", 2);
+		clan.UIOn_Ranking();
+		PlayerPrefs.SetInt("rankingFactor", 0);
+		Transform rows = UI_Control.Instance.GetUIObj(eGUISetID.RankingRaid).GetComponent<UI_Ranking>().populator.transform;
+		TestWorld.Pump(() => rows.childCount > 2);
+		Assert.Equal("Gorse", rows.Find("item0/txt_nick").GetComponent<UILabel>().text);
+		Assert.Equal("700", rows.Find("item0/num_WinPoint").GetComponent<UILabel>().text);
+		Assert.Equal("Fern", rows.Find("item1/txt_nick").GetComponent<UILabel>().text);
+	}
+
+	[Fact]
+	public void AClanBuildingsRewardIsTakenOnceADay()
+	{
+		FoundClan("clan_builder", "Hazel", "Oaks");
+
+		// The clan scene marks the daily reward building (2026); its button (index 0) takes the reward.
+		UI_ClanScene scene = ClanScene();
+		Transform icon = scene.set_buildIcon.transform.GetChild(0);
+		Assert.True(icon.gameObject.activeSelf);
+		UIButton.current = scene.buildShortCuts.GetComponent<UIButton>();
+		scene.buildShortCuts.GetComponent<ButtonHelper>().index = 0;
+		scene.ButtonCallBack_ActionButton();
+		TestWorld.Pump(() => !icon.gameObject.activeSelf);
+		Assert.False(icon.gameObject.activeSelf);
+
+		// The next visit today finds it taken.
+		scene = ClanScene();
+		Assert.False(scene.set_buildIcon.transform.GetChild(0).gameObject.activeSelf);
 	}
 }
