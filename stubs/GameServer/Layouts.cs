@@ -1,5 +1,5 @@
 // Stand-in server: the reply layout of every action, in the order the client's Action<id> class
-// reads it (DecodePackage). Values are written by type: int, long, short, bool as one byte,
+// reads it (DecodePackage). Values are written by type: int, long, short, float, bool as one byte,
 // DateTime as its ticks, string, and lists as a count followed by records.
 using System.Collections.Generic;
 
@@ -14,6 +14,7 @@ namespace GameServer
 		public static F Int(string name) { return new F { Name = name, Type = 'i' }; }
 		public static F Long(string name) { return new F { Name = name, Type = 'l' }; }
 		public static F Short(string name) { return new F { Name = name, Type = 'h' }; }
+		public static F Float(string name) { return new F { Name = name, Type = 'f' }; }
 		public static F Bool(string name) { return new F { Name = name, Type = 'b' }; }
 		public static F Date(string name) { return new F { Name = name, Type = 'd' }; }
 		public static F Str(string name) { return new F { Name = name, Type = 's' }; }
@@ -30,8 +31,10 @@ namespace GameServer
 			[1151] = new[] { F.Int("resultCode"), F.Int("GmLevel") },
 			[1160] = new[] { F.Int("resultCode") },
 			[2000] = new[] { F.Int("resultCode"), F.Str("resNickName"), F.Int("resRewardCode") },
+			[2002] = new[] { F.Int("resultCode"), F.Int("Level"), F.Int("Exp"), F.Int("Gold"), F.Int("Cash"), F.Int("Coin"), F.Int("RedCube"), F.Int("Diamond") },
 			[2003] = new[] { F.Int("resultCode"), F.List("Children_1", new[] { F.Long("Id"), F.Int("Code"), F.Str("Name"), F.Short("Level"), F.Short("ActionEnergy"), F.Long("ActionChargeTime"), F.Int("LevelGrade"), F.Int("WeaponLevel"), F.Bool("MissionReward"), F.Bool("EnterRaid"), F.Long("UpdateTime"), F.Int("equipCode1"), F.Int("equipCode2"), F.Int("equipCode3"), F.Int("equipCode4") }) },
 			[2007] = new[] { F.Int("resultCode"), F.Int("gameDataCode"), F.List("Children_1", new[] { F.Int("Code"), F.Str("Key"), F.Str("Value") }) },
+			[2008] = new[] { F.Int("resultCode"), F.List("Children_1", new[] { F.Int("StageId"), F.Int("BestScore"), F.Int("BestStarCount"), F.Int("ClearCount") }), F.Str("WeeklyDataJson"), F.Int("WeeklyEquipItemRate1"), F.Int("WeeklyEquipItemRate2"), F.Int("WeeklyEquipItemRate3"), F.Int("WeeklyEquipItemRate4"), F.Int("WeeklyEquipItemRate5"), F.Float("WeeklyLevelupRate") },
 			[2009] = new[] { F.Int("resultCode"), F.Int("ReqType"), F.Int("TotalMailCount"), F.List("Children_1", new[] { F.Long("UniqueId"), F.Int("SendType"), F.Int("MailType"), F.Str("strBody"), F.Long("ReceiveTime"), F.Int("RewardType"), F.Int("ItemCode"), F.Int("ItemCount"), F.Long("KeepTime") }) },
 			[2010] = new[] { F.Int("resultCode"), F.Int("FriendType"), F.List("Children_1", new[] { F.Int("UserId"), F.Int("FriendType"), F.Str("NickName"), F.Int("IconIndex"), F.Int("GuildLevel"), F.Int("PvpPoint"), F.Long("LoginDate"), F.Int("KnightJobType"), F.Int("KnightLevel"), F.Bool("useFriend"), F.Bool("sendItem"), F.Bool("recvItem") }), F.List("Children_2", new[] { F.Int("UserId"), F.Int("FriendType"), F.Str("NickName"), F.Int("IconIndex"), F.Int("GuildLevel"), F.Int("PvpPoint"), F.Long("LoginDate"), F.Int("KnightJobType"), F.Int("KnightLevel") }), F.List("Children_3", new[] { F.Int("UserId"), F.Int("FriendType"), F.Str("NickName"), F.Int("IconIndex"), F.Int("GuildLevel"), F.Int("PvpPoint"), F.Long("LoginDate"), F.Int("KnightJobType"), F.Int("KnightLevel") }), F.List("Children_4", new[] { F.Int("UserId"), F.Int("FriendType"), F.Str("NickName"), F.Int("IconIndex"), F.Int("GuildLevel"), F.Int("PvpPoint"), F.Long("LoginDate"), F.Int("KnightJobType"), F.Int("KnightLevel") }) },
 			[2011] = new[] { F.Int("ReqType"), F.Int("ReqAchiveId"), F.List("Children_1", new[] { F.Int("AchiveId"), F.Int("EventType"), F.Long("StartDate"), F.Long("EndDate"), F.Int("RewardType"), F.Int("RewardCode"), F.Int("RewardCount"), F.Str("RewardMsg"), F.Str("EventName"), F.Int("ApplyTimeType"), F.Int("ApplyStartTime"), F.Int("ApplyEndTime"), F.Int("ApplyWeek"), F.Int("AchiveType"), F.Int("ClearType"), F.Int("ConditionValue1"), F.Int("ConditionValue2"), F.Int("AlramType"), F.Int("UserCompleteType"), F.Int("UserAchiveValue1"), F.Int("UserAchiveValue2") }) },

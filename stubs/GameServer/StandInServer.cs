@@ -213,6 +213,7 @@ namespace GameServer
 					case 'i': writer.Write(Convert.ToInt32(value ?? 0)); break;
 					case 'l': writer.Write(Convert.ToInt64(value ?? 0L)); break;
 					case 'h': writer.Write(Convert.ToInt16(value ?? 0)); break;
+					case 'f': writer.Write(Convert.ToSingle(value ?? 0f)); break;
 					case 'b': writer.Write((byte)(Convert.ToBoolean(value ?? false) ? 1 : 0)); break;
 					case 'd': writer.Write(value is DateTime time ? time.Ticks : Convert.ToInt64(value ?? 0L)); break;
 					case 's': WriteString(writer, Convert.ToString(value)); break;

@@ -76,7 +76,12 @@ namespace GameServer
 					user.GameLogin = DateTime.Now;
 					break;
 				case 2000: CreateUser(user, request, reply); break;
+				case 2002: LoadGuild(user, reply); break;
 				case 2003: reply.Values["Children_1"] = new List<Dictionary<string, object>>(user.Knights.Values); break;
+				case 2008: LoadStageScore(user, reply); break;
+				case 2009: LoadMail(user, reply); break;
+				case 2010: LoadFriends(user, reply); break;
+				case 2017: reply.Values["Children_1"] = SettingList(); break;
 				case 2007: LoadGameData(user, request, reply); break;
 				case 2099:
 					reply.Values["reqCode"] = request.Int("reqType");
@@ -311,6 +316,153 @@ namespace GameServer
 				}
 			}
 			reply.Values["Children_1"] = list;
+		}
+
+		// The server's settings as ServerAsset's callers read them: the defaults they fall back on,
+		// and the equipment sale's dates (no sale: it starts and ends on the day the server started).
+		private static readonly DateTime Started = DateTime.Today;
+		private static readonly Dictionary<string, string> Settings = new Dictionary<string, string>
+		{
+			["EventEquipSell_StDate"] = Started.ToString("yyyy-MM-dd"),
+			["EventEquipSell_EdDate"] = Started.ToString("yyyy-MM-dd"),
+			["BillingItemEventOn"] = "0",
+			["BillingItemEventUrl"] = "0",
+			["HotTime_GoldUrl"] = "0",
+			["HotTime_ExpUrl"] = "0",
+			["PvpWeeklyReawrdRate"] = "1",
+			["WeeklyEquipItemRate1"] = "0",
+			["WeeklyEquipItemRate2"] = "0",
+			["WeeklyEquipItemRate3"] = "0",
+			["WeeklyEquipItemRate4"] = "0",
+			["WeeklyEquipItemRate5"] = "0",
+			["WeeklyLevelupRate"] = "1",
+		};
+
+		private static List<Dictionary<string, object>> SettingList()
+		{
+			var list = new List<Dictionary<string, object>>();
+			foreach (var setting in Settings)
+				list.Add(new Dictionary<string, object> { ["Key"] = setting.Key, ["Value"] = setting.Value });
+			return list;
+		}
+
+		private static JsonElement? SavedJson(Account user, int code, string key)
+		{
+			return user.GameData.TryGetValue((code, key), out string json) ? JsonDocument.Parse(json).RootElement : null;
+		}
+
+		private static void LoadGuild(Account user, Reply reply)
+		{
+			// The guild the user saved (game data 1); none saved is not found.
+			var guild = SavedJson(user, 1, "Data_Guild");
+			if (guild == null)
+			{
+				reply.Fail(NotFound, "no guild saved");
+				return;
+			}
+			foreach (var (field, name) in new[] { ("Level", "level"), ("Exp", "exp"), ("Gold", "gold"), ("Cash", "cash"), ("Coin", "coin"), ("RedCube", "redCube"), ("Diamond", "diamond") })
+				if (guild.Value.TryGetProperty(name, out var value))
+					reply.Values[field] = value.GetInt32();
+		}
+
+		private void LoadStageScore(Account user, Reply reply)
+		{
+			// The user's saved scores; the weekly challenge's knights each day of the week are the
+			// knights the users hold (four at most, the screen's tabs).
+			reply.Values["Children_1"] = new List<Dictionary<string, object>>(user.StageScores.Values);
+			var codes = new SortedSet<long>();
+			foreach (var account in accounts)
+				foreach (var knight in account.Knights.Values)
+					codes.Add(Convert.ToInt64(knight["Code"]));
+			var knights = new List<long>(codes).GetRange(0, Math.Min(4, codes.Count));
+			var weekly = new List<object>();
+			for (int week = 0; week < 7; week++)
+				weekly.Add(new { week, knightCodeList = knights });
+			reply.Values["WeeklyDataJson"] = knights.Count > 0 ? JsonSerializer.Serialize(weekly) : string.Empty;
+			foreach (var setting in Settings)
+				if (setting.Key.StartsWith("Weekly"))
+					reply.Values[setting.Key] = setting.Key == "WeeklyLevelupRate" ? float.Parse(setting.Value) : int.Parse(setting.Value);
+		}
+
+		private static void LoadMail(Account user, Reply reply)
+		{
+			// The mailbox the user saved (game data 6).
+			var list = new List<Dictionary<string, object>>();
+			var mails = SavedJson(user, 6, "Data_Mail");
+			if (mails != null)
+			{
+				foreach (var mail in mails.Value.EnumerateArray())
+				{
+					list.Add(new Dictionary<string, object>
+					{
+						["UniqueId"] = mail.GetProperty("uID").GetInt64(),
+						["SendType"] = mail.GetProperty("sendType").GetInt32(),
+						["MailType"] = mail.GetProperty("mailType").GetInt32(),
+						["strBody"] = mail.GetProperty("strBody").GetString(),
+						["ReceiveTime"] = mail.GetProperty("receiveTime").GetInt64(),
+						["RewardType"] = mail.GetProperty("rewardType").GetInt32(),
+						["ItemCode"] = mail.GetProperty("itemCode").GetInt32(),
+						["ItemCount"] = mail.GetProperty("itemCount").GetInt32(),
+						["KeepTime"] = mail.GetProperty("keepTime").GetInt64(),
+					});
+				}
+			}
+			reply.Values["TotalMailCount"] = list.Count;
+			reply.Values["Children_1"] = list;
+		}
+
+		/// <summary>The user ids in one list of a user's saved friends (game data 7).</summary>
+		private static HashSet<int> FriendIds(Account user, string list)
+		{
+			var ids = new HashSet<int>();
+			var friends = SavedJson(user, 7, "Data_Friend");
+			if (friends != null && friends.Value.TryGetProperty(list, out var entries))
+				foreach (var entry in entries.EnumerateArray())
+					ids.Add(entry.GetProperty("userID").GetInt32());
+			return ids;
+		}
+
+		private void LoadFriends(Account user, Reply reply)
+		{
+			// Friends: the user's own and those who took the user in; received: the users who asked
+			// the user; sent: the user's requests; recommended: the other users with a nickname.
+			var friends = FriendIds(user, "friendList");
+			var received = FriendIds(user, "receiveList");
+			var sent = FriendIds(user, "requestList");
+			foreach (var other in accounts)
+			{
+				if (FriendIds(other, "friendList").Contains(user.UserId))
+					friends.Add(other.UserId);
+				else if (FriendIds(other, "requestList").Contains(user.UserId))
+					received.Add(other.UserId);
+			}
+			received.ExceptWith(friends);
+			sent.ExceptWith(friends);
+			var lists = new[] { new List<Dictionary<string, object>>(), new List<Dictionary<string, object>>(), new List<Dictionary<string, object>>(), new List<Dictionary<string, object>>() };
+			foreach (var other in accounts)
+			{
+				if (other == user || other.NickName.Length == 0)
+					continue;
+				int type = friends.Contains(other.UserId) ? 1 : received.Contains(other.UserId) ? 2 : sent.Contains(other.UserId) ? 3 : 4;
+				var guild = SavedJson(other, 1, "Data_Guild");
+				long bestLevel = 0;
+				foreach (var knight in other.Knights.Values)
+					if (knight.TryGetValue("Level", out var level))
+						bestLevel = Math.Max(bestLevel, Convert.ToInt64(level));
+				lists[type - 1].Add(new Dictionary<string, object>
+				{
+					["UserId"] = other.UserId,
+					["FriendType"] = type,
+					["NickName"] = other.NickName,
+					["IconIndex"] = guild?.GetProperty("iconIndex").GetInt32() ?? 0,
+					["GuildLevel"] = guild?.GetProperty("level").GetInt32() ?? 0,
+					["PvpPoint"] = guild?.GetProperty("pvpPoint").GetInt32() ?? 0,
+					["LoginDate"] = other.GameLogin == default ? 0L : new DateTimeOffset(other.GameLogin).ToUnixTimeMilliseconds(),
+					["KnightLevel"] = bestLevel,
+				});
+			}
+			for (int i = 0; i < lists.Length; i++)
+				reply.Values["Children_" + (i + 1)] = lists[i];
 		}
 
 		private static void LoadGameData(Account user, Request request, Reply reply)

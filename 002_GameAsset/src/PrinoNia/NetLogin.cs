@@ -155,6 +155,11 @@ namespace PrinoNia
       // crypto key are updated.
       if (SceneManager.Instance.GetScene() == eSceneType.Login)
       {
+        if (NetManager.Instance.IsNetworkPlay() == true)
+        {
+            RequestServerData();
+        }
+
         if (string.IsNullOrEmpty(UserManager.Instance.NickName))
         {
           GameObject.FindWithTag("ui").GetComponent<UI_LogIn>().NickNamePageOn();
@@ -163,6 +168,12 @@ namespace PrinoNia
         {
             if (NetManager.Instance.IsNetworkPlay() == true)
             {
+                // The user's own data replaces what the device holds (maybe another user's).
+                NetUser.Send_LoadUserGameData();
+                NetKnight.ReqLoadKnight();
+                GameAction.Send(defActionType.LoadGuild, new ActionParam(), false, NetGuild.Recv_LoadGuild);
+                NetGuild.Send_GameLoginCheck(0);
+
                 // 메인방 관련 정보를 받아온다.
                 NetGuild.Send_UserTask(0);
             }
@@ -175,6 +186,34 @@ namespace PrinoNia
 
 	  GameManager.Instance.LoginFinish();
     }
+
+		/// <summary>
+		/// What every user gets after the game login: the server's settings and tables, the
+		/// achievements, the stage scores with the weekly list, the mail and the friends.
+		/// </summary>
+		void RequestServerData()
+		{
+			ServerAsset.Instance.Send_ReqServerAssetData();
+			ServerAsset.Instance.Send_ReqLoadAssetData(null, null);
+
+			var param = new ActionParam();
+			param["ReqType"] = 0;
+			param["ReqAchiveId"] = 0;
+			GameAction.Send(defActionType.LoadAchiveList, param, false, AchiveManager.Instance.Recv_AchiveList);
+
+			GameAction.Send(defActionType.LoadStageScore, new ActionParam(), false, NetStage.Recv_LoadStageScore);
+
+			param = new ActionParam();
+			param["reqType"] = 0;
+			param["startIndex"] = 0;
+			param["mailCount"] = MAX.MAXPRESENT;
+			GameAction.Send(defActionType.LoadMail, param, false, NetGuild.Recv_LoadMail);
+
+			param = new ActionParam();
+			param["friendType"] = (int)eFriendType.NONE;
+			GameAction.Send(defActionType.LoadFriend, param, false, NetGuild.Recv_LoadFriend);
+			BBMFriendManager.Instance.Send_LoadFriendData();
+		}
 
 		// 자신의 계정으로 연동
 		// alvara 계정으로 등록 

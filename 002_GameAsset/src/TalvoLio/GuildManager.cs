@@ -119,9 +119,13 @@ namespace TalvoLio
 				SaveGameData(_saveType);
 		}
 
-		/// <summary> The guild block of a server load: level, exp and the money. </summary>
+		/// <summary>
+		/// The guild block of a server load: level, exp and the money, over the rest of the
+		/// guild that the load of the game data put into prefs.
+		/// </summary>
 		public void LoadNetData(ActionResult _body)
 		{
+			LoadData();
 			HiGuildData data = GetData();
 			if (_body.IsExist("Level")) data.SetLevel((int)_body["Level"]);
 			if (_body.IsExist("Exp")) data.SetExp((int)_body["Exp"]);

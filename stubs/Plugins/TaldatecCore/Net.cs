@@ -1,9 +1,9 @@
 // Stand-in for the network library's Net (TaldatecCore): posts each action over HTTP and hands the
 // replies back on the frame loop: the next Update waits for the answers of the requests sent before
-// it, so a run takes the same frames each time. Keeps the actions that got no answer for a resend,
-// and retries an unanswered request while login retry is enabled.
+// it and hands them on in the order they were sent, so a run takes the same frames each time. Keeps
+// the actions that got no answer for a resend, and retries an unanswered request while login retry
+// is enabled.
 using System;
-using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Net.Http;
 using System.Net.Http.Headers;
@@ -18,8 +18,7 @@ public class Net : MonoBehaviour
 	private static readonly HttpClient client = new HttpClient();
 	private static Net instance;
 
-	private readonly List<Task> inFlight = new List<Task>();
-	private readonly ConcurrentQueue<HttpPackage> arrived = new ConcurrentQueue<HttpPackage>();
+	private readonly List<Task<HttpPackage>> inFlight = new List<Task<HttpPackage>>();
 	private readonly List<GameAction> actionList = new List<GameAction>();
 	private bool enableRetryLogin = true;
 	private int retryLoginCount;
@@ -87,7 +86,7 @@ public class Net : MonoBehaviour
 		inFlight.Add(Exchange(NetWriter.Url, request, mediaType, package));
 	}
 
-	private async Task Exchange(string url, byte[] request, string mediaType, HttpPackage package)
+	private async Task<HttpPackage> Exchange(string url, byte[] request, string mediaType, HttpPackage package)
 	{
 		try
 		{
@@ -101,15 +100,16 @@ public class Net : MonoBehaviour
 		{
 			package.Error = e.Message;
 		}
-		arrived.Enqueue(package);
+		return package;
 	}
 
 	void Update()
 	{
-		Task.WaitAll(inFlight.ToArray());
+		var sent = inFlight.ToArray();
 		inFlight.Clear();
-		while (arrived.TryDequeue(out var package))
-			OnHttpRespond(package);
+		Task.WaitAll(sent);
+		foreach (var exchange in sent)
+			OnHttpRespond(exchange.Result);
 	}
 
 	private void OnHttpRespond(HttpPackage package)

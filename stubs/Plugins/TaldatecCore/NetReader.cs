@@ -47,6 +47,11 @@ public class NetReader
 		return jsonValues != null ? NextJson().GetInt16() : reader.ReadInt16();
 	}
 
+	public float getFloat()
+	{
+		return jsonValues != null ? NextJson().GetSingle() : reader.ReadSingle();
+	}
+
 	public byte getByte()
 	{
 		return jsonValues != null ? NextJson().GetByte() : reader.ReadByte();
