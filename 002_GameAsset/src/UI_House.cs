@@ -127,6 +127,10 @@ public partial class UI_House : MonoBehaviour
 		RefreshBuildIconPoint();
 		CheckStarOrb();
 		RefreshTutorialMark();
+
+		// The stage scores and this week's challenge, as the server holds them.
+		if (PrinoNia.NetManager.Instance.IsNetworkPlay())
+			GameAction.Send(defActionType.LoadStageScore, new ActionParam(), false, PrinoNia.NetStage.Recv_LoadStageScore);
 	}
 
 	void OnDestroy()

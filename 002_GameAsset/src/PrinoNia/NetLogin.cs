@@ -189,7 +189,7 @@ namespace PrinoNia
 
 		/// <summary>
 		/// What every user gets after the game login: the server's settings and tables, the
-		/// achievements, the stage scores with the weekly list, the mail and the friends.
+		/// achievements, the mail and the friends.
 		/// </summary>
 		void RequestServerData()
 		{
@@ -200,8 +200,6 @@ namespace PrinoNia
 			param["ReqType"] = 0;
 			param["ReqAchiveId"] = 0;
 			GameAction.Send(defActionType.LoadAchiveList, param, false, AchiveManager.Instance.Recv_AchiveList);
-
-			GameAction.Send(defActionType.LoadStageScore, new ActionParam(), false, NetStage.Recv_LoadStageScore);
 
 			param = new ActionParam();
 			param["reqType"] = 0;
