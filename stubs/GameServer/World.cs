@@ -444,11 +444,15 @@ namespace GameServer
 				if (other == user || other.NickName.Length == 0)
 					continue;
 				int type = friends.Contains(other.UserId) ? 1 : received.Contains(other.UserId) ? 2 : sent.Contains(other.UserId) ? 3 : 4;
+				// The friend's best knight: its code (the client's knightJobType) and level.
 				var guild = SavedJson(other, 1, "Data_Guild");
-				long bestLevel = 0;
+				long bestLevel = 0, bestCode = 0;
 				foreach (var knight in other.Knights.Values)
-					if (knight.TryGetValue("Level", out var level))
-						bestLevel = Math.Max(bestLevel, Convert.ToInt64(level));
+				{
+					long level = knight.TryGetValue("Level", out var value) ? Convert.ToInt64(value) : 1;
+					if (level > bestLevel)
+						(bestLevel, bestCode) = (level, Convert.ToInt64(knight["Code"]));
+				}
 				lists[type - 1].Add(new Dictionary<string, object>
 				{
 					["UserId"] = other.UserId,
@@ -458,6 +462,7 @@ namespace GameServer
 					["GuildLevel"] = guild?.GetProperty("level").GetInt32() ?? 0,
 					["PvpPoint"] = guild?.GetProperty("pvpPoint").GetInt32() ?? 0,
 					["LoginDate"] = other.GameLogin == default ? 0L : new DateTimeOffset(other.GameLogin).ToUnixTimeMilliseconds(),
+					["KnightJobType"] = bestCode,
 					["KnightLevel"] = bestLevel,
 				});
 			}

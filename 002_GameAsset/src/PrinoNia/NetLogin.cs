@@ -155,11 +155,6 @@ namespace PrinoNia
       // crypto key are updated.
       if (SceneManager.Instance.GetScene() == eSceneType.Login)
       {
-        if (NetManager.Instance.IsNetworkPlay() == true)
-        {
-            RequestServerData();
-        }
-
         if (string.IsNullOrEmpty(UserManager.Instance.NickName))
         {
           GameObject.FindWithTag("ui").GetComponent<UI_LogIn>().NickNamePageOn();
@@ -181,6 +176,11 @@ namespace PrinoNia
             {
                 GameManager.Instance.MoveScene("House");
             }
+        }
+
+        if (NetManager.Instance.IsNetworkPlay() == true)
+        {
+            RequestServerData();
         }
       }
 

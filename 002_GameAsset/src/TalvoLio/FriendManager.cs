@@ -170,6 +170,32 @@ namespace TalvoLio
 			}
 			m_LoadData = true;
 			Save(false);
+			SelectVisitor();
+		}
+
+		/// <summary>
+		/// The friend who visits the house for the friend quest: the first of the lists, in their
+		/// order, not helped yet (useFriend), with its best knight (the knight code in
+		/// knightJobType) at its level. Guild param 10 holds its user id, 0 when none comes.
+		/// </summary>
+		void SelectVisitor()
+		{
+			SetSelectFriend(null, null);
+			for (int type = (int)eFriendType.MYFRIEND; type <= (int)eFriendType.RECOMMEND && m_selectFriend == null; ++type)
+			{
+				BetterList<BaseFriendData> friends = m_friendList.GetFriendList(type);
+				for (int i = 0; i < friends.size; ++i)
+				{
+					BaseFriendData friend = friends[i];
+					if (friend.useFriend || Singleton<GameAsset.AssetManager>.Instance.KnightList.FindCode(friend.knightJobType) == null)
+						continue;
+					KnightPlayer player = Singleton<KnightManager>.Instance.GetCreatePlayer(0, friend.knightJobType);
+					player.SetLevel(friend.knightLevel, false, false);
+					SetSelectFriend(friend, player);
+					break;
+				}
+			}
+			Singleton<GuildManager>.Instance.SetParam(10, m_selectFriend == null ? 0 : m_selectFriend.userId, (int)GuildManager.SaveData.NONE);
 		}
 
 		public int GetCount(int _friendType)
