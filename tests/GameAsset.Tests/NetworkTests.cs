@@ -127,4 +127,96 @@ public class NetworkTests : IDisposable
 		Assert.Equal(eNetReceiveType.Fail, received);
 		Assert.Empty(clans);
 	}
+
+	// The login screen of this device, signed in with a direct account.
+	static UI_LogIn SignIn(string accountId)
+	{
+		EngineHost.LoadFirstScene("LogIn");
+		EngineHost.Step();
+		NetLogin login = TNetPacket<NetLogin>.Instance;
+		DateTime before = login.gameLoginTime;
+		login.AccountRegistAuth((int)eLoginType.DIRECT, 0, accountId, "secret");
+		TestWorld.Pump(() => login.gameLoginTime != before);
+		EngineHost.Step();
+		return GameObject.Find("LogIn").GetComponent<UI_LogIn>();
+	}
+
+	// A new user of this device: the nickname page, then the new user's data saved on the server.
+	static void SignUp(string accountId)
+	{
+		UI_LogIn screen = SignIn(accountId);
+		screen.nickname.value = accountId;
+		screen.SetNickName();
+		EngineHost.Run(1f);
+	}
+
+	// A user with a nickname signs in again and goes on to the house.
+	static UI_House SignInAgain(string accountId)
+	{
+		SignIn(accountId);
+		TestWorld.Pump(() => GameObject.FindWithTag("ui")?.GetComponent<UI_House>() != null);
+		EngineHost.Step();
+		return GameObject.FindWithTag("ui").GetComponent<UI_House>();
+	}
+
+	[Fact]
+	public void AUserSigningInAfterAnotherOnTheDeviceGetsItsOwnGoldAndKnightsBack()
+	{
+		Host.SceneTable.Register();
+		SignUp("net_mine");
+		GuildManager.Instance.SetGold(4321, (int)GuildManager.SaveData.GUILD_DATA);
+		KnightManager.Instance.ltKnightPlayer[0].SetLevel(5, false, true);
+		EngineHost.Step();
+		SignUp("net_other");
+
+		SignInAgain("net_mine");
+
+		Assert.Equal("net_mine", UserManager.Instance.NickName);
+		Assert.Equal(4321, GuildManager.Instance.GetGold());
+		Assert.Equal(5, (int)Assert.Single(KnightManager.Instance.ltKnightPlayer).level);
+	}
+
+	[Fact]
+	public void AnotherUsersBestKnightVisitsTheHouseForTheFriendQuest()
+	{
+		Host.SceneTable.Register();
+		SignUp("net_host");
+		SignUp("net_visitor");
+		int visitorKnight = (int)KnightManager.Instance.ltKnightPlayer[0].code;
+
+		UI_House house = SignInAgain("net_host");
+
+		Assert.Equal("net_visitor", FriendManager.Instance.GetSelectFriendData().strNickName);
+		Assert.Equal(visitorKnight, (int)FriendManager.Instance.GetSelectFriendPlayer().code);
+		Assert.True(house.icon_friendQuest.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void TheShopsEventTabShowsAnOfferOnTheServersSaleDates()
+	{
+		Host.SceneTable.Register();
+		SignIn("net_shop");
+		EngineHost.Step();
+		EngineHost.LoadFirstScene("House");
+		EngineHost.Step();
+
+		GameObject.FindWithTag("ui").GetComponent<UI_House>().UIOn_Shop_Event();
+		EngineHost.Run(1f);
+
+		// The offer shown gives the name of the goods the store is asked for.
+		Assert.NotEmpty(UI_Control.Instance.GetUIObj(eGUISetID.Shop).GetComponent<UI_Shop>().GetGoodsName());
+	}
+
+	[Fact]
+	public void TheHouseGetsTheWeeksChallengeOfTheKnightsUsersHold()
+	{
+		Host.SceneTable.Register();
+		SignUp("net_weekly");
+		int code = (int)KnightManager.Instance.ltKnightPlayer[0].code;
+
+		EngineHost.LoadFirstScene("House");
+		TestWorld.Pump(() => StageManager.Instance.GetTodayWeeklyData().knightCodeList.Count > 0);
+
+		Assert.Equal(new[] { code }, StageManager.Instance.GetTodayWeeklyData().knightCodeList);
+	}
 }
