@@ -177,6 +177,20 @@ public class NetworkTests : IDisposable
 	}
 
 	[Fact]
+	public void AUsersMailComesFromTheServerAtSignIn()
+	{
+		Host.SceneTable.Register();
+		SignUp("net_mail");
+		MailManager.Instance.NewMail(1, "net_hello", 1, 0, 100, 0, true);
+		EngineHost.Step();
+		SignUp("net_nomail");
+
+		SignIn("net_mail");
+
+		Assert.Equal("net_hello", Assert.Single(MailManager.Instance.m_ltMail).strBody);
+	}
+
+	[Fact]
 	public void AnotherUsersBestKnightVisitsTheHouseForTheFriendQuest()
 	{
 		Host.SceneTable.Register();
