@@ -1,8 +1,10 @@
 // Stand-in server: what it keeps in memory during a run and how it answers each action. Accounts,
 // nicknames, saved game data, stage scores, knights, items and push ids are the users' own, stored
-// when they send them and given back when they load them; anything the server holds nothing of is
-// an empty list. The pvp rankings rank the users by the guilds they saved. Store payments cannot
-// be verified here, so every verification answers "not paid".
+// when they send them and given back when they load them (the guild, the mailbox and the friends
+// from the saved game data); anything the server holds nothing of is an empty list. The pvp
+// rankings rank the users by the guilds they saved, the friends' lists recommend the other users,
+// and the weekly challenge takes the knights the users hold. Store payments cannot be verified
+// here, so every verification answers "not paid".
 using System;
 using System.Collections.Generic;
 using System.IO;
