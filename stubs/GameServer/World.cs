@@ -332,12 +332,6 @@ namespace GameServer
 			["HotTime_GoldUrl"] = "0",
 			["HotTime_ExpUrl"] = "0",
 			["PvpWeeklyReawrdRate"] = "1",
-			["WeeklyEquipItemRate1"] = "0",
-			["WeeklyEquipItemRate2"] = "0",
-			["WeeklyEquipItemRate3"] = "0",
-			["WeeklyEquipItemRate4"] = "0",
-			["WeeklyEquipItemRate5"] = "0",
-			["WeeklyLevelupRate"] = "1",
 		};
 
 		private static List<Dictionary<string, object>> SettingList()
@@ -381,9 +375,8 @@ namespace GameServer
 			for (int week = 0; week < 7; week++)
 				weekly.Add(new { week, knightCodeList = knights });
 			reply.Values["WeeklyDataJson"] = knights.Count > 0 ? JsonSerializer.Serialize(weekly) : string.Empty;
-			foreach (var setting in Settings)
-				if (setting.Key.StartsWith("Weekly"))
-					reply.Values[setting.Key] = setting.Key == "WeeklyLevelupRate" ? float.Parse(setting.Value) : int.Parse(setting.Value);
+			// No extra equipment drops, and the week's knights fight at their own strength.
+			reply.Values["WeeklyLevelupRate"] = 1f;
 		}
 
 		private static void LoadMail(Account user, Reply reply)
