@@ -132,6 +132,14 @@ public class KnightManager : Singleton<KnightManager>
 		{
 			ltKnightPlayer.Add(new KnightPlayer(new KnightData(data)));
 		}
+		LoadTeams();
+		selectPlayer = GetMainKnight();
+		m_LoadData = true;
+	}
+
+	/// <summary> The teams saved on this device (the server keeps only the knights). </summary>
+	void LoadTeams()
+	{
 		ClearTeams();
 		string strTeam = Crypto.GetPrefsString(PREFS_TEAM, string.Empty);
 		if (strTeam.Length > 0)
@@ -146,8 +154,6 @@ public class KnightManager : Singleton<KnightManager>
 			m_raidJob.AddRange(team.raidJob);
 			m_defenceJob.AddRange(team.defenceJob);
 		}
-		selectPlayer = GetMainKnight();
-		m_LoadData = true;
 	}
 
 	/// <summary>
@@ -225,8 +231,9 @@ public class KnightManager : Singleton<KnightManager>
 	}
 
 	/// <summary>
-	/// Applies the server's knight list: a full load replaces the local knights, an update
-	/// changes or adds the knights it lists. The result is saved to prefs.
+	/// Applies the server's knight list: a full load replaces the local knights (the teams are
+	/// the ones this device keeps), an update changes or adds the knights it lists. The result is
+	/// saved to prefs.
 	/// </summary>
 	public void LoadNetData(ActionResult[] _childList, bool _fullLoad)
 	{
@@ -235,6 +242,8 @@ public class KnightManager : Singleton<KnightManager>
 		if (_fullLoad)
 		{
 			ltKnightPlayer.Clear();
+			if (!m_LoadData)
+				LoadTeams();
 		}
 		foreach (ActionResult child in _childList)
 		{
@@ -256,6 +265,14 @@ public class KnightManager : Singleton<KnightManager>
 		}
 		if (GetMainKnight() == null && ltKnightPlayer.Count > 0)
 			m_mainKnightId = ltKnightPlayer[0].GetID();
+		// No team kept on this device: the first knights make it, as a new user's do.
+		if (_fullLoad && GetGameTeamCount() == 0)
+		{
+			for (int i = 0; i < ltKnightPlayer.Count && i < MAX.GAME_KNIGHTS; ++i)
+				m_gameTeam[i] = ltKnightPlayer[i].GetID();
+		}
+		if (selectPlayer == null)
+			selectPlayer = GetMainKnight();
 		m_LoadData = true;
 		SaveLocal();
 	}

@@ -173,7 +173,10 @@ public class NetworkTests : IDisposable
 
 		Assert.Equal("net_mine", UserManager.Instance.NickName);
 		Assert.Equal(4321, GuildManager.Instance.GetGold());
-		Assert.Equal(5, (int)Assert.Single(KnightManager.Instance.ltKnightPlayer).level);
+		KnightPlayer knight = Assert.Single(KnightManager.Instance.ltKnightPlayer);
+		Assert.Equal(5, (int)knight.level);
+		// The device keeps no team of this user: the knight makes it.
+		Assert.Same(knight, KnightManager.Instance.GetGameTeamPlayer(0));
 	}
 
 	[Fact]
