@@ -89,10 +89,18 @@ namespace GameServer
 				{
 					return;
 				}
-				byte[] answer = Answer(context.Request);
-				context.Response.ContentLength64 = answer.Length;
-				context.Response.OutputStream.Write(answer, 0, answer.Length);
-				context.Response.Close();
+				try
+				{
+					byte[] answer = Answer(context.Request);
+					context.Response.ContentLength64 = answer.Length;
+					context.Response.OutputStream.Write(answer, 0, answer.Length);
+					context.Response.Close();
+				}
+				catch (Exception) when (!listener.IsListening)
+				{
+					// The server was stopped while it answered.
+					return;
+				}
 			}
 		}
 
