@@ -8,9 +8,9 @@
 // its serialized (public) reference fields (GameObject, Transform or a component) that is still null, and empty
 // arrays and lists where they are null; inside a placeholder Transform.Find makes the child asked for and
 // GetComponent adds the component asked for (a scene's root none that the table puts only on other scenes' roots;
-// a bare Collider asked for is a sphere). A blank child takes its parent's layer; missing art is blank. A scene's
-// root holds the parts the table lists for it, each part's blank objects under a blank of its own (Find on the root
-// looks there too); a scene's other objects (RegisterSceneObject) carry their tag.
+// a bare Collider asked for is a sphere). A blank child takes its parent's layer; missing art is blank. A field's
+// blank sits under a holder of its own, which the children by index pass over and Find looks through. A scene's
+// root holds the parts the table lists for it; a scene's other objects (RegisterSceneObject) carry their tag.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -223,6 +223,15 @@ namespace UnityEngine
 			return go;
 		}
 
+		// A field's blank sits under a holder of its own, apart from the owner's children by index (a list the
+		// code fills) and from the other fields' blanks (a parent the code switches off); Find looks through it.
+		static GameObject FieldBlank(string name, Transform owner)
+		{
+			GameObject holder = MakeBlank(name, owner);
+			holder.partHolder = true;
+			return MakeBlank(name, holder.transform);
+		}
+
 		// The fields the engine's serializer keeps: public ones not marked [NonSerialized].
 		static bool IsSerialized(FieldInfo f) => !f.IsStatic && f.IsPublic && !f.IsNotSerialized;
 
@@ -237,13 +246,7 @@ namespace UnityEngine
 		{
 			Type type = c.GetType();
 			if (!filling.Add(type)) return;
-			// On a scene's root, which holds every listed part, a part's objects sit under a blank of its own.
-			Transform holder = c.transform;
-			if (c.gameObject == sceneRoot)
-			{
-				holder = MakeBlank(type.Name, c.transform).transform;
-				holder.gameObject.partHolder = true;
-			}
+			Transform owner = c.transform;
 			try
 			{
 				foreach (var f in OwnFields(type))
@@ -252,9 +255,9 @@ namespace UnityEngine
 					Type ft = f.FieldType;
 					if (ft.IsArray) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
 					else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(ft));
-					else if (ft == typeof(GameObject)) f.SetValue(c, MakeBlank(f.Name, holder));
-					else if (ft == typeof(Transform)) f.SetValue(c, MakeBlank(f.Name, holder).transform);
-					else if (typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract) f.SetValue(c, AddPart(MakeBlank(f.Name, holder), ft));
+					else if (ft == typeof(GameObject)) f.SetValue(c, FieldBlank(f.Name, owner));
+					else if (ft == typeof(Transform)) f.SetValue(c, FieldBlank(f.Name, owner).transform);
+					else if (typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract) f.SetValue(c, AddPart(FieldBlank(f.Name, owner), ft));
 					// Missing art (a material, a texture, a mesh, ...) is a blank one.
 					else if (typeof(Object).IsAssignableFrom(ft) && !ft.IsAbstract && ft.GetConstructor(Type.EmptyTypes) != null) f.SetValue(c, Activator.CreateInstance(ft));
 				}
@@ -476,7 +479,7 @@ namespace UnityEngine
 
 		static GameObject CopyTree(GameObject src, Dictionary<object, object> map)
 		{
-			var go = new GameObject(src.name) { placeholder = src.placeholder, tag = src.tag, layer = src.layer };
+			var go = new GameObject(src.name) { placeholder = src.placeholder, partHolder = src.partHolder, tag = src.tag, layer = src.layer };
 			go.SetActiveRaw(src.activeSelf);
 			map[src] = go;
 			map[src.transform] = go.transform;

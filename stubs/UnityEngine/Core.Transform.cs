@@ -61,15 +61,18 @@ namespace UnityEngine
 			}
 		}
 
-		public int childCount => children.Count;
+		// The children by index: a field's blank sits under a holder of its own, which they pass over.
+		List<Transform> Indexed => children.FindAll(c => !c.gameObject.partHolder);
+
+		public int childCount => Indexed.Count;
 		// Inside a placeholder the child asked for by index is made, as Find makes it by name.
 		public Transform GetChild(int index)
 		{
-			while (gameObject.placeholder && index >= children.Count) EngineHost.MakeBlank(children.Count.ToString(), this);
-			return children[index];
+			while (gameObject.placeholder && index >= Indexed.Count) EngineHost.MakeBlank(Indexed.Count.ToString(), this);
+			return Indexed[index];
 		}
 
-		public IEnumerator GetEnumerator() => new List<Transform>(children).GetEnumerator();
+		public IEnumerator GetEnumerator() => Indexed.GetEnumerator();
 
 		// A name or a path of names split by '/'. Inside a placeholder the missing child is made.
 		public Transform Find(string name)
@@ -79,8 +82,8 @@ namespace UnityEngine
 			{
 				Transform next = null;
 				foreach (var c in t.children)
-					if (c.gameObject.name == part) { next = c; break; }
-				// A scene root's part keeps its objects under a blank of its own: they stand for the root's children.
+					if (c.gameObject.name == part && !c.gameObject.partHolder) { next = c; break; }
+				// A field's blank sits under a holder of its own: it stands for the object's child.
 				foreach (var h in t.children)
 					if (next == null && h.gameObject.partHolder) next = h.children.Find(c => c.gameObject.name == part);
 				if (next == null)
