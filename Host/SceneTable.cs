@@ -37,11 +37,17 @@ namespace Host
 			// the knights' bodies (CharacterManager.SetCharacterFromDetail, "Character/<resName>"), on the
 			// allies' layer that enemy shots look for;
 			foreach (GameAsset.AssetKnightData knight in GameAsset.AssetManager.Instance.KnightList.m_assetDataList)
+			{
 				EngineHost.RegisterPrefab("Character/" + knight._resName, (int)EnumLayer.ALLY, typeof(Cha_Animator_Receiver), typeof(Animator), typeof(CapsuleCollider));
+				EngineHost.RegisterPrefabArt("Character/" + knight._resName, KnightClips);
+			}
 			// the monsters its maps send (Respawn.SummonEnemy, "Monster/<resName>"), on the enemies' layer
 			// (their hit collider is the first child);
 			foreach (GameAsset.AssetMonData mon in GameAsset.AssetManager.Instance.MonList.m_assetDataList)
+			{
 				EngineHost.RegisterPrefab("Monster/" + mon._resName, (int)EnumLayer.Enemy, typeof(Enemy_Control), typeof(Animation));
+				EngineHost.RegisterPrefabArt("Monster/" + mon._resName, MonsterHitPart);
+			}
 			// the enemies' bullets (BulletManager.BulletResourceLoader falls back to bulletEnemy0);
 			EngineHost.RegisterPrefab("BulletEnemy/bulletEnemy0", typeof(Bullet_Stat), typeof(Bullet_Enemy_reflection), typeof(SphereCollider));
 			// the knights' shots by skill level 1..6 (Cha_Control.SetCharacter, "Bullet/bullet_<resName><level>").
@@ -107,6 +113,27 @@ namespace Host
 			EngineHost.RegisterPrefab("UI/set_chatting");
 			// The store's loading cover (ShopManager.Instance).
 			EngineHost.RegisterPrefab("loadingObj");
+		}
+
+		// The knights' clips, whose events the animator sends to the body (Cha_Animator_Receiver): the weapon
+		// draw (while "equipSwitch" is on) draws the weapon, the attack (while "shootMode" is set) fires a shot
+		// each half second, the cast (while "magicCastOn" is on) strikes, the extra attack ("ex1") fires its burst.
+		static void KnightClips(GameObject body)
+		{
+			Animator anim = body.GetComponent<Animator>();
+			EngineHost.AddClipEvent(anim, "equipSwitch", 0.3f, "SwitchWeapon");
+			EngineHost.AddClipEvent(anim, "shootMode", 0.25f, "BulletShoot", 0, 0.5f);
+			EngineHost.AddClipEvent(anim, "magicCastOn", 1f, "MagicCastImpact");
+			EngineHost.AddClipEvent(anim, "ex1", 0.3f, "BulletShootExtra");
+		}
+
+		// A monster's hit part (its first child, Enemy_Control) is a trigger as big as the monster.
+		static void MonsterHitPart(GameObject monster)
+		{
+			SphereCollider hit = monster.transform.GetChild(0).gameObject.AddComponent<SphereCollider>();
+			hit.isTrigger = true;
+			hit.radius = 7f;
+			hit.center = Vector3.up * 7f;
 		}
 	}
 }

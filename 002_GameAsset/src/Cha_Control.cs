@@ -2666,6 +2666,7 @@ public class Cha_Control : MonoBehaviour
 		else
 		{
 			StageManager.Instance.SetStageResult(_clear);
+			GameManager.Instance.MoveScene(NamingList.HOUSE);
 		}
 	}
 

@@ -81,6 +81,10 @@ public class Respawn : MonoBehaviour
 			if (maps.Count > 0)
 				script_ui.SetStageLV(stageAsset._chapterNum, stageAsset._stageNum, maps[0]._resName);
 		}
+		// With no maps (a PvP match, knights against knights) nothing comes and no clock runs: the fight
+		// decides the end (Cha_Control counts the dead on both sides).
+		if (maps.Count == 0)
+			return;
 		script_ui.SetStageTime(maps.Count, 1);
 
 		StartCoroutine(Regen(maps));

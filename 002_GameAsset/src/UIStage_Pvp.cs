@@ -321,6 +321,9 @@ public class UIStage_Pvp : MonoBehaviour
 			if (enemyBodyAnim[n] != null){
 				Destroy(enemyBodyAnim[n].gameObject);
 			}
+			// An empty slot of the team shows no knight.
+			if (kp == null)
+				continue;
 			
 			bool deleteBody = false;
 			// If the knight has no body yet, a temporary one is built so it can be cloned.

@@ -30,6 +30,7 @@ namespace UnityEngine
 		static readonly Dictionary<string, Type[]> scenes = new Dictionary<string, Type[]>();
 		static readonly Dictionary<string, Type[]> prefabs = new Dictionary<string, Type[]>();
 		static readonly Dictionary<string, int> prefabLayers = new Dictionary<string, int>();
+		static readonly Dictionary<string, Action<GameObject>> prefabArt = new Dictionary<string, Action<GameObject>>();
 		static readonly Dictionary<string, List<KeyValuePair<string, Type[]>>> sceneObjects = new Dictionary<string, List<KeyValuePair<string, Type[]>>>();
 		static readonly Dictionary<string, GameObject> prefabCache = new Dictionary<string, GameObject>();
 		static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
@@ -76,6 +77,22 @@ namespace UnityEngine
 			prefabLayers[resourcePath] = layer;
 		}
 
+		// Art that the project doesn't ship, built on a registered prefab's template: its parts' colliders, its
+		// clips' events.
+		public static void RegisterPrefabArt(string resourcePath, Action<GameObject> art)
+		{
+			prefabArt[resourcePath] = art;
+			prefabCache.Remove(resourcePath);
+		}
+
+		// A clip of the animator's controller that sends an event: while its state holds (played last, or its
+		// parameter on), the function (with the value) goes to the animator's object at that time into the
+		// clip, and, if the clip loops, again each loop.
+		public static void AddClipEvent(Animator animator, string state, float at, string function, object value = null, float loop = 0f)
+		{
+			animator.clipEvents.Add(new Animator.ClipEvent { state = state, at = at, function = function, value = value, loop = loop });
+		}
+
 		public static void LoadFirstScene(string name) => LoadScene(name);
 
 		public static void Run(float seconds)
@@ -93,6 +110,7 @@ namespace UnityEngine
 			Triggers.Step();
 			CallStarts();
 			foreach (var mb in Behaviours(true)) if (Runs(mb)) Call(mb, "Update");
+			foreach (Animator a in LiveComponents(typeof(Animator), false)) if (a.enabled && a.clipEvents.Count > 0) a.StepClips(Time.deltaTime);
 			RunInvokes();
 			ResumeCoroutines(false);
 			foreach (var mb in Behaviours(true)) if (Runs(mb)) Call(mb, "LateUpdate");
@@ -212,6 +230,7 @@ namespace UnityEngine
 			var go = new GameObject(path.Substring(path.LastIndexOf('/') + 1)) { placeholder = true, asset = true };
 			if (prefabLayers.TryGetValue(path, out int layer)) go.layer = layer;
 			AddRootComponents(go, types);
+			if (prefabArt.TryGetValue(path, out var art)) art(go);
 			prefabCache[path] = go;
 			return go;
 		}
@@ -504,7 +523,8 @@ namespace UnityEngine
 		{
 			for (Type t = from.GetType(); t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
 				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if (IsSerialized(f) || IsStandIn(t.Assembly)) f.SetValue(to, CopyValue(f.GetValue(from), map));
+					// A stand-in's own collections (readonly: an animator's parameters, ...) are each copy's own.
+					if (IsSerialized(f) || IsStandIn(t.Assembly) && !f.IsInitOnly) f.SetValue(to, CopyValue(f.GetValue(from), map));
 		}
 
 		static object CopyValue(object v, Dictionary<object, object> map)

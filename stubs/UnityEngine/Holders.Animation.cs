@@ -1,5 +1,6 @@
 // Stand-in for the game engine's animation types (Animator, Animation and their states): the engine can't
-// be had here. Nothing is drawn. An Animator holds the parameters and the state that the code sets. An
+// be had here. Nothing is drawn. An Animator holds the parameters and the state that the code sets, and runs
+// the clips of its controller that send events (EngineHost.AddClipEvent) while their states hold. An
 // Animation plays its clips against the game clock: there is no art, so each clip is a blank placeholder
 // clip of one second; a clip that does not loop ends after its length (scaled by its speed) and the next
 // queued clip starts.
@@ -19,8 +20,41 @@ namespace UnityEngine
 		public RuntimeAnimatorController runtimeAnimatorController;
 		public float speed = 1f;
 
+		// The controller's clips that send events, and how far into each running one the animator is.
+		internal List<ClipEvent> clipEvents = new List<ClipEvent>();
+		readonly Dictionary<ClipEvent, float> clipTimes = new Dictionary<ClipEvent, float>();
+
+		internal class ClipEvent
+		{
+			public string state, function;
+			public object value;
+			public float at, loop;
+		}
+
 		// The state last played.
 		public int stateHash { get; private set; }
+
+		// A clip runs while its state holds: played last, or its parameter on (a bool true, an int not 0).
+		bool Holds(string state) => stateHash == StringToHash(state) || GetBool(state) || GetInteger(state) != 0;
+
+		// Moves the running clips on by dt and sends each event whose time the clip passed.
+		internal void StepClips(float dt)
+		{
+			foreach (ClipEvent ev in clipEvents.ToArray())
+			{
+				if (!Holds(ev.state))
+				{
+					clipTimes.Remove(ev);
+					continue;
+				}
+				clipTimes.TryGetValue(ev, out float before);
+				float after = clipTimes[ev] = before + dt * speed;
+				if (Sent(ev, after) > Sent(ev, before)) EngineHost.Send(gameObject, ev.function, ev.value);
+			}
+		}
+
+		// How many times the event went by that time into its clip.
+		static int Sent(ClipEvent ev, float t) => t < ev.at ? 0 : ev.loop > 0f ? (int)((t - ev.at) / ev.loop) + 1 : 1;
 
 		// A stable hash of a parameter or state name (CRC-32 of its UTF-8 bytes).
 		public static int StringToHash(string name)
@@ -45,7 +79,12 @@ namespace UnityEngine
 		public void SetLayerWeight(int layerIndex, float weight) { layerWeights[layerIndex] = weight; }
 		public float GetLayerWeight(int layerIndex) => layerWeights.TryGetValue(layerIndex, out var w) ? w : (layerIndex == 0 ? 1f : 0f);
 
-		public void Play(string stateName) { stateHash = StringToHash(stateName); }
+		// Playing a state starts its clips again.
+		public void Play(string stateName)
+		{
+			stateHash = StringToHash(stateName);
+			foreach (ClipEvent ev in clipEvents) if (ev.state == stateName) clipTimes.Remove(ev);
+		}
 		public void Play(string stateName, int layer) { Play(stateName); }
 		public void CrossFade(string stateName, float transitionDuration) { Play(stateName); }
 		public void CrossFade(string stateName, float transitionDuration, int layer) { Play(stateName); }

@@ -36,36 +36,11 @@ public class PlayTests
 		return GameObject.FindWithTag("Player").GetComponent<Cha_Control>();
 	}
 
-	// The art a fight needs and the stand-in lacks, as the prefabs would give it: each monster's hit part
-	// (its first child) is a trigger as big as the monster...
-	static void MonsterHitParts()
-	{
-		foreach (GameAsset.AssetMonData mon in GameAsset.AssetManager.Instance.MonList.m_assetDataList)
-		{
-			GameObject monster = (GameObject)Resources.Load("Monster/" + mon._resName, typeof(GameObject));
-			SphereCollider hit = monster.transform.GetChild(0).gameObject.AddComponent<SphereCollider>();
-			hit.isTrigger = true;
-			hit.radius = 7f;
-			hit.center = Vector3.up * 7f;
-		}
-	}
-
-	// ...and the knights' clips, whose events the animator sends to each knight's body: the weapon-draw clip
-	// (while "equipSwitch" is on) draws the weapon, the attack clip (while "shootMode" is set) fires a shot.
+	// The fight until the stage ends or the time is up; the host's table gives the knights' clips their events.
 	static void FightFor(Cha_Control cha, float seconds)
 	{
 		for (int i = 0; i < seconds * 4 && !cha.IsFinishStage(); i++)
-		{
 			EngineHost.Run(0.25f);
-			for (int k = 0; k < 3; k++)
-			{
-				Transform body = cha.GetKnight(k);
-				if (body.GetComponent<Animator>().GetBool("equipSwitch"))
-					body.SendMessage("SwitchWeapon");
-				if (body.GetComponent<Animator>().GetInteger("shootMode") != 0)
-					body.SendMessage("BulletShoot", 0, SendMessageOptions.RequireReceiver);
-			}
-		}
 	}
 
 	// A finger pressed at fromX, moved to toX over ten frames and lifted.
@@ -106,7 +81,6 @@ public class PlayTests
 	public void AStrongTeamClearsTheFirstStageAndItsScoreIsSaved()
 	{
 		NewTeam();
-		MonsterHitParts();
 		GameAsset.AssetStageData stage = GameAsset.AssetManager.Instance.StageList.FindStage(1, 1);
 		Cha_Control cha = StartStage(stage);
 
