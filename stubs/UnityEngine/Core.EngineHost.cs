@@ -9,8 +9,9 @@
 // arrays and lists where they are null; inside a placeholder Transform.Find makes the child asked for and
 // GetComponent adds the component asked for (a scene's root none that the table puts only on other scenes' roots;
 // a bare Collider asked for is a sphere). A blank child takes its parent's layer; missing art is blank. A field's
-// blank sits under a holder of its own, which the children by index pass over and Find looks through. A scene's
-// root holds the parts the table lists for it; a scene's other objects (RegisterSceneObject) carry their tag.
+// blank sits under a holder of its own and counts among the owner's children after the owner's own. A scene's
+// root holds the parts the table lists for it, each part's blank objects under a blank of its own (Find on the root
+// looks there too); a scene's other objects (RegisterSceneObject) carry their tag.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -242,12 +243,13 @@ namespace UnityEngine
 			return go;
 		}
 
-		// A field's blank sits under a holder of its own, apart from the owner's children by index (a list the
-		// code fills) and from the other fields' blanks (a parent the code switches off); Find looks through it.
+		// A field's blank sits under a holder of its own, so that no other part shares its parent (which the code
+		// may switch off); among the owner's children by index it comes after the owner's own (a list the code
+		// fills by index).
 		static GameObject FieldBlank(string name, Transform owner)
 		{
 			GameObject holder = MakeBlank(name, owner);
-			holder.partHolder = true;
+			holder.fieldHolder = true;
 			return MakeBlank(name, holder.transform);
 		}
 
@@ -265,7 +267,13 @@ namespace UnityEngine
 		{
 			Type type = c.GetType();
 			if (!filling.Add(type)) return;
+			// On a scene's root, which holds every listed part, a part's objects sit under a blank of its own.
 			Transform owner = c.transform;
+			if (c.gameObject == sceneRoot)
+			{
+				owner = MakeBlank(type.Name, c.transform).transform;
+				owner.gameObject.partHolder = true;
+			}
 			try
 			{
 				foreach (var f in OwnFields(type))
@@ -498,7 +506,7 @@ namespace UnityEngine
 
 		static GameObject CopyTree(GameObject src, Dictionary<object, object> map)
 		{
-			var go = new GameObject(src.name) { placeholder = src.placeholder, partHolder = src.partHolder, tag = src.tag, layer = src.layer };
+			var go = new GameObject(src.name) { placeholder = src.placeholder, partHolder = src.partHolder, fieldHolder = src.fieldHolder, tag = src.tag, layer = src.layer };
 			go.SetActiveRaw(src.activeSelf);
 			map[src] = go;
 			map[src.transform] = go.transform;

@@ -61,14 +61,26 @@ namespace UnityEngine
 			}
 		}
 
-		// The children by index: a field's blank sits under a holder of its own, which they pass over.
-		List<Transform> Indexed => children.FindAll(c => !c.gameObject.partHolder);
+		// The children by index: the object's own children, then its fields' blanks (each under a holder of its
+		// own, which stands aside).
+		List<Transform> Indexed
+		{
+			get
+			{
+				var list = children.FindAll(c => !c.gameObject.fieldHolder);
+				foreach (var h in children) if (h.gameObject.fieldHolder) list.AddRange(h.children);
+				return list;
+			}
+		}
+
+		int OwnCount => children.FindAll(c => !c.gameObject.fieldHolder).Count;
 
 		public int childCount => Indexed.Count;
-		// Inside a placeholder the child asked for by index is made, as Find makes it by name.
+		// Inside a placeholder the child asked for by index is made, as Find makes it by name: past the last one,
+		// or while the object has no child of its own (its fields' blanks stand for other parts).
 		public Transform GetChild(int index)
 		{
-			while (gameObject.placeholder && index >= Indexed.Count) EngineHost.MakeBlank(Indexed.Count.ToString(), this);
+			while (gameObject.placeholder && (OwnCount == 0 || index >= Indexed.Count)) EngineHost.MakeBlank(OwnCount.ToString(), this);
 			return Indexed[index];
 		}
 
@@ -80,12 +92,10 @@ namespace UnityEngine
 			Transform t = this;
 			foreach (string part in name.Split('/'))
 			{
-				Transform next = null;
-				foreach (var c in t.children)
-					if (c.gameObject.name == part && !c.gameObject.partHolder) { next = c; break; }
-				// A field's blank sits under a holder of its own: it stands for the object's child.
+				Transform next = t.Indexed.Find(c => c.gameObject.name == part);
+				// A scene root's part keeps its objects under a blank of its own: they stand for the root's children.
 				foreach (var h in t.children)
-					if (next == null && h.gameObject.partHolder) next = h.children.Find(c => c.gameObject.name == part);
+					if (next == null && h.gameObject.partHolder) next = h.Indexed.Find(c => c.gameObject.name == part);
 				if (next == null)
 				{
 					if (!t.gameObject.placeholder) return null;

@@ -74,9 +74,9 @@ public class ClanScreensTests : IDisposable
 
 		// The ranking opens on the own league's tab (Action2022).
 		Transform set = UI_Control.Instance.GetUIObj(eGUISetID.RankingRaid);
-		// The list holds a row per player of the league, the best first.
+		// The list holds its row prefab and a row per player of the league, the best first.
 		Transform rows = set.GetComponent<UI_Ranking>().populator.transform;
-		Assert.Equal(2, rows.childCount);
+		Assert.Equal(3, rows.childCount);
 		Assert.Equal("Cobalt", rows.Find("item0/txt_nick").GetComponent<UILabel>().text);
 		Assert.Equal("520", rows.Find("item0/num_WinPoint").GetComponent<UILabel>().text);
 		Assert.Equal("Aster", rows.Find("item1/txt_nick").GetComponent<UILabel>().text);
