@@ -9,7 +9,7 @@
 // arrays and lists where they are null; inside a placeholder Transform.Find makes the child asked for and
 // GetComponent adds the component asked for (a scene's root none that the table puts only on other scenes' roots;
 // a bare Collider asked for is a sphere). A blank child takes its parent's layer; missing art is blank. A field's
-// blank sits under a holder of its own and counts among the owner's children after the owner's own. A scene's
+// blank counts among the owner's children after the owner's own (a component's under a holder of its own). A scene's
 // root holds the parts the table lists for it, each part's blank objects under a blank of its own (Find on the root
 // looks there too); a scene's other objects (RegisterSceneObject) carry their tag.
 using System;
@@ -243,14 +243,15 @@ namespace UnityEngine
 			return go;
 		}
 
-		// A field's blank sits under a holder of its own, so that no other part shares its parent (which the code
-		// may switch off); among the owner's children by index it comes after the owner's own (a list the code
-		// fills by index).
-		static GameObject FieldBlank(string name, Transform owner)
+		// A field's blank counts among the owner's children by index after the owner's own (a list the code fills
+		// by index). A component's blank sits under a holder of its own, the object that holds it in the art, so
+		// that no other part shares the parent that the code may move or switch off.
+		static GameObject FieldBlank(string name, Transform owner, bool held)
 		{
-			GameObject holder = MakeBlank(name, owner);
-			holder.fieldHolder = true;
-			return MakeBlank(name, holder.transform);
+			GameObject go = MakeBlank(name, owner);
+			go.fieldPart = true;
+			go.fieldHolder = held;
+			return held ? MakeBlank(name, go.transform) : go;
 		}
 
 		// The fields the engine's serializer keeps: public ones not marked [NonSerialized].
@@ -282,9 +283,9 @@ namespace UnityEngine
 					Type ft = f.FieldType;
 					if (ft.IsArray) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
 					else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(ft));
-					else if (ft == typeof(GameObject)) f.SetValue(c, FieldBlank(f.Name, owner));
-					else if (ft == typeof(Transform)) f.SetValue(c, FieldBlank(f.Name, owner).transform);
-					else if (typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract) f.SetValue(c, AddPart(FieldBlank(f.Name, owner), ft));
+					else if (ft == typeof(GameObject)) f.SetValue(c, FieldBlank(f.Name, owner, false));
+					else if (ft == typeof(Transform)) f.SetValue(c, FieldBlank(f.Name, owner, false).transform);
+					else if (typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract) f.SetValue(c, AddPart(FieldBlank(f.Name, owner, true), ft));
 					// Missing art (a material, a texture, a mesh, ...) is a blank one.
 					else if (typeof(Object).IsAssignableFrom(ft) && !ft.IsAbstract && ft.GetConstructor(Type.EmptyTypes) != null) f.SetValue(c, Activator.CreateInstance(ft));
 				}
@@ -493,6 +494,7 @@ namespace UnityEngine
 			var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
 			GameObject root = CopyTree(src, map);
 			root.name = src.name + "(Clone)";
+			root.fieldPart = root.fieldHolder = false;
 			root.transform.localPosition = position ?? src.transform.position;
 			root.transform.localRotation = rotation ?? src.transform.rotation;
 			foreach (var kv in map)
@@ -506,7 +508,7 @@ namespace UnityEngine
 
 		static GameObject CopyTree(GameObject src, Dictionary<object, object> map)
 		{
-			var go = new GameObject(src.name) { placeholder = src.placeholder, partHolder = src.partHolder, fieldHolder = src.fieldHolder, tag = src.tag, layer = src.layer };
+			var go = new GameObject(src.name) { placeholder = src.placeholder, partHolder = src.partHolder, fieldPart = src.fieldPart, fieldHolder = src.fieldHolder, tag = src.tag, layer = src.layer };
 			go.SetActiveRaw(src.activeSelf);
 			map[src] = go;
 			map[src.transform] = go.transform;

@@ -18,8 +18,8 @@ namespace UnityEngine
 		// A blank stand-in for an object the project does not ship (see EngineHost).
 		internal bool placeholder;
 		internal bool partHolder;
-		// The holder of one field's blank (see EngineHost).
-		internal bool fieldHolder;
+		// A field's blank, or the holder of one (see EngineHost).
+		internal bool fieldPart, fieldHolder;
 		// A prefab kept by Resources: not in the running scene, its components get no life cycle.
 		internal bool asset;
 		bool m_activeSelf = true;

@@ -23,7 +23,12 @@ namespace UnityEngine
 		public Transform parent
 		{
 			get => m_parent;
-			set => SetParent(value, true);
+			set
+			{
+				// Put anywhere by the code, a field's blank is a plain child there.
+				gameObject.fieldPart = false;
+				SetParent(value, true);
+			}
 		}
 
 		internal void SetParent(Transform newParent, bool worldPositionStays)
@@ -61,19 +66,19 @@ namespace UnityEngine
 			}
 		}
 
-		// The children by index: the object's own children, then its fields' blanks (each under a holder of its
-		// own, which stands aside).
+		// The children by index: the object's own children, then the blanks of its fields (see EngineHost).
 		List<Transform> Indexed
 		{
 			get
 			{
-				var list = children.FindAll(c => !c.gameObject.fieldHolder);
-				foreach (var h in children) if (h.gameObject.fieldHolder) list.AddRange(h.children);
+				var list = children.FindAll(c => !c.gameObject.fieldPart);
+				foreach (var c in children)
+					if (c.gameObject.fieldPart) list.AddRange(c.gameObject.fieldHolder ? c.children : new List<Transform> { c });
 				return list;
 			}
 		}
 
-		int OwnCount => children.FindAll(c => !c.gameObject.fieldHolder).Count;
+		int OwnCount => children.FindAll(c => !c.gameObject.fieldPart).Count;
 
 		public int childCount => Indexed.Count;
 		// Inside a placeholder the child asked for by index is made, as Find makes it by name: past the last one,
