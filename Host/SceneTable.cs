@@ -127,13 +127,17 @@ namespace Host
 			EngineHost.AddClipEvent(anim, "ex1", 0.3f, "BulletShootExtra");
 		}
 
-		// A monster's hit part (its first child, Enemy_Control) is a trigger as big as the monster.
+		// A monster's hit part (its first child, Enemy_Control) is a trigger as big as the monster; a hit on it
+		// flashes the body's ("mon") material (ChildColliders, which a boss's hit parts use).
 		static void MonsterHitPart(GameObject monster)
 		{
 			SphereCollider hit = monster.transform.GetChild(0).gameObject.AddComponent<SphereCollider>();
 			hit.isTrigger = true;
 			hit.radius = 7f;
 			hit.center = Vector3.up * 7f;
+			ChildColliders parts = monster.AddComponent<ChildColliders>();
+			parts.colliders = new Collider[] { hit };
+			parts.renderers = new Renderer[] { monster.transform.Find("mon").renderer };
 		}
 	}
 }

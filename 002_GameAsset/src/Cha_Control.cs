@@ -205,6 +205,7 @@ public class Cha_Control : MonoBehaviour
 		nightTime = script_spawn.IsNightTime();
 
 		gameMode = StageManager.Instance.m_gameMode;
+		script_ui.SetGameMode(gameMode);
 		SetStageModeStart();
 
 		helper = GameManager.Instance.ResourcesLoadGameObject("helper_circle");

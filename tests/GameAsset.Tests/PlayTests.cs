@@ -18,15 +18,17 @@ public class PlayTests
 		SceneManager.Instance.InitDefaultData(false);
 	}
 
-	// A new player with three new knights, all three in the game team, and no weekly challenge chosen.
-	static void NewTeam()
+	// A new player with new knights (three unless said), all in the game team, and no weekly challenge chosen.
+	static void NewTeam(int count = 3)
 	{
 		NewUser();
 		StageManager.Instance.SetWeeklyJobType(0);
-		TestWorld.NewKnights(3);
-		for (int i = 0; i < 3; i++)
+		TestWorld.NewKnights(count);
+		for (int i = 0; i < count; i++)
 			KnightManager.Instance.SetGameTeamId(i, KnightManager.Instance.ltKnightPlayer[i].id);
 	}
+
+	static bool InHouse() => GameObject.FindWithTag("ui").GetComponent<UI_House>() != null;
 
 	// The stage as the explore screen starts it; the stage scene is loaded and running.
 	static Cha_Control StartStage(GameAsset.AssetStageData stage)
@@ -91,13 +93,16 @@ public class PlayTests
 		Assert.True(StageManager.Instance.GetStageResult());
 		Assert.Equal(stage.ID, ScoreManager.Instance.GetHighStageId());
 		Assert.True(ScoreManager.Instance.GetBestStarCount(stage.ID) > 0);
+		// After the result the player is back in the house.
+		EngineHost.Run(3f);
+		Assert.True(InHouse());
 	}
 
 	[Fact]
 	public void AStageNotClearedInItsTimeIsLostAndNothingIsSaved()
 	{
-		// Knights whose shots never fire hold the enemies off until the stage's time (50 s a map) runs out.
-		NewTeam();
+		// A lone first-level knight holds the enemies off but doesn't clear the stage in its time (50 s a map).
+		NewTeam(1);
 		GameAsset.AssetStageData stage = GameAsset.AssetManager.Instance.StageList.FindStage(1, 1);
 		Cha_Control cha = StartStage(stage);
 
@@ -108,6 +113,52 @@ public class PlayTests
 		Assert.True(cha.IsFinishStage());
 		Assert.False(StageManager.Instance.GetStageResult());
 		Assert.Equal(0, ScoreManager.Instance.GetBestStarCount(stage.ID));
+		// The player is back in the house all the same.
+		EngineHost.Run(3f);
+		Assert.True(InHouse());
+	}
+
+	[Fact]
+	public void APressedSkillRunsToItsEndAndTheClockGoesOn()
+	{
+		NewTeam();
+		Cha_Control cha = StartStage(GameAsset.AssetManager.Instance.StageList.FindStage(1, 1));
+		FightFor(cha, 5f);
+		UI_ingame ui = GameObject.FindWithTag("ui").GetComponent<UI_ingame>();
+		UILabel clock = ui.gauge_time.transform.Find("num_countDown").GetComponent<UILabel>();
+
+		// The first knight's gauge is full and its portrait is pressed: the cast stops the clock.
+		ui.ChargeUltimate(0, 1f);
+		TestWorld.Click(ui.portraits_ally.transform.GetChild(0));
+		Assert.True(cha.IsUltimateSkilling());
+		string stopped = clock.text;
+		EngineHost.Run(0.5f);
+		Assert.Equal(stopped, clock.text);
+
+		// The cast strikes and ends; the clock goes on.
+		EngineHost.Run(4f);
+		Assert.False(cha.IsUltimateSkilling());
+		Assert.NotEqual(stopped, clock.text);
+	}
+
+	[Fact]
+	public void APvpMatchIsDecidedByTheFight()
+	{
+		// The player's knights against an opponent's three: the match doesn't end at once.
+		NewTeam();
+		Assert.True(StageManager.Instance.SetStageMode(StageManager.MODE_PVP, null));
+		EngineHost.Run(5f);
+		Cha_Control cha = GameObject.FindWithTag("Player").GetComponent<Cha_Control>();
+		Assert.False(cha.IsFinishStage());
+
+		// It ends when one side is down: won when the opponent's knights are.
+		FightFor(cha, 300f);
+		Assert.True(cha.IsFinishStage());
+		EngineHost.Run(0.1f);
+		bool enemiesDown = true;
+		for (int k = 3; k < 6; k++) enemiesDown &= !cha.GetKnight(k).collider.enabled;
+		EngineHost.Run(3f);
+		Assert.Equal(enemiesDown, StageManager.Instance.GetStageResult());
 	}
 
 	[Fact]
@@ -116,7 +167,7 @@ public class PlayTests
 		// A knight takes hits once it has drawn its weapon and aims at the first enemies.
 		NewTeam();
 		Cha_Control cha = StartStage(GameAsset.AssetManager.Instance.StageList.FindStage(1, 1));
-		FightFor(cha, 8f);
+		FightFor(cha, 5f);
 		KnightPlayer knight = cha.GetPlayer(0);
 		UIProgressBar hpBar = GameObject.FindWithTag("ui").GetComponent<UI_ingame>().portraits_ally.transform.GetChild(0).GetChild(2).GetComponent<UIProgressBar>();
 		float before = hpBar.value;
