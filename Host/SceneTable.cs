@@ -120,6 +120,11 @@ namespace Host
 		// each half second, the cast (while "magicCastOn" is on) strikes, the extra attack ("ex1") fires its burst.
 		static void KnightClips(GameObject body)
 		{
+			// The body's hit part is as big as the knight (a PvP opponent stands lower, on the turning ground).
+			CapsuleCollider hit = body.GetComponent<CapsuleCollider>();
+			hit.radius = 2f;
+			hit.height = 14f;
+			hit.center = Vector3.up * 5f;
 			Animator anim = body.GetComponent<Animator>();
 			EngineHost.AddClipEvent(anim, "equipSwitch", 0.3f, "SwitchWeapon");
 			EngineHost.AddClipEvent(anim, "shootMode", 0.25f, "BulletShoot", 0, 0.5f);

@@ -205,7 +205,6 @@ public class Cha_Control : MonoBehaviour
 		nightTime = script_spawn.IsNightTime();
 
 		gameMode = StageManager.Instance.m_gameMode;
-		script_ui.SetGameMode(gameMode);
 		SetStageModeStart();
 
 		helper = GameManager.Instance.ResourcesLoadGameObject("helper_circle");

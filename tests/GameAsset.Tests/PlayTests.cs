@@ -119,7 +119,7 @@ public class PlayTests
 	}
 
 	[Fact]
-	public void APressedSkillRunsToItsEndAndTheClockGoesOn()
+	public void ACastSkillRunsToItsEndAndTheClockGoesOn()
 	{
 		NewTeam();
 		Cha_Control cha = StartStage(GameAsset.AssetManager.Instance.StageList.FindStage(1, 1));
@@ -127,9 +127,11 @@ public class PlayTests
 		UI_ingame ui = GameObject.FindWithTag("ui").GetComponent<UI_ingame>();
 		UILabel clock = ui.gauge_time.transform.Find("num_countDown").GetComponent<UILabel>();
 
-		// The first knight's gauge is full and its portrait is pressed: the cast stops the clock.
+		// The first knight's gauge is full and the auto-skill button is on: the cast stops the clock.
 		ui.ChargeUltimate(0, 1f);
-		TestWorld.Click(ui.portraits_ally.transform.GetChild(0));
+		ui.SetAutoSkill();
+		for (int i = 0; i < 300 && !cha.IsUltimateSkilling(); i++)
+			EngineHost.Step();
 		Assert.True(cha.IsUltimateSkilling());
 		string stopped = clock.text;
 		EngineHost.Run(0.5f);
@@ -144,8 +146,12 @@ public class PlayTests
 	[Fact]
 	public void APvpMatchIsDecidedByTheFight()
 	{
-		// The player's knights against an opponent's three: the match doesn't end at once.
+		// The player's three knights (the saved PvP team) against an opponent's three: the match doesn't end at once.
 		NewTeam();
+		var jobs = new System.Collections.Generic.List<short>();
+		foreach (KnightPlayer k in KnightManager.Instance.ltKnightPlayer)
+			jobs.Add((short)k.GetJobIndex());
+		GuildManager.Instance.SetPvpKnightList(jobs);
 		Assert.True(StageManager.Instance.SetStageMode(StageManager.MODE_PVP, null));
 		EngineHost.Run(5f);
 		Cha_Control cha = GameObject.FindWithTag("Player").GetComponent<Cha_Control>();
@@ -156,7 +162,11 @@ public class PlayTests
 		Assert.True(cha.IsFinishStage());
 		EngineHost.Run(0.1f);
 		bool enemiesDown = true;
-		for (int k = 3; k < 6; k++) enemiesDown &= !cha.GetKnight(k).collider.enabled;
+		for (int k = 3; k < 6; k++)
+		{
+			Collider body = cha.GetKnight(k).GetComponent<Collider>();
+			enemiesDown &= body == null || !body.enabled;
+		}
 		EngineHost.Run(3f);
 		Assert.Equal(enemiesDown, StageManager.Instance.GetStageResult());
 	}
