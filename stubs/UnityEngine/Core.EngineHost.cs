@@ -8,7 +8,8 @@
 // its serialized (public) reference fields (GameObject, Transform or a component) that is still null, and empty
 // arrays and lists where they are null; inside a placeholder Transform.Find makes the child asked for and
 // GetComponent adds the component asked for (a scene's root none that the table puts only on other scenes' roots;
-// a bare Collider asked for is a sphere). A blank child takes its parent's layer; missing art is blank. A scene's
+// a bare Collider asked for is a sphere). A blank child takes its parent's layer; missing art is blank. A field's
+// blank counts among the owner's children after the owner's own (a component's under a holder of its own). A scene's
 // root holds the parts the table lists for it, each part's blank objects under a blank of its own (Find on the root
 // looks there too); a scene's other objects (RegisterSceneObject) carry their tag.
 using System;
@@ -30,6 +31,7 @@ namespace UnityEngine
 		static readonly Dictionary<string, Type[]> scenes = new Dictionary<string, Type[]>();
 		static readonly Dictionary<string, Type[]> prefabs = new Dictionary<string, Type[]>();
 		static readonly Dictionary<string, int> prefabLayers = new Dictionary<string, int>();
+		static readonly Dictionary<string, Action<GameObject>> prefabArt = new Dictionary<string, Action<GameObject>>();
 		static readonly Dictionary<string, List<KeyValuePair<string, Type[]>>> sceneObjects = new Dictionary<string, List<KeyValuePair<string, Type[]>>>();
 		static readonly Dictionary<string, Type[]> sceneFields = new Dictionary<string, Type[]>();
 		static readonly Dictionary<string, GameObject> prefabCache = new Dictionary<string, GameObject>();
@@ -80,6 +82,22 @@ namespace UnityEngine
 			prefabLayers[resourcePath] = layer;
 		}
 
+		// Art that the project doesn't ship, built on a registered prefab's template: its parts' colliders, its
+		// clips' events.
+		public static void RegisterPrefabArt(string resourcePath, Action<GameObject> art)
+		{
+			prefabArt[resourcePath] = art;
+			prefabCache.Remove(resourcePath);
+		}
+
+		// A clip of the animator's controller that sends an event: while its state holds (played last, or its
+		// parameter on), the function (with the value) goes to the animator's object at that time into the
+		// clip, and, if the clip loops, again each loop.
+		public static void AddClipEvent(Animator animator, string state, float at, string function, object value = null, float loop = 0f)
+		{
+			animator.clipEvents.Add(new Animator.ClipEvent { state = state, at = at, function = function, value = value, loop = loop });
+		}
+
 		public static void LoadFirstScene(string name) => LoadScene(name);
 
 		public static void Run(float seconds)
@@ -97,6 +115,7 @@ namespace UnityEngine
 			Triggers.Step();
 			CallStarts();
 			foreach (var mb in Behaviours(true)) if (Runs(mb)) Call(mb, "Update");
+			foreach (Animator a in LiveComponents(typeof(Animator), false)) if (a.enabled && a.clipEvents.Count > 0) a.StepClips(Time.deltaTime);
 			RunInvokes();
 			ResumeCoroutines(false);
 			foreach (var mb in Behaviours(true)) if (Runs(mb)) Call(mb, "LateUpdate");
@@ -219,6 +238,7 @@ namespace UnityEngine
 			var go = new GameObject(path.Substring(path.LastIndexOf('/') + 1)) { placeholder = true, asset = true };
 			if (prefabLayers.TryGetValue(path, out int layer)) go.layer = layer;
 			AddRootComponents(go, types);
+			if (prefabArt.TryGetValue(path, out var art)) art(go);
 			prefabCache[path] = go;
 			return go;
 		}
@@ -228,6 +248,17 @@ namespace UnityEngine
 			var go = new GameObject(name) { placeholder = true, layer = parent.gameObject.layer };
 			go.transform.SetParent(parent, false);
 			return go;
+		}
+
+		// A field's blank counts among the owner's children by index after the owner's own (a list the code fills
+		// by index). A component's blank sits under a holder of its own, the object that holds it in the art, so
+		// that no other part shares the parent that the code may move or switch off.
+		static GameObject FieldBlank(string name, Transform owner, bool held)
+		{
+			GameObject go = MakeBlank(name, owner);
+			go.fieldPart = true;
+			go.fieldHolder = held;
+			return held ? MakeBlank(name, go.transform) : go;
 		}
 
 		// The fields the engine's serializer keeps: public ones not marked [NonSerialized].
@@ -245,11 +276,11 @@ namespace UnityEngine
 			Type type = c.GetType();
 			if (!filling.Add(type)) return;
 			// On a scene's root, which holds every listed part, a part's objects sit under a blank of its own.
-			Transform holder = c.transform;
+			Transform owner = c.transform;
 			if (c.gameObject == sceneRoot)
 			{
-				holder = MakeBlank(type.Name, c.transform).transform;
-				holder.gameObject.partHolder = true;
+				owner = MakeBlank(type.Name, c.transform).transform;
+				owner.gameObject.partHolder = true;
 			}
 			try
 			{
@@ -259,9 +290,9 @@ namespace UnityEngine
 					Type ft = f.FieldType;
 					if (ft.IsArray) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
 					else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(ft));
-					else if (ft == typeof(GameObject)) f.SetValue(c, MakeBlank(f.Name, holder));
-					else if (ft == typeof(Transform)) f.SetValue(c, MakeBlank(f.Name, holder).transform);
-					else if (typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract) f.SetValue(c, AddPart(MakeBlank(f.Name, holder), ft));
+					else if (ft == typeof(GameObject)) f.SetValue(c, FieldBlank(f.Name, owner, false));
+					else if (ft == typeof(Transform)) f.SetValue(c, FieldBlank(f.Name, owner, false).transform);
+					else if (typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract) f.SetValue(c, AddPart(FieldBlank(f.Name, owner, true), ft));
 					// Missing art (a material, a texture, a mesh, ...) is a blank one.
 					else if (typeof(Object).IsAssignableFrom(ft) && !ft.IsAbstract && ft.GetConstructor(Type.EmptyTypes) != null) f.SetValue(c, Activator.CreateInstance(ft));
 				}
@@ -485,6 +516,7 @@ namespace UnityEngine
 			var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
 			GameObject root = CopyTree(src, map);
 			root.name = src.name + "(Clone)";
+			root.fieldPart = root.fieldHolder = false;
 			root.transform.localPosition = position ?? src.transform.position;
 			root.transform.localRotation = rotation ?? src.transform.rotation;
 			foreach (var kv in map)
@@ -498,7 +530,7 @@ namespace UnityEngine
 
 		static GameObject CopyTree(GameObject src, Dictionary<object, object> map)
 		{
-			var go = new GameObject(src.name) { placeholder = src.placeholder, tag = src.tag, layer = src.layer };
+			var go = new GameObject(src.name) { placeholder = src.placeholder, partHolder = src.partHolder, fieldPart = src.fieldPart, fieldHolder = src.fieldHolder, tag = src.tag, layer = src.layer };
 			go.SetActiveRaw(src.activeSelf);
 			map[src] = go;
 			map[src.transform] = go.transform;
@@ -523,7 +555,8 @@ namespace UnityEngine
 		{
 			for (Type t = from.GetType(); t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
 				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if (IsSerialized(f) || IsStandIn(t.Assembly)) f.SetValue(to, CopyValue(f.GetValue(from), map));
+					// A stand-in's own collections (readonly: an animator's parameters, ...) are each copy's own.
+					if (IsSerialized(f) || IsStandIn(t.Assembly) && !f.IsInitOnly) f.SetValue(to, CopyValue(f.GetValue(from), map));
 		}
 
 		static object CopyValue(object v, Dictionary<object, object> map)

@@ -23,7 +23,12 @@ namespace UnityEngine
 		public Transform parent
 		{
 			get => m_parent;
-			set => SetParent(value, true);
+			set
+			{
+				// Put anywhere by the code, a field's blank is a plain child there.
+				gameObject.fieldPart = false;
+				SetParent(value, true);
+			}
 		}
 
 		internal void SetParent(Transform newParent, bool worldPositionStays)
@@ -61,15 +66,30 @@ namespace UnityEngine
 			}
 		}
 
-		public int childCount => children.Count;
-		// Inside a placeholder the child asked for by index is made, as Find makes it by name.
-		public Transform GetChild(int index)
+		// The children by index: the object's own children, then the blanks of its fields (see EngineHost).
+		List<Transform> Indexed
 		{
-			while (gameObject.placeholder && index >= children.Count) EngineHost.MakeBlank(children.Count.ToString(), this);
-			return children[index];
+			get
+			{
+				var list = children.FindAll(c => !c.gameObject.fieldPart);
+				foreach (var c in children)
+					if (c.gameObject.fieldPart) list.AddRange(c.gameObject.fieldHolder ? c.children : new List<Transform> { c });
+				return list;
+			}
 		}
 
-		public IEnumerator GetEnumerator() => new List<Transform>(children).GetEnumerator();
+		int OwnCount => children.FindAll(c => !c.gameObject.fieldPart).Count;
+
+		public int childCount => Indexed.Count;
+		// Inside a placeholder the child asked for by index is made, as Find makes it by name: past the last one,
+		// or while the object has no child of its own (its fields' blanks stand for other parts).
+		public Transform GetChild(int index)
+		{
+			while (gameObject.placeholder && (OwnCount == 0 || index >= Indexed.Count)) EngineHost.MakeBlank(OwnCount.ToString(), this);
+			return Indexed[index];
+		}
+
+		public IEnumerator GetEnumerator() => Indexed.GetEnumerator();
 
 		// A name or a path of names split by '/'. Inside a placeholder the missing child is made.
 		public Transform Find(string name)
@@ -77,12 +97,10 @@ namespace UnityEngine
 			Transform t = this;
 			foreach (string part in name.Split('/'))
 			{
-				Transform next = null;
-				foreach (var c in t.children)
-					if (c.gameObject.name == part) { next = c; break; }
+				Transform next = t.Indexed.Find(c => c.gameObject.name == part);
 				// A scene root's part keeps its objects under a blank of its own: they stand for the root's children.
 				foreach (var h in t.children)
-					if (next == null && h.gameObject.partHolder) next = h.children.Find(c => c.gameObject.name == part);
+					if (next == null && h.gameObject.partHolder) next = h.Indexed.Find(c => c.gameObject.name == part);
 				if (next == null)
 				{
 					if (!t.gameObject.placeholder) return null;

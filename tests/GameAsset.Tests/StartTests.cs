@@ -73,8 +73,19 @@ public class StartTests
 		EngineHost.Run(5f);
 		Assert.Equal("Stage", GameObject.FindWithTag("Player").name);
 
-		// The tutorial ends when its three maps' time (150 s) runs out, if not before.
-		EngineHost.Run(160f);
+		// The tutorial stops the clock with its finger on a full skill's portrait until the player
+		// presses it; it ends when its three maps' time (150 s) runs out, if not before.
+		Transform finger = GameObject.FindWithTag("ui").GetComponent<UI_ingame>().mark_finger;
+		bool pressed = false;
+		for (int s = 0; s < 160 && GameObject.FindWithTag("ui").name == "Stage"; s++)
+		{
+			EngineHost.Run(1f);
+			if (finger == null || !finger.gameObject.activeInHierarchy) continue;
+			TestWorld.Click(finger.parent.parent);
+			pressed = true;
+		}
+		Assert.True(pressed);
+		EngineHost.Run(5f);
 		Assert.Single(GameObject.FindWithTag("ui").GetComponents<UI_House>());
 	}
 }
