@@ -30,10 +30,11 @@ public partial class GameManager
 		}
 	}
 
-	/// <summary> Ends the session: the user's data is dropped and the login scene opens. </summary>
+	/// <summary> Ends the session: the user's data and the saved login are dropped and the login scene opens. </summary>
 	public void LogOut()
 	{
 		SceneManager.Instance.ClearData();
+		UserManager.Instance.SetLoginAuthToken(string.Empty);
 		Crypto.SetDefaultKey();
 		MoveScene("LogIn");
 	}

@@ -141,6 +141,7 @@ public class UI_Option : MonoBehaviour
 	
 	public void LogOut()
 	{
+		UIOff();
 		FacebookMng.Logout();
 		PlayerPrefs.SetInt("isContinue", 0);
 		GameCenterManager.Instance.SocialSignOut();
@@ -149,6 +150,7 @@ public class UI_Option : MonoBehaviour
 
     public void LogOut2()
     {
+        UIOff();
         PlayerPrefs.SetInt("isContinue", 0);
         GameCenterManager.Instance.SocialSignOut();
         GameManager.Instance.LogOut();

@@ -1,7 +1,8 @@
 // Stand-in for the NGUI user-interface kit: the key table of the game's texts. The table is the text asset
 // "Localization" in Resources, comma-separated, one key a line: a header line "KEY,<language>,<language>,..."
 // and then "key,text,text,..." (a field holding a comma or a quote is quoted, with "" for a quote).
-// `language` picks the column; until it is set, the first language of the table is read.
+// `language` picks the column; until it is set, it is the one saved under "Language", and with none saved the first
+// language of the table is read.
 using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
@@ -14,7 +15,11 @@ public static class Localization
 
 	public static string language
 	{
-		get { return mLanguage; }
+		get
+		{
+			if (string.IsNullOrEmpty(mLanguage)) mLanguage = PlayerPrefs.GetString("Language", "");
+			return mLanguage;
+		}
 		set { mLanguage = value; }
 	}
 
@@ -31,7 +36,7 @@ public static class Localization
 		string[] texts;
 		if (key == null || !mTable.TryGetValue(key, out texts)) return key;
 		int column = 0;
-		if (!string.IsNullOrEmpty(mLanguage))
+		if (!string.IsNullOrEmpty(language))
 		{
 			column = System.Array.IndexOf(mLanguages, mLanguage);
 			if (column < 0) return key;
