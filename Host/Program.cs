@@ -102,13 +102,14 @@ namespace Host
 			int at = slide ? 3 : 2;
 			GameObject target = w.Length > at + 1 ? Find(w[at]) : null;
 			if (w.Length > at + 1 && target == null) { Console.WriteLine("No object " + w[at]); return; }
-			UIProgressBar bar = control.GetComponent<UIProgressBar>();
-			UIToggle toggle = control.GetComponent<UIToggle>();
-			UIButton button = control.GetComponent<UIButton>();
-			List<EventDelegate> list = slide ? bar.onChange : toggle != null ? toggle.onChange : button.onClick;
+			// GetComponents: a placeholder adds the part that GetComponent asks for.
+			UIProgressBar[] bar = control.GetComponents<UIProgressBar>();
+			UIToggle[] toggle = control.GetComponents<UIToggle>();
+			UIButton[] button = control.GetComponents<UIButton>();
+			List<EventDelegate> list = slide ? bar[0].onChange : toggle.Length > 0 ? toggle[0].onChange : button[0].onClick;
 			EventDelegate joined = target == null ? null : new EventDelegate(() => Send(target, w[at + 1], w.Length > at + 2 ? w[at + 2] : null));
 			if (joined != null) list.Add(joined);
-			if (slide) bar.value = Number(w[2]);
+			if (slide) bar[0].value = Number(w[2]);
 			else control.SendMessage("OnClick", SendMessageOptions.RequireReceiver);
 			list.Remove(joined);
 		}
