@@ -325,7 +325,8 @@ namespace UnityEngine
 				if (go.FindComponent(req.required) == null) AddComponent(go, req.required, wake, part);
 			Component c = CreateComponent(go, type);
 			if (part && go.placeholder) FillFields(c);
-			if (wake && c is MonoBehaviour mb && go.IsLive && go.activeInHierarchy) Wake(mb);
+			// A placeholder's part stands for the art's, which woke with its scene though a screen's register hid it since.
+			if (wake && c is MonoBehaviour mb && go.IsLive && (go.activeInHierarchy || part)) Wake(mb);
 			return c;
 		}
 
