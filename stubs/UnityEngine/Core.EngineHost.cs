@@ -477,7 +477,7 @@ namespace UnityEngine
 
 		static GameObject CopyTree(GameObject src, Dictionary<object, object> map)
 		{
-			var go = new GameObject(src.name) { placeholder = src.placeholder, tag = src.tag, layer = src.layer };
+			var go = new GameObject(src.name) { placeholder = src.placeholder, byName = src.byName, tag = src.tag, layer = src.layer };
 			go.SetActiveRaw(src.activeSelf);
 			map[src] = go;
 			map[src.transform] = go.transform;

@@ -17,6 +17,8 @@ namespace UnityEngine
 		internal bool keepOnLoad;
 		// A blank stand-in for an object the project does not ship (see EngineHost).
 		internal bool placeholder;
+		// A placeholder's child that Transform.Find made, asked for by name.
+		internal bool byName;
 		internal bool partHolder;
 		// A prefab kept by Resources: not in the running scene, its components get no life cycle.
 		internal bool asset;

@@ -62,10 +62,16 @@ namespace UnityEngine
 		}
 
 		public int childCount => children.Count;
-		// Inside a placeholder the child asked for by index is made, as Find makes it by name.
+		// Inside a placeholder the child asked for by index is made, as Find makes it by name: past the last one, or
+		// while all its children were asked for by name (they stand for other parts); it goes before those.
 		public Transform GetChild(int index)
 		{
-			while (gameObject.placeholder && index >= children.Count) EngineHost.MakeBlank(children.Count.ToString(), this);
+			while (gameObject.placeholder && (index >= children.Count || children.TrueForAll(c => c.gameObject.byName)))
+			{
+				int own = children.FindIndex(c => c.gameObject.byName);
+				Transform made = EngineHost.MakeBlank((own < 0 ? children.Count : own).ToString(), this).transform;
+				if (own >= 0) { children.Remove(made); children.Insert(own, made); }
+			}
 			return children[index];
 		}
 
@@ -87,6 +93,7 @@ namespace UnityEngine
 				{
 					if (!t.gameObject.placeholder) return null;
 					next = EngineHost.MakeBlank(part, t).transform;
+					next.gameObject.byName = true;
 				}
 				t = next;
 			}
