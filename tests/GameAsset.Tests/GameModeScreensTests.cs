@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using GameAsset;
 using TalvoLio;
 using UnityEngine;
@@ -39,6 +40,9 @@ public class GameModeScreensTests
 		Assert.Equal("1 - 1", stages.GetChild(0).Find("txt_stage").GetComponent<UILabel>().text);
 		Assert.Equal("1 - 6", stages.GetChild(5).Find("txt_stage").GetComponent<UILabel>().text);
 		Assert.Equal(first._needHeart.ToString(), set.Find("set_stageStart/bt_stageStart/num_amount").GetComponent<UILabel>().text);
+
+		// The glow sits on the chosen (first) stage's slot.
+		Assert.Contains(stages.GetChild(0).Find("bg").Cast<Transform>(), t => t.name == "ef");
 
 		set.GetComponent<UIStage_Explore>().StageStart();
 
