@@ -102,14 +102,18 @@ namespace Host
 			int at = slide ? 3 : 2;
 			GameObject target = w.Length > at + 1 ? Find(w[at]) : null;
 			if (w.Length > at + 1 && target == null) { Console.WriteLine("No object " + w[at]); return; }
-			// GetComponents: a placeholder adds the part that GetComponent asks for.
-			UIProgressBar[] bar = control.GetComponents<UIProgressBar>();
+			// GetComponents first: a placeholder adds the part that GetComponent asks for, which stands for the art's
+			// slider or button where it has neither.
+			UIProgressBar[] bars = control.GetComponents<UIProgressBar>();
+			UIProgressBar bar = slide ? (bars.Length > 0 ? bars[0] : control.GetComponent<UISlider>()) : null;
 			UIToggle[] toggle = control.GetComponents<UIToggle>();
-			UIButton[] button = control.GetComponents<UIButton>();
-			List<EventDelegate> list = slide ? bar[0].onChange : toggle.Length > 0 ? toggle[0].onChange : button[0].onClick;
+			UIButton[] buttons = control.GetComponents<UIButton>();
+			UIButton button = slide || toggle.Length > 0 ? null : buttons.Length > 0 ? buttons[0] : control.GetComponent<UIButton>();
+			List<EventDelegate> list = bar != null ? bar.onChange : toggle.Length > 0 ? toggle[0].onChange : button?.onClick;
+			if (list == null) { Console.WriteLine("No control " + w[1]); return; }
 			EventDelegate joined = target == null ? null : new EventDelegate(() => Send(target, w[at + 1], w.Length > at + 2 ? w[at + 2] : null));
 			if (joined != null) list.Add(joined);
-			if (slide) bar[0].value = Number(w[2]);
+			if (slide) bar.value = Number(w[2]);
 			else control.SendMessage("OnClick", SendMessageOptions.RequireReceiver);
 			list.Remove(joined);
 		}
