@@ -325,8 +325,7 @@ namespace UnityEngine
 				if (go.FindComponent(req.required) == null) AddComponent(go, req.required, wake, part);
 			Component c = CreateComponent(go, type);
 			if (part && go.placeholder) FillFields(c);
-			// A placeholder's part stands for the art's, which woke with its scene though a screen's register hid it since.
-			if (wake && c is MonoBehaviour mb && go.IsLive && (go.activeInHierarchy || part)) Wake(mb);
+			if (wake && c is MonoBehaviour mb && go.IsLive && go.activeInHierarchy) Wake(mb);
 			return c;
 		}
 

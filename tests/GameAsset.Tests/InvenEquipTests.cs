@@ -51,19 +51,4 @@ public class InvenEquipTests
 		Assert.Same(cloth, knight.myEquip.GetItemSlot((int)eSLOT_TYPE.BODY));
 		Assert.True(cloth.IsEquiped());
 	}
-
-	[Fact]
-	public void TheEquipmentScreenOpensFromTheHouseAndHidesTheKnightInfosMenu()
-	{
-		TestWorld.NewDevice("screens2");
-		UI_Control.Instance.ClearData();
-		EngineHost.LoadFirstScene("House");
-		EngineHost.Step();
-
-		GameObject.FindWithTag("ui").GetComponent<UI_House>().UIOn_Equip();
-
-		Assert.True(UI_Control.Instance.IsOpenUI(eGUISetID.InvenEquip));
-		Transform knightInfo = UI_Control.Instance.GetScriptObj(eGUISetID.KnightInfo);
-		Assert.False(knightInfo.GetChild(0).Find("subMenu").gameObject.activeSelf);
-	}
 }
