@@ -78,14 +78,21 @@ namespace UnityEngine
 			}
 		}
 
-		int OwnCount => children.FindAll(c => !c.gameObject.fieldPart).Count;
+		// The children neither made when asked for by name nor standing for a field.
+		int OwnCount => children.FindAll(c => !c.gameObject.fieldPart && !c.gameObject.byName).Count;
 
 		public int childCount => Indexed.Count;
 		// Inside a placeholder the child asked for by index is made, as Find makes it by name: past the last one,
-		// or while the object has no child of its own (its fields' blanks stand for other parts).
+		// or while the object has no child of its own (those asked for by name or standing for a field stand for
+		// other parts); it goes before those asked for by name.
 		public Transform GetChild(int index)
 		{
-			while (gameObject.placeholder && (OwnCount == 0 || index >= Indexed.Count)) EngineHost.MakeBlank(OwnCount.ToString(), this);
+			while (gameObject.placeholder && (OwnCount == 0 || index >= Indexed.Count))
+			{
+				int named = children.FindIndex(c => c.gameObject.byName);
+				Transform made = EngineHost.MakeBlank(OwnCount.ToString(), this).transform;
+				if (named >= 0) { children.Remove(made); children.Insert(named, made); }
+			}
 			return Indexed[index];
 		}
 
@@ -105,6 +112,7 @@ namespace UnityEngine
 				{
 					if (!t.gameObject.placeholder) return null;
 					next = EngineHost.MakeBlank(part, t).transform;
+					next.gameObject.byName = true;
 				}
 				t = next;
 			}
