@@ -120,6 +120,10 @@ public class Respawn : MonoBehaviour
 			Transform boss = SummonEnemy(map._bossCode, EnemyKind.boss_normal, BALANCE.BossPlusHp(stageAsset._chapterNum, m), m);
 			while (boss != null && !finish)
 				yield return null;
+			// The tutorial ends with its boss (UI_ingame.ShowUltimateSkillMark kills it once every
+			// skill is cast).
+			if (gameMode == StageManager.MODE_TUTORIAL)
+				break;
 		}
 		regenFinish = true;
 		CheckClear();

@@ -74,10 +74,11 @@ public class StartTests
 		Assert.Equal("Stage", GameObject.FindWithTag("Player").name);
 
 		// The tutorial stops the clock with its finger on a full skill's portrait until the player
-		// presses it; it ends when its three maps' time (150 s) runs out, if not before.
+		// presses it; after the last cast its boss dies and the stage is won, well before its three
+		// maps' time (150 s) runs out.
 		Transform finger = GameObject.FindWithTag("ui").GetComponent<UI_ingame>().mark_finger;
 		bool pressed = false;
-		for (int s = 0; s < 160 && GameObject.FindWithTag("ui").name == "Stage"; s++)
+		for (int s = 0; s < 60 && GameObject.FindWithTag("ui").name == "Stage"; s++)
 		{
 			EngineHost.Run(1f);
 			if (finger == null || !finger.gameObject.activeInHierarchy) continue;
