@@ -251,14 +251,16 @@ namespace UnityEngine
 		}
 
 		// A field's blank counts among the owner's children by index after the owner's own (a list the code fills
-		// by index). A component's blank sits under a holder of its own, the object that holds it in the art, so
-		// that no other part shares the parent that the code may move or switch off.
-		static GameObject FieldBlank(string name, Transform owner, bool held)
+		// by index). It sits under a holder of its own, the object that holds it in the art, so that no other part
+		// shares the parent that the code may move or switch off.
+		static GameObject FieldBlank(string name, Transform owner)
 		{
-			GameObject go = MakeBlank(name, owner);
-			go.fieldPart = true;
-			go.fieldHolder = held;
-			return held ? MakeBlank(name, go.transform) : go;
+			// The blank is made before its holder, so that a search by name meets the blank first.
+			GameObject blank = MakeBlank(name, owner);
+			GameObject holder = MakeBlank(name, owner);
+			holder.fieldPart = holder.fieldHolder = true;
+			blank.transform.SetParent(holder.transform, false);
+			return blank;
 		}
 
 		// The fields the engine's serializer keeps: public ones not marked [NonSerialized].
@@ -290,9 +292,9 @@ namespace UnityEngine
 					Type ft = f.FieldType;
 					if (ft.IsArray) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
 					else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(ft));
-					else if (ft == typeof(GameObject)) f.SetValue(c, FieldBlank(f.Name, owner, false));
-					else if (ft == typeof(Transform)) f.SetValue(c, FieldBlank(f.Name, owner, false).transform);
-					else if (typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract) f.SetValue(c, AddPart(FieldBlank(f.Name, owner, true), ft));
+					else if (ft == typeof(GameObject)) f.SetValue(c, FieldBlank(f.Name, owner));
+					else if (ft == typeof(Transform)) f.SetValue(c, FieldBlank(f.Name, owner).transform);
+					else if (typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract) f.SetValue(c, AddPart(FieldBlank(f.Name, owner), ft));
 					// Missing art (a material, a texture, a mesh, ...) is a blank one.
 					else if (typeof(Object).IsAssignableFrom(ft) && !ft.IsAbstract && ft.GetConstructor(Type.EmptyTypes) != null) f.SetValue(c, Activator.CreateInstance(ft));
 				}
