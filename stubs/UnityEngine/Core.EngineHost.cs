@@ -9,7 +9,7 @@
 // arrays and lists where they are null; inside a placeholder Transform.Find makes the child asked for and
 // GetComponent adds the component asked for (a scene's root none that the table puts only on other scenes' roots;
 // a bare Collider asked for is a sphere). A blank child takes its parent's layer; missing art is blank. A field's
-// blank counts among the owner's children after the owner's own (a component's under a holder of its own). A scene's
+// blank counts among the owner's children after the owner's own, under a holder of its own. A scene's
 // root holds the parts the table lists for it, each part's blank objects under a blank of its own (Find on the root
 // looks there too); a scene's other objects (RegisterSceneObject) carry their tag.
 using System;
