@@ -52,6 +52,24 @@ public class HouseScreensTests
 	}
 
 	[Fact]
+	public void GuildItemsListTheItemsAndATappedOneShowsItsDetail()
+	{
+		Transform set = Open(h =>
+		{
+			GuildItemManager.Instance.ClearData();
+			GuildItemManager.Instance.NewItem(10012004, 3, false);
+			h.UIOn_InvenGuildItem();
+		}, eGUISetID.InvenGuildItem);
+		HiGuildItem item = GuildItemManager.Instance.FindIndex(0);
+		Transform slot = set.GetChild(0).GetChild(0);
+		Assert.Equal("3", slot.GetChild(1).GetComponent<UILabel>().text);
+
+		TestWorld.Click(slot);
+		Assert.True(UI_Control.Instance.IsOpenUI(eGUISetID.Popup_Detail));
+		Assert.Equal(item.GetItemNameString(), UI_Control.Instance.GetUIObj(eGUISetID.Popup_Detail).Find("txt_title").GetComponent<UILabel>().text);
+	}
+
+	[Fact]
 	public void BannersCloseForTheDayOrForGood()
 	{
 		Transform set = Open(h => h.UIOn_Banner(), eGUISetID.Banner);
