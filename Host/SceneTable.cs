@@ -82,6 +82,7 @@ namespace Host
 			EngineHost.RegisterPrefab("UI/set_leagueGuide", typeof(UI_LeagueGuide));
 			// The clan scene's screens (UI_ClanScene.UIOn_Clan, UIOn_ClanRaid, UIOn_ClanTreasure).
 			EngineHost.RegisterPrefab("UI/set_clan", typeof(UI_Clan));
+			EngineHost.RegisterPrefabArt("UI/set_clan", screen => NumberedTabs(screen, 5));
 			EngineHost.RegisterPrefab("UI/set_clanRaid", typeof(UI_ClanRaid));
 			EngineHost.RegisterPrefab("UI/set_clanTreasure", typeof(UI_ClanTreasure));
 			// The house's game-mode and guild screens (UI_House.UIOn_StagePvp, UIOn_Weekly, UIOn_StageUndead,
@@ -112,6 +113,7 @@ namespace Host
 			EngineHost.RegisterPrefab("UI/set_option", typeof(UI_Option));
 			// The ranking the clan scene opens (UI_ClanScene.UIOn_Ranking); its guide button asks the clan scene.
 			EngineHost.RegisterPrefab("UI/set_RankingRaid", typeof(UI_Ranking));
+			EngineHost.RegisterPrefabArt("UI/set_RankingRaid", screen => NumberedTabs(screen, 4));
 			// The chat window (UI_ConsoleWindow) is on the chatting set's first child.
 			EngineHost.RegisterPrefab("UI/set_chatting");
 			// The store's loading cover (ShopManager.Instance).
@@ -134,6 +136,15 @@ namespace Host
 			EngineHost.RegisterPrefab("UI/set_screenShot", typeof(UI_ScreenShot));
 			EngineHost.RegisterPrefab("UI/set_clanWar", typeof(UI_ClanWar));
 			EngineHost.RegisterPrefab("UI/set_arenaGuide");
+		}
+
+		// A screen's tab buttons (the children of its "tabs") carry their number, which the tab's handler reads
+		// from the pressed button (UI_Clan.SetTabButton, UI_Ranking.SetTabIndex: UIButton.current's ButtonHelper).
+		static void NumberedTabs(GameObject screen, int count)
+		{
+			Transform tabs = screen.transform.Find("tabs");
+			for (int i = 0; i < count; i++)
+				tabs.GetChild(i).gameObject.AddComponent<ButtonHelper>().index = i;
 		}
 
 		// The knights' clips, whose events the animator sends to the body (Cha_Animator_Receiver): the weapon

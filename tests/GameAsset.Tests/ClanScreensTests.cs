@@ -165,10 +165,10 @@ public class ClanScreensTests : IDisposable
 		LogIn("clan_founder");
 		set = OpenClan();
 		TestWorld.Pump(() => ClanManager.Instance.m_memberList.Count > 0);
+		// The requests' tab, pressed as its prefab joins it (its number comes with the host's table).
 		Transform tab = set.transform.Find("tabs").GetChild(3);
-		tab.GetComponent<ButtonHelper>().index = 3;
-		UIButton.current = tab.GetComponent<UIButton>();
-		set.SetTabButton();
+		EventDelegate.Add(tab.GetComponent<UIButton>().onClick, set.SetTabButton);
+		TestWorld.Click(tab);
 		TestWorld.Pump(() => ClanManager.Instance.m_requestList.Count > 0);
 		Assert.Equal("Birch", ClanManager.Instance.m_requestList[0].NickName);
 		set.SendMessage("ButtonClickObject_0", (object)0);
