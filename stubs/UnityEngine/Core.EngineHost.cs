@@ -258,7 +258,7 @@ namespace UnityEngine
 			// The blank is made before its holder, so that a search by name meets the blank first.
 			GameObject blank = MakeBlank(name, owner);
 			GameObject holder = MakeBlank(name, owner);
-			holder.fieldPart = holder.fieldHolder = true;
+			holder.fieldPart = true;
 			blank.transform.SetParent(holder.transform, false);
 			return blank;
 		}
@@ -518,7 +518,7 @@ namespace UnityEngine
 			var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
 			GameObject root = CopyTree(src, map);
 			root.name = src.name + "(Clone)";
-			root.fieldPart = root.fieldHolder = false;
+			root.fieldPart = false;
 			root.transform.localPosition = position ?? src.transform.position;
 			root.transform.localRotation = rotation ?? src.transform.rotation;
 			foreach (var kv in map)
@@ -532,7 +532,7 @@ namespace UnityEngine
 
 		static GameObject CopyTree(GameObject src, Dictionary<object, object> map)
 		{
-			var go = new GameObject(src.name) { placeholder = src.placeholder, partHolder = src.partHolder, fieldPart = src.fieldPart, fieldHolder = src.fieldHolder, byName = src.byName, tag = src.tag, layer = src.layer };
+			var go = new GameObject(src.name) { placeholder = src.placeholder, partHolder = src.partHolder, fieldPart = src.fieldPart, byName = src.byName, tag = src.tag, layer = src.layer };
 			go.SetActiveRaw(src.activeSelf);
 			map[src] = go;
 			map[src.transform] = go.transform;

@@ -20,8 +20,8 @@ namespace UnityEngine
 		// A placeholder's child that Transform.Find made, asked for by name.
 		internal bool byName;
 		internal bool partHolder;
-		// A field's blank, or the holder of one (see EngineHost).
-		internal bool fieldPart, fieldHolder;
+		// The holder of a field's blank (see EngineHost).
+		internal bool fieldPart;
 		// A prefab kept by Resources: not in the running scene, its components get no life cycle.
 		internal bool asset;
 		bool m_activeSelf = true;

@@ -25,7 +25,7 @@ namespace UnityEngine
 			get => m_parent;
 			set
 			{
-				// Put anywhere by the code, a field's blank is a plain child there.
+				// Put anywhere by the code, a field's holder is a plain child there.
 				gameObject.fieldPart = false;
 				SetParent(value, true);
 			}
@@ -73,7 +73,7 @@ namespace UnityEngine
 			{
 				var list = children.FindAll(c => !c.gameObject.fieldPart);
 				foreach (var c in children)
-					if (c.gameObject.fieldPart) list.AddRange(c.gameObject.fieldHolder ? c.children : new List<Transform> { c });
+					if (c.gameObject.fieldPart) list.AddRange(c.children);
 				return list;
 			}
 		}
