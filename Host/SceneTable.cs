@@ -85,6 +85,7 @@ namespace Host
 			EngineHost.RegisterPrefabArt("UI/set_clan", screen => NumberedTabs(screen, 5));
 			EngineHost.RegisterPrefab("UI/set_clanRaid", typeof(UI_ClanRaid));
 			EngineHost.RegisterPrefab("UI/set_clanTreasure", typeof(UI_ClanTreasure));
+			EngineHost.RegisterPrefabArt("UI/set_clanTreasure", ClanChests);
 			// The house's game-mode and guild screens (UI_House.UIOn_StagePvp, UIOn_Weekly, UIOn_StageUndead,
 			// UIOn_StageFriend, UIOn_Dispatch, UIOn_Equip, UIOn_Quest).
 			EngineHost.RegisterPrefab("UI/set_gameMode_Pvp", typeof(UIStage_Pvp));
@@ -104,6 +105,8 @@ namespace Host
 			EngineHost.RegisterPrefab("UI/set_shop_levelup", typeof(UI_Shop_LevelUp));
 			EngineHost.RegisterPrefab("UI/set_shop_specialWing", typeof(UI_Shop_SpecialWing));
 			EngineHost.RegisterPrefab("UI/set_shopMaterial", typeof(UI_Shop_Material));
+			// Its buy and sell panels by number (UI_Shop_Material.ChangeUI), then its tabs, the third "tab3" (Awake).
+			EngineHost.RegisterPrefabArt("UI/set_shopMaterial", screen => { Panels(screen, 2); NumberedTabs(screen, 3, "tab"); });
 			EngineHost.RegisterPrefab("UI/set_gachaShop", typeof(UI_GachaShop));
 			EngineHost.RegisterPrefab("UI/set_roulette", typeof(UI_Roulette));
 			EngineHost.RegisterPrefab("UI/set_book", typeof(UI_Book));
@@ -139,12 +142,39 @@ namespace Host
 		}
 
 		// A screen's tab buttons (the children of its "tabs") carry their number, which the tab's handler reads
-		// from the pressed button (UI_Clan.SetTabButton, UI_Ranking.SetTabIndex: UIButton.current's ButtonHelper).
-		static void NumberedTabs(GameObject screen, int count)
+		// from the pressed button (UI_Clan.SetTabButton, UI_Ranking.SetTabIndex, UI_Shop_Material.SetTab_Button:
+		// UIButton.current's ButtonHelper); where the code finds one by name, they are named from 1 (tab1, tab2, ...).
+		static void NumberedTabs(GameObject screen, int count, string name = null)
 		{
 			Transform tabs = screen.transform.Find("tabs");
 			for (int i = 0; i < count; i++)
+			{
 				tabs.GetChild(i).gameObject.AddComponent<ButtonHelper>().index = i;
+				if (name != null) tabs.GetChild(i).name = name + (i + 1);
+			}
+		}
+
+		// A screen's first children, which the code switches by number, ahead of its fields' blanks (which count
+		// after them) and of the parts it finds by name: asked for past its end, a placeholder makes its next own.
+		static void Panels(GameObject screen, int count)
+		{
+			for (int i = 0; i < count; i++)
+				screen.transform.GetChild(screen.transform.childCount);
+		}
+
+		// The clan chests (UI_ClanTreasure): the chest panel and the reward list by number, and in the chest panel's
+		// first child one item per chest. Chest i's key button (num_key/bt_getKey) carries its key i (GetKey); the
+		// chest item itself is its open button and carries i + 1, the box whose keys ShowKeyTime counts for it
+		// (GetTreasure).
+		static void ClanChests(GameObject screen)
+		{
+			Panels(screen, 2);
+			Transform chests = screen.transform.GetChild(0).GetChild(0);
+			for (int i = 0; i < 3; i++)
+			{
+				chests.GetChild(i).Find("num_key/bt_getKey").gameObject.AddComponent<ButtonHelper>().index = i;
+				chests.GetChild(i).gameObject.AddComponent<ButtonHelper>().index = i + 1;
+			}
 		}
 
 		// The knights' clips, whose events the animator sends to the body (Cha_Animator_Receiver): the weapon

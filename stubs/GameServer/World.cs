@@ -529,6 +529,7 @@ namespace GameServer
 			reply.Values["resultStr1"] = packet.Str(6);
 			reply.Values["resultStr2"] = packet.Str(7);
 			reply.Values["resultStr3"] = packet.Str(8);
+			Console.WriteLine("[server] reward request " + packet.Int(1) + " paramStr " + packet.Str(5));
 			var list = new List<Dictionary<string, object>>();
 			foreach (var item in packet.Messages(4))
 			{

@@ -77,6 +77,26 @@ public class ShopScreensTests
 	}
 
 	[Fact]
+	public void MaterialShopsSecondTabListsTheOtherGoodsAndKeepsTheTabsShown()
+	{
+		TestWorld.House("shops").UIOn_ShopMaterial();
+		Transform set = UI_Control.Instance.GetUIObj(eGUISetID.ShopMaterial);
+		// The second tab, pressed as its prefab joins it (its number comes with the host's table).
+		Transform tab = set.Find("tabs").GetChild(1);
+		EventDelegate.Add(tab.GetComponent<UIButton>().onClick, set.GetComponent<UI_Shop_Material>().SetTab_Button);
+		TestWorld.Click(tab);
+
+		AssetShopData first = null;
+		for (int i = 0; first == null; i++)
+			if (AssetManager.Instance.ShopItem[i]._shopType == 2)
+				first = AssetManager.Instance.ShopItem[i];
+		Transform row = set.GetChild(0).GetChild(2);
+		Assert.Equal(Localization.Get(first._name), row.Find("set_cost/item_name").GetComponent<UILabel>().text);
+		Assert.False(set.GetChild(0).Find("set_refresh").gameObject.activeSelf);
+		Assert.True(tab.gameObject.activeInHierarchy);
+	}
+
+		[Fact]
 	public void WingShopListsItsFiveBundlesOpensOnlyTheFirstAndTheStoreLeavesItUnbought()
 	{
 		// The wing shop opens when the level-up shop closes.
