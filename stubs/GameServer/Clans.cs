@@ -413,6 +413,9 @@ namespace GameServer
 					buildCharges.TryGetValue((user.UserId, code), out long charges);
 					reply.Values["resultStr1"] = charges.ToString();
 					break;
+				case 10: // a knight's finished work at a building: resultStr2 answers the knight's energy, resultStr3 the building's points
+					BuildWork(user, code, reply);
+					break;
 				case 16: // a building's charge, to the count in resultStr1
 					buildCharges[(user.UserId, code)] = long.TryParse((string)reply.Values["resultStr1"], out long count) ? count : 0;
 					break;

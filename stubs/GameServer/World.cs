@@ -8,7 +8,9 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text.Json;
+using System.Text.Json.Nodes;
 using ProtoBuf;
 
 namespace GameServer
@@ -542,6 +544,31 @@ namespace GameServer
 				});
 			}
 			reply.Values["Children_1"] = list;
+		}
+
+		private static void BuildWork(Account user, int buildCode, Reply reply)
+		{
+			// The knight of code resultStr1 (its stored record) and the building (the saved build list, game data 5
+			// "Data_Build"): kinds 1 and 3 of the game's building table cost the building's required energy and a
+			// point, kind 6 moves points into energy up to 100; energy stays within 0..100, points at 0 or more.
+			var asset = GameAsset.AssetManager.Instance.BuildList.FindCode(buildCode);
+			var knight = new List<Dictionary<string, object>>(user.Knights.Values).Find(k => Convert.ToString(k["Code"]) == (string)reply.Values["resultStr1"]);
+			var builds = user.GameData.TryGetValue((5, "Data_Build"), out string saved) ? JsonNode.Parse(saved).AsArray() : new JsonArray();
+			var build = builds.FirstOrDefault(b => (int)b["m_code"] == buildCode);
+			reply.Values["resultStr2"] = reply.Values["resultStr3"] = string.Empty;
+			if (asset == null || knight == null || build == null)
+				return;
+			int energy = Convert.ToInt32(knight["ActionEnergy"]), point = (int)build["m_point"];
+			int moved = asset._buildType == 6 ? Math.Min(100 - energy, point) : 0;
+			if (asset._buildType == 1 || asset._buildType == 3)
+				(energy, point) = (energy - asset._requireEnergy, point - 1);
+			energy = Math.Clamp(energy + moved, 0, 100);
+			point = Math.Max(point - moved, 0);
+			knight["ActionEnergy"] = (long)energy;
+			build["m_point"] = point;
+			user.GameData[(5, "Data_Build")] = builds.ToJsonString();
+			reply.Values["resultStr2"] = energy.ToString();
+			reply.Values["resultStr3"] = point.ToString();
 		}
 
 		private static void UpdateKnight(Account user, Request request, Reply reply)
