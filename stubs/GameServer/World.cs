@@ -3,7 +3,8 @@
 // when they send them and given back when they load them (the guild, the mailbox and the friends
 // from the saved game data); anything the server holds nothing of is an empty list. The pvp
 // rankings rank the users by the guilds they saved, the friends' lists recommend the other users,
-// and the weekly challenge takes the knights the users hold. Store payments cannot be verified
+// the weekly challenge takes the knights the users hold, and a knight's work at a building spends
+// from the stored knight and build list by the game's own building table. Store payments cannot be verified
 // here, so every verification answers "not paid".
 using System;
 using System.Collections.Generic;
@@ -551,8 +552,9 @@ namespace GameServer
 			// The knight of code resultStr1 (its stored record) and the building (the saved build list, game data 5
 			// "Data_Build"): kinds 1 and 3 of the game's building table cost the building's required energy and a
 			// point, kind 6 moves points into energy up to 100; energy stays within 0..100, points at 0 or more.
+			// Without the knight or the building stored nothing changes and both answers are empty.
 			var asset = GameAsset.AssetManager.Instance.BuildList.FindCode(buildCode);
-			var knight = new List<Dictionary<string, object>>(user.Knights.Values).Find(k => Convert.ToString(k["Code"]) == (string)reply.Values["resultStr1"]);
+			var knight = user.Knights.Values.FirstOrDefault(k => Convert.ToString(k["Code"]) == (string)reply.Values["resultStr1"]);
 			var builds = user.GameData.TryGetValue((5, "Data_Build"), out string saved) ? JsonNode.Parse(saved).AsArray() : new JsonArray();
 			var build = builds.FirstOrDefault(b => (int)b["m_code"] == buildCode);
 			reply.Values["resultStr2"] = reply.Values["resultStr3"] = string.Empty;

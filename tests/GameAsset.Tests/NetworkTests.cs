@@ -74,6 +74,32 @@ public class NetworkTests : IDisposable
 	}
 
 	[Fact]
+	public void AKnightsWorkAtABuildingCostsWhatTheServerCounts()
+	{
+		TestWorld.SignedInHouse("network", "net_work");
+		// The knight and the new guild's buildings, saved on the server; the house again, with the knight in it.
+		TestWorld.NewKnights(1);
+		KnightManager.Instance.SaveData(1);
+		BuildManager.Instance.SetDefaultBuild(true);
+		EngineHost.LoadFirstScene("House");
+		EngineHost.Run(1f);
+		KnightPlayer knight = KnightManager.Instance.ltKnightPlayer[0];
+		HiBuildData build = BuildManager.Instance.FindID(1);
+		int points = build.GetPoint();
+		Cha_Control_House control = GameObject.FindWithTag("Player").GetComponent<Cha_Control_House>();
+		control.SelectMainKnight(knight, false);
+
+		// The main knight works at house_1 (kind 1); online the server counts what the work costs.
+		control.ButtonCharacterAction(1, false);
+		EngineHost.Run(10f);
+		control.ValidActionComplete();
+		TestWorld.Pump(() => !RewardManager.Instance.IsSendPacket());
+
+		Assert.Equal(100 - build.m_Assset._requireEnergy, knight.GetActionEnergy());
+		Assert.Equal(points - 1, build.GetPoint());
+	}
+
+	[Fact]
 	public void TheFifthAdOfTheDayHidesTheHousesAdButton()
 	{
 		Host.SceneTable.Register();

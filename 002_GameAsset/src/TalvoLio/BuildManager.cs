@@ -264,11 +264,11 @@ namespace TalvoLio
 			return true;
 		}
 
-		/// <summary> Work points stay within 0..the building's GetMaxPoint. </summary>
+		/// <summary> Work points stay at 0 or more (a new guild's buildings start above GetMaxPoint). </summary>
 		public void SetBuildPoint(HiBuildData _build, int _point, int _saveType)
 		{
 			if (_build == null) return;
-			_build.m_Data.m_point = Mathf.Clamp(_point, 0, _build.GetMaxPoint());
+			_build.m_Data.m_point = Mathf.Max(_point, 0);
 			Save(_saveType != 0);
 		}
 	}
