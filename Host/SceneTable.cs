@@ -105,6 +105,12 @@ namespace Host
 			EngineHost.RegisterPrefab("UI/set_shop_specialWing", typeof(UI_Shop_SpecialWing));
 			EngineHost.RegisterPrefab("UI/set_shopMaterial", typeof(UI_Shop_Material));
 			EngineHost.RegisterPrefab("UI/set_gachaShop", typeof(UI_GachaShop));
+			// its balls of each kind (UI_GachaShop.ball, art that the prefab names), which a draw drops and lifts
+			EngineHost.RegisterPrefabArt("UI/set_gachaShop", shop =>
+			{
+				UI_GachaShop gacha = shop.GetComponent<UI_GachaShop>();
+				for (int i = 0; i < gacha.ball.Length; i++) gacha.ball[i] = gacha.gachaBg.Find("ball_" + i);
+			});
 			EngineHost.RegisterPrefab("UI/set_roulette", typeof(UI_Roulette));
 			EngineHost.RegisterPrefab("UI/set_book", typeof(UI_Book));
 			EngineHost.RegisterPrefab("UI/set_pop_detail", typeof(UI_PopupDetail));

@@ -137,6 +137,10 @@ public class ShopScreensTests
 		for (int i = 0; i < owned.size; i++)
 			found |= owned[i].assetEquip._code == got._code;
 		Assert.True(found);
+		// The box drops and is lifted, and the item popup holds what it gave.
+		EngineHost.Run(4f);
+		Assert.True(ItemPopupManager.Instance.IsExistPopupData());
+		ItemPopupManager.Instance.FinishReady();
 	}
 
 	[Fact]

@@ -92,11 +92,12 @@ namespace GameAsset
         public override void RegistryDefaultData()
         {
             // 가챠 상점: one draw for medals, one draw and ten draws for gems; the goods type is
-            // the kind of ball the machine drops and the count the number of balls. 80000002 is
+            // the kind of ball the machine drops (UI_GachaShop.ball, two kinds: a gem box's ball
+            // shows the grade drawn, kind 1's none) and the count the number of balls. 80000002 is
             // the ten-draw good whose price the server may lower ("Gacha_Price_Sale_10").
             RegistData(80000000, 80000000, 0, 1, 1, 0, 1, 0, 1, "shop_gacha1", "shopicon_gacha1", 0, 0, 100, 0);
-            RegistData(80000001, 80000001, 1, 1, 1, 1, 2, 0, 1, "shop_gacha2", "shopicon_gacha2", 30, 0, 0, 0);
-            RegistData(80000002, 80000002, 2, 1, 1, 2, 2, 0, 10, "shop_gacha3", "shopicon_gacha3", 280, 0, 0, 0);
+            RegistData(80000001, 80000001, 1, 1, 1, 1, 0, 0, 1, "shop_gacha2", "shopicon_gacha2", 30, 0, 0, 0);
+            RegistData(80000002, 80000002, 2, 1, 1, 2, 0, 0, 10, "shop_gacha3", "shopicon_gacha3", 280, 0, 0, 0);
 
             // 기타 잡품: bread (goods type 1) in three bundles that match the bread rewards of the
             // shop reward table, and the nickname change (goods type 3), which has no reward row.
