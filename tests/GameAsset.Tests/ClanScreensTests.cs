@@ -160,6 +160,7 @@ public class ClanScreensTests : IDisposable
 		Assert.Equal("Lions", ClanManager.Instance.m_searchList[0].ClanName);
 		set.SendMessage("ButtonClickObject_0", (object)0);
 		TestWorld.Pump(() => ClanManager.Instance.m_searchList[0].RequestFlag == 1);
+		Assert.Equal(1, ClanManager.Instance.m_searchList[0].RequestFlag);
 
 		// Alder, signed in again, takes Birch in from the tab of the requests.
 		LogIn("clan_founder");
@@ -173,6 +174,7 @@ public class ClanScreensTests : IDisposable
 		Assert.Equal("Birch", ClanManager.Instance.m_requestList[0].NickName);
 		set.SendMessage("ButtonClickObject_0", (object)0);
 		TestWorld.Pump(() => ClanManager.Instance.m_clanData.UserCount == 2);
+		Assert.Equal(2, ClanManager.Instance.m_clanData.UserCount);
 
 		// Birch goes from the house to the clan scene (the reply to 2015 moves it) and meets Alder's knight.
 		LogIn("clan_joiner");

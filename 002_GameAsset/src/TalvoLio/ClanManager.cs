@@ -598,6 +598,15 @@ namespace TalvoLio
                     TNetPacket<NetChat>.Instance.GuildLogout();
                     Singleton<UI_Control>.Instance.GetScriptObj(eGUISetID.Clan).GetComponent<UI_Clan>().ShowClanInfo(CmdType);
                     break;
+                // A join request, its cancel, and the master's approve, deny and kick: the clan screen
+                // shows the result and refreshes its tab (UI_Clan.SetTab).
+                case 1:
+                case 2:
+                case 10:
+                case 11:
+                case 12:
+                    Singleton<UI_Control>.Instance.GetScriptObj(eGUISetID.Clan).GetComponent<UI_Clan>().ShowClanInfo(CmdType);
+                    break;
                 case 13://마스터위임
                     // For a master handover, ResultParam1 fills the placeholder in the localized
                     // message.
