@@ -29,6 +29,7 @@ namespace Host
 			// The house's panels in its fields: the knight details (UI_House.set_character_info) and the game modes (set_gameMode).
 			EngineHost.RegisterSceneField("House", "set_character_info", typeof(InvenKnightEquip));
 			EngineHost.RegisterSceneField("House", "set_gameMode", typeof(UI_GameMode));
+			EngineHost.RegisterPrefabArt("House/set_gameMode", ModeButtons);
 
 			// A stage (StageManager.SetStageMode / SetStageModeTutorial).
 			EngineHost.RegisterScene("Stage", typeof(UI_ingame), typeof(Cha_Control), typeof(BulletManager),
@@ -158,6 +159,17 @@ namespace Host
 				tabs.GetChild(i).gameObject.AddComponent<ButtonHelper>().index = i;
 				if (name != null) tabs.GetChild(i).name = name + (i + 1);
 			}
+		}
+
+		// The game-mode panel's buttons carry the mode that UI_GameMode.SetMode reads from the pressed button (its
+		// cases: 0 pvp, 1 explore, 2 the quest, which set1's mission button opens too, 3 weekly, 4 defence, 5 arena,
+		// 6 undead), made in the order its Awake finds them.
+		static void ModeButtons(GameObject panel)
+		{
+			string[] buttons = { "set1/bt_explore", "set1/bt_pvp", "set1/bt_mission", "set2/bt_quest", "set2/bt_weekly", "set2/bt_defense", "set2/bt_arena", "set2/bt_undead" };
+			int[] modes = { 1, 0, 2, 2, 3, 4, 5, 6 };
+			for (int i = 0; i < buttons.Length; i++)
+				panel.transform.Find(buttons[i]).gameObject.AddComponent<ButtonHelper>().index = modes[i];
 		}
 
 		// A screen's first children, which the code switches by number, ahead of its fields' blanks (which count

@@ -82,8 +82,8 @@ namespace UnityEngine
 			prefabLayers[resourcePath] = layer;
 		}
 
-		// Art that the project doesn't ship, built on a registered prefab's template: its parts' colliders, its
-		// clips' events.
+		// Art that the project doesn't ship, built on a registered prefab's template (or, by SCENE/FIELD, on a scene
+		// field's object): its parts' colliders, its clips' events, its buttons' numbers.
 		public static void RegisterPrefabArt(string resourcePath, Action<GameObject> art)
 		{
 			prefabArt[resourcePath] = art;
@@ -312,6 +312,7 @@ namespace UnityEngine
 					{
 						GameObject go = o is Component part ? part.gameObject : (GameObject)o;
 						Attach(go, types);
+						if (prefabArt.TryGetValue(root.name + "/" + f.Name, out var art)) art(go);
 						list.Add(go);
 					}
 			return list;
