@@ -83,7 +83,8 @@ namespace Host
 			EngineHost.RegisterPrefab("UI/set_leagueGuide", typeof(UI_LeagueGuide));
 			// The clan scene's screens (UI_ClanScene.UIOn_Clan, UIOn_ClanRaid, UIOn_ClanTreasure).
 			EngineHost.RegisterPrefab("UI/set_clan", typeof(UI_Clan));
-			EngineHost.RegisterPrefabArt("UI/set_clan", screen => NumberedTabs(screen, 5));
+			// Its find bar's input is its first child, bg_input (UI_Clan.SetTab sets it by number, SearchClan reads it by name).
+			EngineHost.RegisterPrefabArt("UI/set_clan", screen => { NumberedTabs(screen, 5); screen.transform.Find("set_find").GetChild(0).name = "bg_input"; });
 			EngineHost.RegisterPrefab("UI/set_clanRaid", typeof(UI_ClanRaid));
 			EngineHost.RegisterPrefab("UI/set_clanTreasure", typeof(UI_ClanTreasure));
 			EngineHost.RegisterPrefabArt("UI/set_clanTreasure", ClanChests);

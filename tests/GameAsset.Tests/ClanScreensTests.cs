@@ -148,6 +148,21 @@ public class ClanScreensTests : IDisposable
 	}
 
 	[Fact]
+	public void TypedNameFindsItsClanOnTheSearchTab()
+	{
+		FoundClan("clan_seeker", "Elm", "Otters");
+		UI_Clan set = OpenClan();
+		// The search tab, pressed as its prefab joins it; the name typed into the field of the find bar it shows.
+		Transform tab = set.transform.Find("tabs").GetChild(4);
+		EventDelegate.Add(tab.GetComponent<UIButton>().onClick, set.SetTabButton);
+		TestWorld.Click(tab);
+		set.transform.Find("set_find").GetComponentInChildren<UIInput>().value = "Otters";
+		set.SearchClan();
+		TestWorld.Pump(() => ClanManager.Instance.m_searchList.Exists(c => c.ClanName == "Otters"));
+		Assert.Equal("Otters", Assert.Single(ClanManager.Instance.m_searchList).ClanName);
+	}
+
+	[Fact]
 	public void TwoPlayersFoundAClanJoinItAndMeetInTheClanScene()
 	{
 		FoundClan("clan_founder", "Alder", "Lions");
