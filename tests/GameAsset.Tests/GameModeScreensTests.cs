@@ -51,6 +51,17 @@ public class GameModeScreensTests
 	}
 
 	[Fact]
+	public void ThePanelsExploreButtonOpensTheExploreScreen()
+	{
+		UI_House house = House();
+		// The button pressed as the prefab joins it to the panel's SetMode, which reads the button's mode.
+		Transform button = house.set_gameMode.Find("set1/bt_explore");
+		EventDelegate.Add(button.GetComponent<UIButton>().onClick, house.set_gameMode.GetComponent<UI_GameMode>().SetMode);
+		TestWorld.Click(button);
+		Assert.True(UI_Control.Instance.IsOpenUI(eGUISetID.GameMode_Explore));
+	}
+
+	[Fact]
 	public void PvpScreenFindsAnOpponentAndStartsTheMatch()
 	{
 		UI_House house = House();
