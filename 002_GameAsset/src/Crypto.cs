@@ -6,7 +6,8 @@ using UnityEngine;
 
 /// <summary>
 /// Encrypted PlayerPrefs. Values are stored AES-encrypted (CBC, a fresh IV per write, the IV kept
-/// in front of the cipher text, all Base64) under the plain pref name. The key is derived from a
+/// in front of the cipher text, all Base64) under the pref name marked as encrypted ("c_" in front), apart
+/// from a plain pref of the same name (the option screen keeps the volumes both ways). The key is derived from a
 /// crypto key string: the default key before login, the user id after it, so one user's saved
 /// data can't be read under another user's key. A value that is missing or can't be decrypted
 /// with the current key reads as the given default.
@@ -78,14 +79,14 @@ public static class Crypto
 	static bool TryGet(string key, out string value)
 	{
 		value = null;
-		if (!PlayerPrefs.HasKey(key))
+		if (!PlayerPrefs.HasKey("c_" + key))
 			return false;
-		return TryDecrypt(PlayerPrefs.GetString(key), out value);
+		return TryDecrypt(PlayerPrefs.GetString("c_" + key), out value);
 	}
 
 	public static void SetPrefsString(string key, string value)
 	{
-		PlayerPrefs.SetString(key, Encrypt(value ?? string.Empty));
+		PlayerPrefs.SetString("c_" + key, Encrypt(value ?? string.Empty));
 	}
 
 	public static string GetPrefsString(string key, string defaultValue)

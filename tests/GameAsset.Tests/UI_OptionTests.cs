@@ -39,6 +39,19 @@ public class UI_OptionTests
 	}
 
 	[Fact]
+	public void TheMusicVolumeSlidIsTheOneTheMusicReads()
+	{
+		TestWorld.NewDevice("option");
+		UI_Option option = Options();
+		// The slider as its prefab joins it; the music (GetVolmue) reads the volume through Crypto.
+		UISlider slider = option.transform.Find("bgm/Slider").GetComponent<UISlider>();
+		EventDelegate.Add(slider.onChange, option.SetVolumeBGM);
+		slider.value = 0.2f;
+
+		Assert.Equal(0.2f, Crypto.GetPrefsFloat("volume_bgm", 0.5f));
+	}
+
+	[Fact]
 	public void TheLanguageChosenComesBackAtTheNextStart()
 	{
 		TestWorld.NewDevice("option");
