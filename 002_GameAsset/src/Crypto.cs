@@ -15,6 +15,8 @@ using UnityEngine;
 public static class Crypto
 {
 	const string DEFAULT_KEY = "DordeRex_Prefs_Default";
+	// In front of every pref name that holds an encrypted value.
+	const string MARK = "c_";
 
 	static byte[] s_key = MakeKey(DEFAULT_KEY);
 
@@ -79,14 +81,14 @@ public static class Crypto
 	static bool TryGet(string key, out string value)
 	{
 		value = null;
-		if (!PlayerPrefs.HasKey("c_" + key))
+		if (!PlayerPrefs.HasKey(MARK + key))
 			return false;
-		return TryDecrypt(PlayerPrefs.GetString("c_" + key), out value);
+		return TryDecrypt(PlayerPrefs.GetString(MARK + key), out value);
 	}
 
 	public static void SetPrefsString(string key, string value)
 	{
-		PlayerPrefs.SetString("c_" + key, Encrypt(value ?? string.Empty));
+		PlayerPrefs.SetString(MARK + key, Encrypt(value ?? string.Empty));
 	}
 
 	public static string GetPrefsString(string key, string defaultValue)

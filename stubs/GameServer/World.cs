@@ -556,7 +556,8 @@ namespace GameServer
 			// Without the knight or the building stored nothing changes and both answers are empty.
 			var asset = GameAsset.AssetManager.Instance.BuildList.FindCode(buildCode);
 			var knight = user.Knights.Values.FirstOrDefault(k => Convert.ToString(k["Code"]) == (string)reply.Values["resultStr1"]);
-			var builds = user.GameData.TryGetValue((5, "Data_Build"), out string saved) ? JsonNode.Parse(saved).AsArray() : new JsonArray();
+			var saveKey = (TalvoLio.BuildManager.GAMEDATA_CODE, "Data_Build");
+			var builds = user.GameData.TryGetValue(saveKey, out string saved) ? JsonNode.Parse(saved).AsArray() : new JsonArray();
 			var build = builds.FirstOrDefault(b => (int)b["m_code"] == buildCode);
 			reply.Values["resultStr2"] = reply.Values["resultStr3"] = string.Empty;
 			if (asset == null || knight == null || build == null)
@@ -569,7 +570,7 @@ namespace GameServer
 			point = Math.Max(point - moved, 0);
 			knight["ActionEnergy"] = (long)energy;
 			build["m_point"] = point;
-			user.GameData[(5, "Data_Build")] = builds.ToJsonString();
+			user.GameData[saveKey] = builds.ToJsonString();
 			reply.Values["resultStr2"] = energy.ToString();
 			reply.Values["resultStr3"] = point.ToString();
 		}

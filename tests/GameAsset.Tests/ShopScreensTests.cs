@@ -96,7 +96,7 @@ public class ShopScreensTests
 		Assert.True(tab.gameObject.activeInHierarchy);
 	}
 
-		[Fact]
+	[Fact]
 	public void WingShopListsItsFiveBundlesOpensOnlyTheFirstAndTheStoreLeavesItUnbought()
 	{
 		// The wing shop opens when the level-up shop closes.
