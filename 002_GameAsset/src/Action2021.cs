@@ -49,7 +49,7 @@ public class Action2021 : GameAction
 		
 		for (int i=0; i<Children_1Cnt_C; ++i) {
 			ActionResult result = new ActionResult();
-			// Member records here stop at loginTick and have no PvpPoint, unlike action 2015.
+			// Member records end with PvpPoint, as in action 2015.
 			reader.recordBegin();
 			
 			// int UserID;
@@ -93,6 +93,9 @@ public class Action2021 : GameAction
 			
 			// long loginTick;
 			result["loginTick"] = reader.getLong();
+			
+			// int PvpPoint;
+			result["PvpPoint"] = reader.getInt();
 			
 			reader.recordEnd();
 			Children_1_C[i] = result;

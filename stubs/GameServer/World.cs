@@ -234,6 +234,9 @@ namespace GameServer
 			}
 			reply.Values["UserId"] = found.UserId;
 			reply.Values["NickName"] = found.NickName;
+			// The guild level as the user saved it, and the level of the user's best knight.
+			reply.Values["GuildLevel"] = GuildInt(found, "level");
+			reply.Values["KnightLevel"] = BestKnightLevel(found);
 			// Milliseconds since 1970; 0 for a user who never logged in to the game server.
 			reply.Values["LoginDate"] = found.GameLogin == default ? 0L : new DateTimeOffset(found.GameLogin).ToUnixTimeMilliseconds();
 		}

@@ -163,6 +163,20 @@ public class ClanScreensTests : IDisposable
 	}
 
 	[Fact]
+	public void ClanWarSearchListsTheMembersOfTheClanItFinds()
+	{
+		// The clan war's search asks for "SampleClan" (2020), then for its members (2021).
+		FoundClan("clanwar_founder", "Ivy", "SampleClan");
+		NewPlayer("clanwar_seeker", "Juniper");
+		EngineHost.LoadFirstScene("House");
+		EngineHost.Step();
+		GameObject.FindWithTag("ui").GetComponent<UI_House>().UIOn_ClanWar();
+		Transform rows = UI_Control.Instance.GetUIObj(eGUISetID.ClanWar).GetComponent<UI_ClanWar>().populator.transform;
+		TestWorld.Pump(() => rows.childCount > 1);
+		Assert.Equal("Ivy", rows.Find("item0/name").GetComponent<UILabel>().text);
+	}
+
+	[Fact]
 	public void TwoPlayersFoundAClanJoinItAndMeetInTheClanScene()
 	{
 		FoundClan("clan_founder", "Alder", "Lions");

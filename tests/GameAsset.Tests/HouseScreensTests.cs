@@ -234,13 +234,13 @@ public class HouseScreensTests
 		SignedIn("house_clanwar", house =>
 		{
 			house.UIOn_ClanWar();
-			// A row left in the list before the search: the members' reply (2021, after the clan's 2020)
-			// fills the list anew, with the clan's members (none here).
+			// A row left in the list before the search: the server holds no clan, so the search (2020)
+			// finds none and asks for no members (2021); the list stays as it was.
 			InfiniteListPopulator list = UI_Control.Instance.GetUIObj(eGUISetID.ClanWar).GetComponent<UI_ClanWar>().populator;
 			list.InitNew(new List<int> { 0 }, list.gameObject);
 			Transform row = list.transform.Find("item0");
 			EngineHost.Run(1f);
-			Assert.True(row == null);
+			Assert.False(row == null);
 			Assert.False(house.topBar.gameObject.activeSelf);
 			UI_Control.Instance.CloseUI(eGUISetID.ClanWar);
 			Assert.True(house.topBar.gameObject.activeSelf);

@@ -667,7 +667,8 @@ namespace TalvoLio
             data.RegistDateTick = (long)UserData["RegistTick"];
             data.FlagIndex = (int)UserData["FlagIndex"];
             data.PvpPoint = (int)UserData["PvpPoint"];
-            if (Singleton<UI_Control>.Instance.IsOpenUI(eGUISetID.ClanWar))
+            // A search that found no clan asks for no members.
+            if (type == eNetReceiveType.Success && Singleton<UI_Control>.Instance.IsOpenUI(eGUISetID.ClanWar))
             {
                 Singleton<UI_Control>.Instance.GetScriptObj(eGUISetID.ClanWar).GetComponent<UI_ClanWar>().SearchClan_CB(data);
             }
