@@ -753,7 +753,7 @@ public partial class UI_House : MonoBehaviour
 	/// <summary> The relay event's mark shows once a day has passed since its last reward. </summary>
 	public void RelayEventCheck_CB(int _relayIndex, long _lastRewardTime)
 	{
-		bool ready = _relayIndex >= 0 && GameManager.Instance.GetDiffDay(UserManager.Instance.GetServerTime(), new DateTime(_lastRewardTime)) > 0;
+		bool ready = _relayIndex >= 0 && GameManager.Instance.GetDiffDay(UserManager.Instance.GetServerTime(), NetTimeUtil.TimeFromTimestamp(_lastRewardTime)) > 0;
 		shortCut_main_l.Find("bt_relay/icon_new").gameObject.SetActive(ready);
 	}
 

@@ -463,6 +463,9 @@ namespace GameServer
 					clanBuildRewards[(user.UserId, code)] = DateTime.Today;
 					reply.Values["resultStr1"] = "0";
 					break;
+				case 65: // the relay's reward to come, once due (Relay.cs)
+					RelayReward(user, reply, rewards);
+					break;
 			}
 		}
 

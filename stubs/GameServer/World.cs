@@ -134,6 +134,7 @@ namespace GameServer
 				case 4007: SaveGameData(user, request); break;
 				case 4008: SaveStageScore(user, request); break;
 				case 4100: UserReward(request, reply); Rewarded(user, reply); break;
+				case 4102: UpdateGuild(user, request, reply); break;
 				case 4103: UpdateKnight(user, request, reply); break;
 				case 4104: UpdateGameItem(user, request, reply); break;
 				case 4105: UpdateEquip(user, request, reply); break;

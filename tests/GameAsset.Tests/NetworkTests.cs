@@ -321,4 +321,18 @@ public class NetworkTests : IDisposable
 
 		Assert.Equal(new[] { code }, StageManager.Instance.GetTodayWeeklyData().knightCodeList);
 	}
+
+	[Fact]
+	public void TheRelayCountsFromItsStartAtTheServerAndPaysNothingBeforeItsTime()
+	{
+		UI_House house = TestWorld.SignedInHouse("network", "net_relay");
+		house.UIOn_Present3();
+		TestWorld.Pump(() => GuildManager.Instance.GetData().GetRelayRecvDate().Year > 2000);
+		Assert.InRange(DateTime.Now - GuildManager.Instance.GetData().GetRelayRecvDate(), TimeSpan.Zero, TimeSpan.FromMinutes(1));
+
+		// The first reward (10 minutes) claimed at once: the server grants nothing.
+		int gold = GuildManager.Instance.GetGold();
+		Reward(new CUserRewardPacket { reqType = eREQ_TYPE.REQ_RELAY_REWARD, isSave = true });
+		Assert.Equal(gold, GuildManager.Instance.GetGold());
+	}
 }

@@ -35,7 +35,8 @@ namespace TalvoLio
 		public const int REQ_ADS_GEM = 23;
 		public const int REQ_LEVEL_UP_EQUIP = 24;
 		public const int REQ_RAID_RESET_UPDATE = 25;
-		public const int REQ_RELAY_REWARD = 26;
+		/// <summary> The relay screen's reward to come (UI_Present3.GetItem: paramStr the next reward, resultStr1 the claim's time). </summary>
+		public const int REQ_RELAY_REWARD = 65;
 		public const int REQ_TODAY_REWARD = 27;
 		public const int REQ_LEVELUP_PACKAGE = 28;
 		public const int REQ_EVENT_TUTORIAL = 29;
