@@ -2,8 +2,7 @@
 // with a guild update (4102, ReqType 3), answered with the reward to come (IntParam) and the last claim's time in
 // ms (LongParam). A reward request 65 claims that reward once its minutes (the game's relay table,
 // AssetManager.RelayItem) have passed since the last claim: the reward at the relay rate, the next reward
-// (paramStr) and the claim's time (resultStr1). The relay starts at the user's first ask and starts over at the
-// week's reset (RelayInitWeek, RelayInitTime, as the screen tells them).
+// (paramStr) and the claim's time (resultStr1). The relay starts at the user's first ask.
 using System;
 using System.Collections.Generic;
 
@@ -15,11 +14,7 @@ namespace GameServer
 
 		private (int Index, DateTime Last) Relay(Account user)
 		{
-			int week = int.Parse(Settings.GetValueOrDefault("RelayInitWeek", "1")), hour = int.Parse(Settings.GetValueOrDefault("RelayInitTime", "5"));
-			DateTime reset = DateTime.Today.AddDays(-(((int)DateTime.Today.DayOfWeek - week + 7) % 7)).AddHours(hour);
-			if (reset > DateTime.Now)
-				reset = reset.AddDays(-7);
-			if (!relays.TryGetValue(user.UserId, out var relay) || relay.Last < reset)
+			if (!relays.TryGetValue(user.UserId, out var relay))
 				relay = relays[user.UserId] = (0, DateTime.Now);
 			return relay;
 		}
