@@ -1176,6 +1176,7 @@ public partial class UI_House : MonoBehaviour
 	/// <summary> The cheat console; the GM command's reply (NetUser.Recv_GMCommand) goes to it. </summary>
 	public void UIOn_Cheat()
 	{
+		if (!UserManager.Instance.IsDevelopType()) return;
 		UIOn_Screen(ref set_cheat, "UI/set_cheat", eGUISetID.Cheat, "OnOpenCheat", "OnCloseCheat");
 	}
 

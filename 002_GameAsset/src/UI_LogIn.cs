@@ -988,6 +988,11 @@ public class UI_LogIn : MonoBehaviour
 
     public void ShowAgreementBBM()
     {
+        Solvevel.LoginTask.Execute((e, result) =>
+        {
+            if (e != null) SocialLogInFail();
+            else DelegateBBM_Login(result.UserId, null, null, result.IsGuest);
+        });
     }
 
     public void SocialSignIn()

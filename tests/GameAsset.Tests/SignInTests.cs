@@ -36,4 +36,29 @@ public class SignInTests
 		Assert.Equal(ACCOUNT_TYPE.ACCOUNT_FACEBOOK, UserManager.Instance.AccountType);
 		Assert.True(UserManager.Instance.UserId > 0);
 	}
+
+	[Fact]
+	public void BbmButtonSignsInThroughTheSdkUnderItsNewUserId()
+	{
+		Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(Path.GetTempPath(), "signin-" + Guid.NewGuid().ToString("N")));
+		EngineHost.Reset();
+		Host.SceneTable.Register();
+		using var server = new StandInServer(8765);
+		server.Start();
+		GameManager.Instance.SetServer((int)Server.Global);
+		EngineHost.LoadFirstScene("LogIn");
+		EngineHost.Step();
+		string oldToken = UserManager.Instance.LoginAuthToken;
+
+		GameObject.Find("LogIn").GetComponent<UI_LogIn>().ShowAgreementBBM();
+		for (int i = 0; i < 20 && UserManager.Instance.LoginAuthToken == oldToken; i++)
+			EngineHost.Step();
+
+		Assert.NotEqual(oldToken, UserManager.Instance.LoginAuthToken);
+		string sdkUserId = null;
+		Solvevel.Profile.GetMyProfileTask.Execute((e, profile) => sdkUserId = profile.UserId);
+		EngineHost.Step();
+		Assert.Equal(sdkUserId, UserManager.Instance.AccountName);
+		Assert.True(UserManager.Instance.UserId > 0);
+	}
 }
