@@ -634,7 +634,7 @@ public class UI_Shop_Material : MonoBehaviour
         }
 
         leng = etcList.Count;
-        for (int i = leng; i < 6; i++) itemList[i].gameObject.SetActive(false);
+        for (int i = leng; i < itemList.Length; i++) itemList[i].gameObject.SetActive(false);
         for(int i = 0; i < leng; i++)
         {
             Transform icon = itemList[i].Find("bt_material/img_item");
