@@ -70,6 +70,13 @@ namespace Host
 			// The house's world map and explore screens (UI_House.UIOn_World / UIOn_StageExplore).
 			EngineHost.RegisterPrefab("UI/set_world", typeof(UI_World));
 			EngineHost.RegisterPrefab("UI/set_gameMode_Explore", typeof(UIStage_Explore));
+			// The explore screen's stage slots (set_stage/0/<world>/0) carry their stage from 1 (UIStage_Explore.SetStage).
+			EngineHost.RegisterPrefabArt("UI/set_gameMode_Explore", screen =>
+			{
+				Transform worlds = screen.transform.Find("set_stage").GetChild(0);
+				Numbered(worlds.GetChild(0).GetChild(0), MAX.STAGE_MAX, 1);
+				Numbered(worlds.GetChild(1).GetChild(0), MAX.STAGE_MAX_2, 1);
+			});
 
 			// The maps the log-in screen turns behind its menus (UI_LogIn.ShowMap): art only.
 			for (int i = 0; i < MAX.MAPITEM; i++)
@@ -160,6 +167,14 @@ namespace Host
 				tabs.GetChild(i).gameObject.AddComponent<ButtonHelper>().index = i;
 				if (name != null) tabs.GetChild(i).name = name + (i + 1);
 			}
+		}
+
+		// A row's first buttons carry their place, counted from the first number (a stage slot its stage, an item
+		// its kind), which the handler reads from the pressed button.
+		static void Numbered(Transform row, int count, int first = 0)
+		{
+			for (int i = 0; i < count; i++)
+				row.GetChild(i).gameObject.AddComponent<ButtonHelper>().index = first + i;
 		}
 
 		// The game-mode panel's buttons carry the mode that UI_GameMode.SetMode reads from the pressed button (its
