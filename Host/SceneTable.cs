@@ -144,6 +144,7 @@ namespace Host
 			EngineHost.RegisterPrefab("UI/set_banner", typeof(UI_Banner));
 			EngineHost.RegisterPrefab("UI/set_eventBanner", typeof(UI_EventBanner));
 			EngineHost.RegisterPrefab("UI/set_eventShare", typeof(UI_EventShare));
+			EngineHost.RegisterPrefabArt("UI/set_eventShare", screen => NumberedTabs(screen, 2));
 			EngineHost.RegisterPrefab("UI/set_recommend", typeof(UI_recommendSys));
 			EngineHost.RegisterPrefab("UI/set_master", typeof(UI_Master));
 			EngineHost.RegisterPrefab("UI/set_cheat", typeof(UI_cheat));
