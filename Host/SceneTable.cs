@@ -139,6 +139,8 @@ namespace Host
 			// The screens that only the house opens (UI_House.UIOn_Option, UIOn_Present, ..., UIOn_ClanWar), and the
 			// arena's guide (UIOn_Guide_Arena), which is art only.
 			EngineHost.RegisterPrefab("UI/set_present", typeof(UI_Present2));
+			// Its item row and the seventh day's slot by number (UI_Present2.Awake), and its four weeks' tabs (SetTabs).
+			EngineHost.RegisterPrefabArt("UI/set_present", screen => { Panels(screen, 2); NumberedTabs(screen, 4); });
 			EngineHost.RegisterPrefab("UI/set_present3", typeof(UI_Present3));
 			EngineHost.RegisterPrefab("UI/set_LvUpReward", typeof(UI_LvUpReward));
 			EngineHost.RegisterPrefab("UI/set_banner", typeof(UI_Banner));
