@@ -88,6 +88,8 @@ namespace Host
 			EngineHost.RegisterPrefab("UI/set_leagueGuide4", typeof(UI_Guide));
 			// The league reward guide that the house opens (UI_House.UIOn_Guide_PVP).
 			EngineHost.RegisterPrefab("UI/set_leagueGuide", typeof(UI_LeagueGuide));
+			// Its leagues' list and the top ranks' panel by number, ahead of its row template's blank (UI_LeagueGuide.Start).
+			EngineHost.RegisterPrefabArt("UI/set_leagueGuide", screen => Panels(screen, 2));
 			// The clan scene's screens (UI_ClanScene.UIOn_Clan, UIOn_ClanRaid, UIOn_ClanTreasure).
 			EngineHost.RegisterPrefab("UI/set_clan", typeof(UI_Clan));
 			// Its find bar's input is its first child, bg_input (UI_Clan.SetTab sets it by number, SearchClan reads it by name).
@@ -102,6 +104,9 @@ namespace Host
 			EngineHost.RegisterPrefab("UI/set_gameMode_Undead", typeof(UIStage_Undead));
 			EngineHost.RegisterPrefab("UI/set_friendQuest", typeof(UI_FriendQuest));
 			EngineHost.RegisterPrefab("UI/set_dispatch", typeof(UI_Dispatch));
+			// Its area list and the area's page by number (UI_Dispatch.SetSubMenu), ahead of its fields' blanks, and
+			// the page's two boost items (set_time/items) their kind from 1 (UseBoostItem).
+			EngineHost.RegisterPrefabArt("UI/set_dispatch", screen => { Panels(screen, 2); Numbered(screen.transform.GetChild(1).Find("set_time/items"), 2, 1); });
 			EngineHost.RegisterPrefab("UI/set_invenEquip", typeof(InvenEquip));
 			EngineHost.RegisterPrefab("UI/set_guildQuest", typeof(UI_GuildQuest));
 			// The clan scene (ClanManager moves to it): its screen, the clan's player control and the pets' control on the root.
