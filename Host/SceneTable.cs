@@ -116,6 +116,9 @@ namespace Host
 			// screen of the stage (UI_ingame.UIOn_Option).
 			EngineHost.RegisterPrefab("UI/set_teamSet", typeof(UI_TeamSet));
 			EngineHost.RegisterPrefab("UI/set_shop", typeof(UI_Shop));
+			// Its goods and its tab row by number, the goods' panels (0 packages, 1 gold, 2 gems) ahead of their
+			// "empty" notice (UI_Shop.SetGoodsKind shows the tab's one), and the tabs their kind (SelectTab).
+			EngineHost.RegisterPrefabArt("UI/set_shop", screen => { Panels(screen, 2); Panels(screen.transform.GetChild(0).gameObject, 3); Numbered(screen.transform.GetChild(1), 3); });
 			EngineHost.RegisterPrefab("UI/set_shop_levelup", typeof(UI_Shop_LevelUp));
 			EngineHost.RegisterPrefab("UI/set_shop_specialWing", typeof(UI_Shop_SpecialWing));
 			EngineHost.RegisterPrefab("UI/set_shopMaterial", typeof(UI_Shop_Material));
