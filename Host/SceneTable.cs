@@ -133,6 +133,17 @@ namespace Host
 			});
 			EngineHost.RegisterPrefab("UI/set_roulette", typeof(UI_Roulette));
 			EngineHost.RegisterPrefab("UI/set_book", typeof(UI_Book));
+			// Its tabs carry their place: the grades (tabX), the equipment types (tabY) and the rarities (tabX2), five each
+			// (UI_Book.SetButton_Grade, SetButton_Type, SetButton_Rarity); its reward buttons their kind, 1 normal, 2 epic (GetReward).
+			EngineHost.RegisterPrefabArt("UI/set_book", screen =>
+			{
+				Transform book = screen.transform;
+				Numbered(book.Find("tabX"), MAX.EQUIP_GRADE);
+				Numbered(book.Find("tabY"), 5);
+				Numbered(book.Find("tabX2"), 5);
+				for (int i = 0; i < 2; i++)
+					book.Find("set_reward").GetChild(i).Find("bt_reward").gameObject.AddComponent<ButtonHelper>().index = i + 1;
+			});
 			EngineHost.RegisterPrefab("UI/set_pop_detail", typeof(UI_PopupDetail));
 			EngineHost.RegisterPrefab("UI/set_gameMode_Arena", typeof(UI_Arena));
 			EngineHost.RegisterPrefab("UI/set_gameMode_Defense", typeof(UIStage_Defence));
