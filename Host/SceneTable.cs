@@ -101,6 +101,9 @@ namespace Host
 			// UIOn_StageFriend, UIOn_Dispatch, UIOn_Equip, UIOn_Quest).
 			EngineHost.RegisterPrefab("UI/set_gameMode_Pvp", typeof(UIStage_Pvp));
 			EngineHost.RegisterPrefab("UI/set_gameMode_Weekly", typeof(UIStage_Weekly));
+			// Its team's three slots by number ahead of set_cha's repeat bar, each carrying its slot (UIStage_Weekly.SelectKnight),
+			// and its four tabs their numbers (SetTab).
+			EngineHost.RegisterPrefabArt("UI/set_gameMode_Weekly", screen => { Numbered(screen.transform.Find("set_cha"), 3); NumberedTabs(screen, 4); });
 			EngineHost.RegisterPrefab("UI/set_gameMode_Undead", typeof(UIStage_Undead));
 			EngineHost.RegisterPrefab("UI/set_friendQuest", typeof(UI_FriendQuest));
 			EngineHost.RegisterPrefab("UI/set_dispatch", typeof(UI_Dispatch));
