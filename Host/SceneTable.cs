@@ -123,15 +123,20 @@ namespace Host
 			// "empty" notice (UI_Shop.SetGoodsKind shows the tab's one), and the tabs their kind (SelectTab).
 			EngineHost.RegisterPrefabArt("UI/set_shop", screen => { Panels(screen, 2); Panels(screen.transform.GetChild(0).gameObject, 3); Numbered(screen.transform.GetChild(1), 3); });
 			EngineHost.RegisterPrefab("UI/set_shop_levelup", typeof(UI_Shop_LevelUp));
+			EngineHost.RegisterPrefabArt("UI/set_shop_levelup", screen => NumberedTabs(screen, 3));
 			EngineHost.RegisterPrefab("UI/set_shop_specialWing", typeof(UI_Shop_SpecialWing));
 			EngineHost.RegisterPrefab("UI/set_shopMaterial", typeof(UI_Shop_Material));
 			// Its buy and sell panels by number (UI_Shop_Material.ChangeUI), then its tabs, the third "tab3" (Awake).
 			EngineHost.RegisterPrefabArt("UI/set_shopMaterial", screen => { Panels(screen, 2); NumberedTabs(screen, 3, "tab"); });
 			EngineHost.RegisterPrefab("UI/set_gachaShop", typeof(UI_GachaShop));
-			// its balls of each kind (UI_GachaShop.ball, art that the prefab names), which a draw drops and lifts
+			// its contents and its get-all button by number (UI_GachaShop.ShowGetButton), its backdrop's five parts by
+			// number (Awake: the keeper, the balls' holder, the click, dust and fire effects), and its balls of each kind
+			// (UI_GachaShop.ball, art that the prefab names), which a draw drops and lifts
 			EngineHost.RegisterPrefabArt("UI/set_gachaShop", shop =>
 			{
 				UI_GachaShop gacha = shop.GetComponent<UI_GachaShop>();
+				Panels(shop, 2);
+				Panels(gacha.gachaBg.gameObject, 5);
 				for (int i = 0; i < gacha.ball.Length; i++) gacha.ball[i] = gacha.gachaBg.Find("ball_" + i);
 			});
 			EngineHost.RegisterPrefab("UI/set_roulette", typeof(UI_Roulette));
