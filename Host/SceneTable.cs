@@ -111,6 +111,8 @@ namespace Host
 			// the page's two boost items (set_time/items) their kind from 1 (UseBoostItem).
 			EngineHost.RegisterPrefabArt("UI/set_dispatch", screen => { Panels(screen, 2); Numbered(screen.transform.GetChild(1).Find("set_time/items"), 2, 1); });
 			EngineHost.RegisterPrefab("UI/set_invenEquip", typeof(InvenEquip));
+			// Its items' and pages' panels by number, ahead of its fields' blanks (InvenEquip.Awake).
+			EngineHost.RegisterPrefabArt("UI/set_invenEquip", screen => Panels(screen, 2));
 			EngineHost.RegisterPrefab("UI/set_guildQuest", typeof(UI_GuildQuest));
 			// The clan scene (ClanManager moves to it): its screen, the clan's player control and the pets' control on the root.
 			EngineHost.RegisterScene("Clan", typeof(UI_ClanScene), typeof(Cha_Control_Clan), typeof(Sound_manager), typeof(Pet_Control));
@@ -178,6 +180,8 @@ namespace Host
 			EngineHost.RegisterPrefab("UI/set_master", typeof(UI_Master));
 			EngineHost.RegisterPrefab("UI/set_cheat", typeof(UI_cheat));
 			EngineHost.RegisterPrefab("UI/set_shop_bluepay", typeof(UI_BluePay));
+			// Its two countries' headers and its goods by number, ahead of its goods' template (UI_BluePay.Awake, Start).
+			EngineHost.RegisterPrefabArt("UI/set_shop_bluepay", screen => Panels(screen, 3));
 			EngineHost.RegisterPrefab("UI/set_deliveryQuest", typeof(UI_DeliveryGuildItem));
 			EngineHost.RegisterPrefab("UI/set_invenGuildItem", typeof(InvenGuildItem));
 			EngineHost.RegisterPrefab("UI/set_linkShare", typeof(UI_LinkShare));
