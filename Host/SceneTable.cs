@@ -144,7 +144,8 @@ namespace Host
 			EngineHost.RegisterPrefab("UI/set_roulette", typeof(UI_Roulette));
 			EngineHost.RegisterPrefab("UI/set_book", typeof(UI_Book));
 			// Its tabs carry their place: the grades (tabX), the equipment types (tabY) and the rarities (tabX2), five each
-			// (UI_Book.SetButton_Grade, SetButton_Type, SetButton_Rarity); its reward buttons their kind, 1 normal, 2 epic (GetReward).
+			// (UI_Book.SetButton_Grade, SetButton_Type, SetButton_Rarity); its reward buttons their kind, 1 normal, 2 epic (GetReward),
+			// after the count and the two bars that each reward's set has by number (RefreshPossessUI).
 			EngineHost.RegisterPrefabArt("UI/set_book", screen =>
 			{
 				Transform book = screen.transform;
@@ -152,7 +153,10 @@ namespace Host
 				Numbered(book.Find("tabY"), 5);
 				Numbered(book.Find("tabX2"), 5);
 				for (int i = 0; i < 2; i++)
+				{
+					Panels(book.Find("set_reward").GetChild(i).gameObject, 3);
 					book.Find("set_reward").GetChild(i).Find("bt_reward").gameObject.AddComponent<ButtonHelper>().index = i + 1;
+				}
 			});
 			EngineHost.RegisterPrefab("UI/set_pop_detail", typeof(UI_PopupDetail));
 			EngineHost.RegisterPrefab("UI/set_gameMode_Arena", typeof(UI_Arena));
