@@ -28,6 +28,8 @@ namespace Host
 			EngineHost.RegisterScene("House", typeof(UI_House), typeof(Cha_Control_House), typeof(KnightWorkControl), typeof(Sound_manager), typeof(Pet_Control));
 			// The house's panels in its fields: the knight details (UI_House.set_character_info) and the game modes (set_gameMode).
 			EngineHost.RegisterSceneField("House", "set_character_info", typeof(InvenKnightEquip));
+			// Its four look-costume slots carry their slot (InvenKnightEquip.OpenPopupUI).
+			EngineHost.RegisterPrefabArt("House/set_character_info", panel => Numbered(panel.GetComponent<InvenKnightEquip>().set_lookCostume, 4));
 			EngineHost.RegisterSceneField("House", "set_gameMode", typeof(UI_GameMode));
 			EngineHost.RegisterPrefabArt("House/set_gameMode", ModeButtons);
 
@@ -182,6 +184,14 @@ namespace Host
 			EngineHost.RegisterPrefabArt("UI/set_eventShare", screen => NumberedTabs(screen, 2));
 			EngineHost.RegisterPrefab("UI/set_recommend", typeof(UI_recommendSys));
 			EngineHost.RegisterPrefab("UI/set_master", typeof(UI_Master));
+			// Its reward kinds' picker (set_itemType/0): a button for each kind that a GM's mail carries, which it reads
+			// from the pressed button (UI_Master.SetRewardType).
+			EngineHost.RegisterPrefabArt("UI/set_master", screen =>
+			{
+				Transform kinds = screen.GetComponent<UI_Master>().set_itemType.GetChild(0);
+				foreach (int kind in System.Enum.GetValues(typeof(C2P_GMC_SendMailItemData.eRewardType)))
+					kinds.GetChild(kinds.childCount).gameObject.AddComponent<ButtonHelper>().index = kind;
+			});
 			EngineHost.RegisterPrefab("UI/set_cheat", typeof(UI_cheat));
 			EngineHost.RegisterPrefab("UI/set_shop_bluepay", typeof(UI_BluePay));
 			// Its two countries' headers and its goods by number, ahead of its goods' template (UI_BluePay.Awake, Start).
