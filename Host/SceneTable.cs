@@ -30,6 +30,16 @@ namespace Host
 			EngineHost.RegisterSceneField("House", "set_character_info", typeof(InvenKnightEquip));
 			// Its four look-costume slots carry their slot (InvenKnightEquip.OpenPopupUI).
 			EngineHost.RegisterPrefabArt("House/set_character_info", panel => Numbered(panel.GetComponent<InvenKnightEquip>().set_lookCostume, 4));
+			// Its weapon panel (UI_House.UIOn_WeaponUpgrade), art only: the four materials carry their building's work, 1 to 4
+			// (InvenKnightEquip.ShowMaterialUI, WorkNow); and the material popup (UIOn_PopMaterial), art only: its grades
+			// past the first carry their place, the grade that combines into them (OpenPopCombine).
+			EngineHost.RegisterPrefab("UI/set_weaponUpgrade");
+			EngineHost.RegisterPrefabArt("UI/set_weaponUpgrade", screen => Numbered(screen.transform.Find("set_upgrade/set_materials"), 4, 1));
+			EngineHost.RegisterPrefab("UI/set_pop_material");
+			EngineHost.RegisterPrefabArt("UI/set_pop_material", screen =>
+			{
+				for (int i = 1; i < 6; i++) screen.transform.GetChild(0).GetChild(i).gameObject.AddComponent<ButtonHelper>().index = i;
+			});
 			EngineHost.RegisterSceneField("House", "set_gameMode", typeof(UI_GameMode));
 			EngineHost.RegisterPrefabArt("House/set_gameMode", ModeButtons);
 
