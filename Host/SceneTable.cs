@@ -137,7 +137,15 @@ namespace Host
 			// "empty" notice (UI_Shop.SetGoodsKind shows the tab's one), and the tabs their kind (SelectTab).
 			EngineHost.RegisterPrefabArt("UI/set_shop", screen => { Panels(screen, 2); Panels(screen.transform.GetChild(0).gameObject, 3); Numbered(screen.transform.GetChild(1), 3); });
 			EngineHost.RegisterPrefab("UI/set_shop_levelup", typeof(UI_Shop_LevelUp));
-			EngineHost.RegisterPrefabArt("UI/set_shop_levelup", screen => NumberedTabs(screen, 3));
+			// Its tabs carry their numbers (UI_Shop_LevelUp.SetTabClick); its row template's four button states come by number
+			// (ShowUI), the first the claim button bt_Reward, which Awake joins and ShowUI numbers by name.
+			EngineHost.RegisterPrefabArt("UI/set_shop_levelup", screen =>
+			{
+				NumberedTabs(screen, 3);
+				Transform states = screen.GetComponent<UI_Shop_LevelUp>().bt_item.transform.Find("set_bts");
+				Panels(states.gameObject, 4);
+				states.GetChild(0).name = "bt_Reward";
+			});
 			EngineHost.RegisterPrefab("UI/set_shop_specialWing", typeof(UI_Shop_SpecialWing));
 			EngineHost.RegisterPrefab("UI/set_shopMaterial", typeof(UI_Shop_Material));
 			// Its buy and sell panels by number (UI_Shop_Material.ChangeUI), then its tabs, the third "tab3" (Awake).
@@ -154,6 +162,8 @@ namespace Host
 				for (int i = 0; i < gacha.ball.Length; i++) gacha.ball[i] = gacha.gachaBg.Find("ball_" + i);
 			});
 			EngineHost.RegisterPrefab("UI/set_roulette", typeof(UI_Roulette));
+			// Its two roulettes by number, ahead of its fields' blanks (UI_Roulette.Awake).
+			EngineHost.RegisterPrefabArt("UI/set_roulette", screen => Panels(screen, 2));
 			EngineHost.RegisterPrefab("UI/set_book", typeof(UI_Book));
 			// Its tabs carry their place: the grades (tabX), the equipment types (tabY) and the rarities (tabX2), five each
 			// (UI_Book.SetButton_Grade, SetButton_Type, SetButton_Rarity); its reward buttons their kind, 1 normal, 2 epic (GetReward),
