@@ -214,7 +214,7 @@ namespace Host
 			});
 			EngineHost.RegisterPrefab("UI/set_cheat", typeof(UI_cheat));
 			EngineHost.RegisterPrefab("UI/set_shop_bluepay", typeof(UI_BluePay));
-			// Its two countries' headers and its goods by number, ahead of its goods' template (UI_BluePay.Awake, Start).
+			// Its two countries' panels (Vietnam's second) and its goods by number, ahead of its goods' template (UI_BluePay.Start, Awake).
 			EngineHost.RegisterPrefabArt("UI/set_shop_bluepay", screen => Panels(screen, 3));
 			EngineHost.RegisterPrefab("UI/set_deliveryQuest", typeof(UI_DeliveryGuildItem));
 			EngineHost.RegisterPrefab("UI/set_invenGuildItem", typeof(InvenGuildItem));
