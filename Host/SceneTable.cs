@@ -28,6 +28,18 @@ namespace Host
 			EngineHost.RegisterScene("House", typeof(UI_House), typeof(Cha_Control_House), typeof(KnightWorkControl), typeof(Sound_manager), typeof(Pet_Control));
 			// The house's panels in its fields: the knight details (UI_House.set_character_info) and the game modes (set_gameMode).
 			EngineHost.RegisterSceneField("House", "set_character_info", typeof(InvenKnightEquip));
+			// Its four look-costume slots carry their slot (InvenKnightEquip.OpenPopupUI).
+			EngineHost.RegisterPrefabArt("House/set_character_info", panel => Numbered(panel.GetComponent<InvenKnightEquip>().set_lookCostume, 4));
+			// Its weapon panel (UI_House.UIOn_WeaponUpgrade), art only: the four materials carry their building's work, 1 to 4
+			// (InvenKnightEquip.ShowMaterialUI, WorkNow); and the material popup (UIOn_PopMaterial), art only: its grades
+			// past the first carry their place, the grade that combines into them (OpenPopCombine).
+			EngineHost.RegisterPrefab("UI/set_weaponUpgrade");
+			EngineHost.RegisterPrefabArt("UI/set_weaponUpgrade", screen => Numbered(screen.transform.Find("set_upgrade/set_materials"), 4, 1));
+			EngineHost.RegisterPrefab("UI/set_pop_material");
+			EngineHost.RegisterPrefabArt("UI/set_pop_material", screen =>
+			{
+				for (int i = 1; i < 6; i++) screen.transform.GetChild(0).GetChild(i).gameObject.AddComponent<ButtonHelper>().index = i;
+			});
 			EngineHost.RegisterSceneField("House", "set_gameMode", typeof(UI_GameMode));
 			EngineHost.RegisterPrefabArt("House/set_gameMode", ModeButtons);
 
@@ -70,6 +82,13 @@ namespace Host
 			// The house's world map and explore screens (UI_House.UIOn_World / UIOn_StageExplore).
 			EngineHost.RegisterPrefab("UI/set_world", typeof(UI_World));
 			EngineHost.RegisterPrefab("UI/set_gameMode_Explore", typeof(UIStage_Explore));
+			// The explore screen's stage slots (set_stage/0/<world>/0) carry their stage from 1 (UIStage_Explore.SetStage).
+			EngineHost.RegisterPrefabArt("UI/set_gameMode_Explore", screen =>
+			{
+				Transform worlds = screen.transform.Find("set_stage").GetChild(0);
+				Numbered(worlds.GetChild(0).GetChild(0), MAX.STAGE_MAX, 1);
+				Numbered(worlds.GetChild(1).GetChild(0), MAX.STAGE_MAX_2, 1);
+			});
 
 			// The maps the log-in screen turns behind its menus (UI_LogIn.ShowMap): art only.
 			for (int i = 0; i < MAX.MAPITEM; i++)
@@ -81,6 +100,8 @@ namespace Host
 			EngineHost.RegisterPrefab("UI/set_leagueGuide4", typeof(UI_Guide));
 			// The league reward guide that the house opens (UI_House.UIOn_Guide_PVP).
 			EngineHost.RegisterPrefab("UI/set_leagueGuide", typeof(UI_LeagueGuide));
+			// Its leagues' list and the top ranks' panel by number, ahead of its row template's blank (UI_LeagueGuide.Start).
+			EngineHost.RegisterPrefabArt("UI/set_leagueGuide", screen => Panels(screen, 2));
 			// The clan scene's screens (UI_ClanScene.UIOn_Clan, UIOn_ClanRaid, UIOn_ClanTreasure).
 			EngineHost.RegisterPrefab("UI/set_clan", typeof(UI_Clan));
 			// Its find bar's input is its first child, bg_input (UI_Clan.SetTab sets it by number, SearchClan reads it by name).
@@ -92,10 +113,18 @@ namespace Host
 			// UIOn_StageFriend, UIOn_Dispatch, UIOn_Equip, UIOn_Quest).
 			EngineHost.RegisterPrefab("UI/set_gameMode_Pvp", typeof(UIStage_Pvp));
 			EngineHost.RegisterPrefab("UI/set_gameMode_Weekly", typeof(UIStage_Weekly));
+			// Its team's three slots by number ahead of set_cha's repeat bar, each carrying its slot (UIStage_Weekly.SelectKnight),
+			// and its four tabs their numbers (SetTab).
+			EngineHost.RegisterPrefabArt("UI/set_gameMode_Weekly", screen => { Numbered(screen.transform.Find("set_cha"), 3); NumberedTabs(screen, 4); });
 			EngineHost.RegisterPrefab("UI/set_gameMode_Undead", typeof(UIStage_Undead));
 			EngineHost.RegisterPrefab("UI/set_friendQuest", typeof(UI_FriendQuest));
 			EngineHost.RegisterPrefab("UI/set_dispatch", typeof(UI_Dispatch));
+			// Its area list and the area's page by number (UI_Dispatch.SetSubMenu), ahead of its fields' blanks, and
+			// the page's two boost items (set_time/items) their kind from 1 (UseBoostItem).
+			EngineHost.RegisterPrefabArt("UI/set_dispatch", screen => { Panels(screen, 2); Numbered(screen.transform.GetChild(1).Find("set_time/items"), 2, 1); });
 			EngineHost.RegisterPrefab("UI/set_invenEquip", typeof(InvenEquip));
+			// Its items' and pages' panels by number, ahead of its fields' blanks (InvenEquip.Awake).
+			EngineHost.RegisterPrefabArt("UI/set_invenEquip", screen => Panels(screen, 2));
 			EngineHost.RegisterPrefab("UI/set_guildQuest", typeof(UI_GuildQuest));
 			// The clan scene (ClanManager moves to it): its screen, the clan's player control and the pets' control on the root.
 			EngineHost.RegisterScene("Clan", typeof(UI_ClanScene), typeof(Cha_Control_Clan), typeof(Sound_manager), typeof(Pet_Control));
@@ -104,20 +133,53 @@ namespace Host
 			// screen of the stage (UI_ingame.UIOn_Option).
 			EngineHost.RegisterPrefab("UI/set_teamSet", typeof(UI_TeamSet));
 			EngineHost.RegisterPrefab("UI/set_shop", typeof(UI_Shop));
+			// Its goods and its tab row by number, the goods' panels (0 packages, 1 gold, 2 gems) ahead of their
+			// "empty" notice (UI_Shop.SetGoodsKind shows the tab's one), and the tabs their kind (SelectTab).
+			EngineHost.RegisterPrefabArt("UI/set_shop", screen => { Panels(screen, 2); Panels(screen.transform.GetChild(0).gameObject, 3); Numbered(screen.transform.GetChild(1), 3); });
 			EngineHost.RegisterPrefab("UI/set_shop_levelup", typeof(UI_Shop_LevelUp));
+			// Its tabs carry their numbers (UI_Shop_LevelUp.SetTabClick); its row template's four button states come by number
+			// (ShowUI), the first the claim button bt_Reward, which Awake joins and ShowUI numbers by name.
+			EngineHost.RegisterPrefabArt("UI/set_shop_levelup", screen =>
+			{
+				NumberedTabs(screen, 3);
+				Transform states = screen.GetComponent<UI_Shop_LevelUp>().bt_item.transform.Find("set_bts");
+				Panels(states.gameObject, 4);
+				states.GetChild(0).name = "bt_Reward";
+			});
 			EngineHost.RegisterPrefab("UI/set_shop_specialWing", typeof(UI_Shop_SpecialWing));
 			EngineHost.RegisterPrefab("UI/set_shopMaterial", typeof(UI_Shop_Material));
 			// Its buy and sell panels by number (UI_Shop_Material.ChangeUI), then its tabs, the third "tab3" (Awake).
 			EngineHost.RegisterPrefabArt("UI/set_shopMaterial", screen => { Panels(screen, 2); NumberedTabs(screen, 3, "tab"); });
 			EngineHost.RegisterPrefab("UI/set_gachaShop", typeof(UI_GachaShop));
-			// its balls of each kind (UI_GachaShop.ball, art that the prefab names), which a draw drops and lifts
+			// its contents and its get-all button by number (UI_GachaShop.ShowGetButton), its backdrop's five parts by
+			// number (Awake: the keeper, the balls' holder, the click, dust and fire effects), and its balls of each kind
+			// (UI_GachaShop.ball, art that the prefab names), which a draw drops and lifts
 			EngineHost.RegisterPrefabArt("UI/set_gachaShop", shop =>
 			{
 				UI_GachaShop gacha = shop.GetComponent<UI_GachaShop>();
+				Panels(shop, 2);
+				Panels(gacha.gachaBg.gameObject, 5);
 				for (int i = 0; i < gacha.ball.Length; i++) gacha.ball[i] = gacha.gachaBg.Find("ball_" + i);
 			});
 			EngineHost.RegisterPrefab("UI/set_roulette", typeof(UI_Roulette));
+			// Its two roulettes by number, ahead of its fields' blanks (UI_Roulette.Awake).
+			EngineHost.RegisterPrefabArt("UI/set_roulette", screen => Panels(screen, 2));
 			EngineHost.RegisterPrefab("UI/set_book", typeof(UI_Book));
+			// Its tabs carry their place: the grades (tabX), the equipment types (tabY) and the rarities (tabX2), five each
+			// (UI_Book.SetButton_Grade, SetButton_Type, SetButton_Rarity); its reward buttons their kind, 1 normal, 2 epic (GetReward),
+			// after the count and the two bars that each reward's set has by number (RefreshPossessUI).
+			EngineHost.RegisterPrefabArt("UI/set_book", screen =>
+			{
+				Transform book = screen.transform;
+				Numbered(book.Find("tabX"), MAX.EQUIP_GRADE);
+				Numbered(book.Find("tabY"), 5);
+				Numbered(book.Find("tabX2"), 5);
+				for (int i = 0; i < 2; i++)
+				{
+					Panels(book.Find("set_reward").GetChild(i).gameObject, 3);
+					book.Find("set_reward").GetChild(i).Find("bt_reward").gameObject.AddComponent<ButtonHelper>().index = i + 1;
+				}
+			});
 			EngineHost.RegisterPrefab("UI/set_pop_detail", typeof(UI_PopupDetail));
 			EngineHost.RegisterPrefab("UI/set_gameMode_Arena", typeof(UI_Arena));
 			EngineHost.RegisterPrefab("UI/set_gameMode_Defense", typeof(UIStage_Defence));
@@ -132,15 +194,28 @@ namespace Host
 			// The screens that only the house opens (UI_House.UIOn_Option, UIOn_Present, ..., UIOn_ClanWar), and the
 			// arena's guide (UIOn_Guide_Arena), which is art only.
 			EngineHost.RegisterPrefab("UI/set_present", typeof(UI_Present2));
+			// Its item row and the seventh day's slot by number (UI_Present2.Awake), and its four weeks' tabs (SetTabs).
+			EngineHost.RegisterPrefabArt("UI/set_present", screen => { Panels(screen, 2); NumberedTabs(screen, 4); });
 			EngineHost.RegisterPrefab("UI/set_present3", typeof(UI_Present3));
 			EngineHost.RegisterPrefab("UI/set_LvUpReward", typeof(UI_LvUpReward));
 			EngineHost.RegisterPrefab("UI/set_banner", typeof(UI_Banner));
 			EngineHost.RegisterPrefab("UI/set_eventBanner", typeof(UI_EventBanner));
 			EngineHost.RegisterPrefab("UI/set_eventShare", typeof(UI_EventShare));
+			EngineHost.RegisterPrefabArt("UI/set_eventShare", screen => NumberedTabs(screen, 2));
 			EngineHost.RegisterPrefab("UI/set_recommend", typeof(UI_recommendSys));
 			EngineHost.RegisterPrefab("UI/set_master", typeof(UI_Master));
+			// Its reward kinds' picker (set_itemType/0): a button for each kind that a GM's mail carries, which it reads
+			// from the pressed button (UI_Master.SetRewardType).
+			EngineHost.RegisterPrefabArt("UI/set_master", screen =>
+			{
+				Transform kinds = screen.GetComponent<UI_Master>().set_itemType.GetChild(0);
+				foreach (int kind in System.Enum.GetValues(typeof(C2P_GMC_SendMailItemData.eRewardType)))
+					kinds.GetChild(kinds.childCount).gameObject.AddComponent<ButtonHelper>().index = kind;
+			});
 			EngineHost.RegisterPrefab("UI/set_cheat", typeof(UI_cheat));
 			EngineHost.RegisterPrefab("UI/set_shop_bluepay", typeof(UI_BluePay));
+			// Its two countries' panels (Vietnam's second) and its goods by number, ahead of its goods' template (UI_BluePay.Start, Awake).
+			EngineHost.RegisterPrefabArt("UI/set_shop_bluepay", screen => Panels(screen, 3));
 			EngineHost.RegisterPrefab("UI/set_deliveryQuest", typeof(UI_DeliveryGuildItem));
 			EngineHost.RegisterPrefab("UI/set_invenGuildItem", typeof(InvenGuildItem));
 			EngineHost.RegisterPrefab("UI/set_linkShare", typeof(UI_LinkShare));
@@ -160,6 +235,14 @@ namespace Host
 				tabs.GetChild(i).gameObject.AddComponent<ButtonHelper>().index = i;
 				if (name != null) tabs.GetChild(i).name = name + (i + 1);
 			}
+		}
+
+		// A row's first buttons carry their place, counted from the first number (a stage slot its stage, an item
+		// its kind), which the handler reads from the pressed button.
+		static void Numbered(Transform row, int count, int first = 0)
+		{
+			for (int i = 0; i < count; i++)
+				row.GetChild(i).gameObject.AddComponent<ButtonHelper>().index = first + i;
 		}
 
 		// The game-mode panel's buttons carry the mode that UI_GameMode.SetMode reads from the pressed button (its
