@@ -125,8 +125,15 @@ namespace Host
 			// The ranking the clan scene opens (UI_ClanScene.UIOn_Ranking); its guide button asks the clan scene.
 			EngineHost.RegisterPrefab("UI/set_RankingRaid", typeof(UI_Ranking));
 			EngineHost.RegisterPrefabArt("UI/set_RankingRaid", screen => NumberedTabs(screen, 4));
-			// The chat window (UI_ConsoleWindow) is on the chatting set's first child.
+			// The chat window (UI_ConsoleWindow) is on the chatting set's first child; its mode buttons (set_mode's
+			// children, the clan's "bt_clan") carry the mode that UI_ConsoleWindow.SetMode reads from the pressed button.
 			EngineHost.RegisterPrefab("UI/set_chatting");
+			EngineHost.RegisterPrefabArt("UI/set_chatting", screen =>
+			{
+				Transform modes = screen.transform.GetChild(0).GetComponent<UI_ConsoleWindow>().set_mode;
+				for (int i = 0; i < 3; i++) modes.GetChild(i).gameObject.AddComponent<ButtonHelper>().index = i;
+				modes.GetChild(2).name = "bt_clan";
+			});
 			// The store's loading cover (ShopManager.Instance).
 			EngineHost.RegisterPrefab("loadingObj");
 			// The screens that only the house opens (UI_House.UIOn_Option, UIOn_Present, ..., UIOn_ClanWar), and the

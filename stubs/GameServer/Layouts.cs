@@ -63,6 +63,8 @@ namespace GameServer
 			[2107] = new[] { F.Int("ReqType"), F.Str("ReqFriendID"), F.Int("ResultCode"), F.Int("ResInviteCount"), F.Int("ResHeartCount"), F.List("Children_1", new[] { F.Str("FriendUserId") }) },
 			[2108] = new[] { F.Int("ReqType"), F.Int("ClanID"), F.List("Children_1", new[] { F.Int("UserID"), F.Int("Code"), F.Int("knightLevel"), F.Int("weaponLevel"), F.Int("equipCode1"), F.Int("equipCode2"), F.Int("equipCode3"), F.Int("equipCode4"), F.Int("equipCode5"), F.Int("costumeCode1"), F.Int("costumeCode2"), F.Int("costumeCode3"), F.Int("costumeCode4") }) },
 			[2500] = new[] { F.Int("ClientCode"), F.Int("ServerCode") },
+			[2502] = new[] { F.Int("ServerNotifyType"), F.Long("nParam1"), F.Long("nParam2"), F.Long("nParam3"), F.Str("strParam1"), F.Str("strParam2"), F.Date("ServerDateTime"), F.Long("ServerDateTick") },
+			[2505] = new[] { F.Int("ChatType"), F.Str("NickName"), F.Str("Target"), F.Str("Text") },
 			[3000] = new[] { F.Int("Result"), F.Int("AssetId"), F.Int("UserVipPoint"), F.Date("BuyDate"), F.Int("OpenCharacterCode") },
 			[3002] = new[] { F.List("CouponList", new[] { F.Int("RewardType"), F.Int("ItemIndex"), F.Int("ItemCount") }) },
 			[3005] = new[] { F.Int("Result"), F.Int("AssetId"), F.Int("UserVipPoint"), F.Date("BuyDate"), F.Int("OpenCharacterCode") },

@@ -4,7 +4,9 @@
 // Binary request: int ActionId, int MsgId, int UserId, string SessionId, string Sign, int field
 // count, then per field: string name, byte tag (1 int, 2 long, 3 string, 4 bool, 5 bytes), value.
 // Reply: int StatusCode, string Description, int ActionId, int MsgId, int UserId, string SessionId,
-// then the body in the layout of Layouts.Reply. Little-endian; a string is an int byte count + UTF-8.
+// int push count and per push (what the game server's socket pushes to the user: its notices, the chat)
+// int ActionId, int byte count and the push's body, then the body in the layout of Layouts.Reply.
+// Little-endian; a string is an int byte count + UTF-8.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -38,6 +40,8 @@ namespace GameServer
 		public string SessionId = string.Empty;
 		/// <summary>Reply values by field name; a list field holds a list of records.</summary>
 		public readonly Dictionary<string, object> Values = new Dictionary<string, object>();
+		/// <summary>What waits for the user on the game server's socket: action id and values in its layout.</summary>
+		public List<(int ActionId, Dictionary<string, object> Values)> Pushes = new List<(int, Dictionary<string, object>)>();
 
 		/// <summary>Marks the action failed: the head and the result code field carry the code.</summary>
 		public void Fail(int code, string description)
@@ -121,6 +125,8 @@ namespace GameServer
 			var reply = new Reply();
 			Console.WriteLine("[server] action " + request.ActionId + " user " + request.UserId);
 			world.Handle(request, reply);
+			if (!json)
+				reply.Pushes = world.TakePushes(reply.UserId);
 			return json ? WriteJson(request, reply) : WriteBinary(request, reply);
 		}
 
@@ -208,6 +214,15 @@ namespace GameServer
 			writer.Write(request.MsgId);
 			writer.Write(reply.UserId);
 			WriteString(writer, reply.SessionId);
+			writer.Write(reply.Pushes.Count);
+			foreach (var push in reply.Pushes)
+			{
+				var pushStream = new MemoryStream();
+				WriteFields(new BinaryWriter(pushStream), Layouts.Reply[push.ActionId], push.Values, null);
+				writer.Write(push.ActionId);
+				writer.Write((int)pushStream.Length);
+				writer.Write(pushStream.ToArray());
+			}
 			if (Layouts.Reply.TryGetValue(request.ActionId, out var layout))
 				WriteFields(writer, layout, reply.Values, request);
 			return stream.ToArray();

@@ -80,6 +80,7 @@ namespace GameServer
 					user.LastLogin = user.GameLogin;
 					user.GameLogin = DateTime.Now;
 					reply.Values["GmLevel"] = gmAccounts.Contains(user.AccountId) ? 2 : 0;
+					SignedIn(user);
 					break;
 				case 2000: CreateUser(user, request, reply); break;
 				case 2002: LoadGuild(user, reply); break;
@@ -138,6 +139,7 @@ namespace GameServer
 				case 4104: UpdateGameItem(user, request, reply); break;
 				case 4105: UpdateEquip(user, request, reply); break;
 				case 10000: GmCommand(user, request, reply); break;
+				case 2505: Chat(user, request, reply); break;
 			}
 		}
 

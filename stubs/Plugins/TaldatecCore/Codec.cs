@@ -2,7 +2,8 @@
 // Binary request: int ActionId, int MsgId, int UserId, string SessionId, string Sign, int field count,
 // then per field: string name, byte tag (1 int, 2 long, 3 string, 4 bool, 5 bytes), value.
 // Binary reply: int StatusCode, string Description, int ActionId, int MsgId, int UserId,
-// string SessionId, then the body that the action's DecodePackage reads.
+// string SessionId, int push count and per push (what the game server's socket pushes: int ActionId,
+// int byte count, the body its action's DecodePackage reads), then the body that the action's DecodePackage reads.
 // JSON request: {ActionId, MsgId, UserId, SessionId, Sign, Params:{name:value}}; JSON reply: the head's
 // members and Body:{...}. Integers are little-endian, strings an int byte count (-1 null) + UTF-8.
 // Sign: lower-case hex MD5 of the fields (binary bytes or Params JSON text) followed by the MD5 key.
@@ -77,11 +78,12 @@ namespace TaldatecCore
 			writer.Write(bytes);
 		}
 
-		/// <summary>Splits a reply into its head and a reader over its body (null when it has none).</summary>
-		public static PackageHead DecodeReply(byte[] data, NetWriter.ResponseContentType contentType, out NetReader body)
+		/// <summary>Splits a reply into its head, the pushes that came with it and a reader over its body (null when it has none).</summary>
+		public static PackageHead DecodeReply(byte[] data, NetWriter.ResponseContentType contentType, out NetReader body, out List<SocketPackage> pushes)
 		{
 			var head = new PackageHead();
 			body = null;
+			pushes = new List<SocketPackage>();
 			if (contentType == NetWriter.ResponseContentType.Json)
 			{
 				using var document = JsonDocument.Parse(data);
@@ -104,6 +106,13 @@ namespace TaldatecCore
 			head.MsgId = reader.ReadInt32();
 			head.UserId = reader.ReadInt32();
 			head.SessionId = ReadString(reader);
+			int pushCount = reader.ReadInt32();
+			for (int i = 0; i < pushCount; i++)
+			{
+				var push = new SocketPackage { ActionId = reader.ReadInt32() };
+				push.Reader = new NetReader(reader.ReadBytes(reader.ReadInt32()), 0);
+				pushes.Add(push);
+			}
 			int offset = (int)reader.BaseStream.Position;
 			if (offset < data.Length)
 				body = new NetReader(data, offset);

@@ -86,7 +86,7 @@ public abstract class GameAction
 		Send(actionId, param, showLoading, Wrap(callback), success, fail);
 	}
 
-	private static GameAction Create(int actionId)
+	internal static GameAction Create(int actionId)
 	{
 		Type type;
 		lock (actionTypes)

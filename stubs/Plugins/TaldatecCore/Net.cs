@@ -2,7 +2,8 @@
 // replies back on the frame loop: the next Update waits for the answers of the requests sent before
 // it and hands them on in the order they were sent, so a run takes the same frames each time. Keeps
 // the actions that got no answer for a resend, and retries an unanswered request while login retry
-// is enabled.
+// is enabled. What the server pushes to the user comes with a reply and goes to the push callback
+// before the reply's own handler.
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
@@ -72,7 +73,7 @@ public class Net : MonoBehaviour
 		actionList.Clear();
 	}
 
-	/// <summary>The stand-in server pushes nothing over a socket; every reply comes over HTTP.</summary>
+	/// <summary>The stand-in server has no socket: its pushes come with the replies over HTTP.</summary>
 	public void ReconnectSocket()
 	{
 	}
@@ -128,9 +129,17 @@ public class Net : MonoBehaviour
 			return;
 		}
 
-		var head = Codec.DecodeReply(package.Bytes, package.ContentType, out var body);
+		var head = Codec.DecodeReply(package.Bytes, package.ContentType, out var body, out var pushes);
 		NetWriter.UserID = head.UserId;
 		NetWriter.SessionID = head.SessionId;
+		foreach (var push in pushes)
+			OnPushCallback(push);
 		package.Action.Receive(head, body);
+	}
+
+	/// <summary>A push of the server: the action of its id decodes it and hands it to its handler.</summary>
+	private void OnPushCallback(SocketPackage package)
+	{
+		GameAction.Create(package.ActionId).Receive(new PackageHead { ActionId = package.ActionId }, package.Reader);
 	}
 }
