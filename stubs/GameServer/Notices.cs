@@ -29,6 +29,7 @@ namespace GameServer
 			if (!pushes.TryGetValue(userId, out var waiting))
 				pushes[userId] = waiting = new List<(int, Dictionary<string, object>)>();
 			waiting.Add((actionId, values));
+			Console.WriteLine("[server] push " + actionId + " to user " + userId);
 		}
 
 		private void SignedIn(Account user)
