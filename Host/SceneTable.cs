@@ -126,11 +126,14 @@ namespace Host
 			EngineHost.RegisterPrefab("UI/set_RankingRaid", typeof(UI_Ranking));
 			EngineHost.RegisterPrefabArt("UI/set_RankingRaid", screen => NumberedTabs(screen, 4));
 			// The chat window (UI_ConsoleWindow) is on the chatting set's first child; its mode buttons (set_mode's
-			// children, the clan's "bt_clan") carry the mode that UI_ConsoleWindow.SetMode reads from the pressed button.
+			// children, the clan's "bt_clan") carry the mode that UI_ConsoleWindow.SetMode reads from the pressed button,
+			// and its user search's first child is the input that SearchUser reads.
 			EngineHost.RegisterPrefab("UI/set_chatting");
 			EngineHost.RegisterPrefabArt("UI/set_chatting", screen =>
 			{
-				Transform modes = screen.transform.GetChild(0).GetComponent<UI_ConsoleWindow>().set_mode;
+				UI_ConsoleWindow window = screen.transform.GetChild(0).GetComponent<UI_ConsoleWindow>();
+				window.set_search.GetChild(0).GetComponent<UIInput>();
+				Transform modes = window.set_mode;
 				for (int i = 0; i < 3; i++) modes.GetChild(i).gameObject.AddComponent<ButtonHelper>().index = i;
 				modes.GetChild(2).name = "bt_clan";
 			});

@@ -152,6 +152,22 @@ public class NetworkTests : IDisposable
 	}
 
 	[Fact]
+	public void TheServersChatNoticeAtTheGameLoginConnectsTheChatAndATypedLineComesBack()
+	{
+		Host.SceneTable.Register();
+		EngineHost.LoadFirstScene("LogIn");
+		EngineHost.Run(1f);
+		GameObject.Find("LogIn").GetComponent<UI_LogIn>().GuestBtnClick();
+		GameManager.Instance.PopupYes();
+		TestWorld.Pump(() => TNetPacket<NetLogin>.Instance.gameLogined);
+		Assert.True(TNetPacket<NetChat>.Instance.IsValid());
+
+		TNetPacket<NetChat>.Instance.SendNormalMessage("net hello");
+		TestWorld.Pump(() => GameManager.Instance.ConsoleTextList.size > 0);
+		Assert.Contains("net hello", GameManager.Instance.ConsoleTextList[0]);
+	}
+
+	[Fact]
 	public void AReturningGuestSignsInAgainWithAKeyOnTheLogInScreenAndGoesToTheHouse()
 	{
 		Host.SceneTable.Register();
