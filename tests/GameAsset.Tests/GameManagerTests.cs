@@ -1,3 +1,4 @@
+using TalvoLio;
 using UnityEngine;
 using Xunit;
 
@@ -13,6 +14,7 @@ public class GameManagerTests
 	{
 		Crypto.SetDefaultKey();
 		GameManager gm = GameManager.Instance;
+		GuildManager.Instance.SetLevel(19, (int)GuildManager.SaveData.NONE);
 		gm.StartTutorial();
 		Assert.Equal(0, gm.GetTutorialIndex());
 
@@ -26,6 +28,22 @@ public class GameManagerTests
 
 		gm.CompleteTutorialIndex();
 		Assert.Equal(-1, gm.GetTutorialIndex());
+	}
+
+	[Fact]
+	public void ATutorialStepWaitsForItsGuildLevel()
+	{
+		Crypto.SetDefaultKey();
+		GameManager gm = GameManager.Instance;
+		GuildManager.Instance.SetLevel(1, (int)GuildManager.SaveData.NONE);
+		gm.StartTutorial();
+		for (int step = 0; step < 5; step++)
+			gm.CompleteTutorialIndex();
+		// Step 5 starts at guild level 2: until then no step is in progress and none completes.
+		Assert.Equal(-1, gm.GetTutorialIndex());
+		gm.CompleteTutorialIndex();
+		GuildManager.Instance.SetLevel(2, (int)GuildManager.SaveData.NONE);
+		Assert.Equal(5, gm.GetTutorialIndex());
 	}
 
 	[Fact]
