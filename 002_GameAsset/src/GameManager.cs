@@ -359,18 +359,6 @@ public partial class GameManager : MonoBehaviour
 	// Tutorial
 	//==============================================================
 
-	/// <summary>
-	/// The tutorial step in progress (AssetTutorial._index), -1 when done or none, and while the
-	/// saved step waits for its guild level (_con_guildLv).
-	/// </summary>
-	public int GetTutorialIndex()
-	{
-		int index = Crypto.GetPrefsInt(TUTORIAL_KEY, -1);
-		if (index >= 0 && TalvoLio.GuildManager.Instance.GetLevel() < GameAsset.AssetManager.Instance.Tutorial[index]._con_guildLv)
-			return -1;
-		return index;
-	}
-
 	/// <summary> Starts the tutorial from its first step (a new user). </summary>
 	public void StartTutorial()
 	{
