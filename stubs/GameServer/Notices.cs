@@ -1,6 +1,6 @@
 // Stand-in server: what the game server's socket pushes to a user (it goes out with the user's next
-// reply). At the game login (1151) the user gets the Login notice (2502) with the server's time and
-// the Chat notice that connects the chat. A chat line (2505) goes back to its sender in the reply and
+// reply). At the game login (1151) of a user who has a nickname, or once a new user has one (2000), the
+// user gets the Login notice (2502) with the server's time and the Chat notice that connects the chat. A chat line (2505) goes back to its sender in the reply and
 // to its receivers as a push: a whisper to the user of that nickname, a clan line to the sender's
 // clan, any other line to every user signed in.
 using System;

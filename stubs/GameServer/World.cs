@@ -80,7 +80,8 @@ namespace GameServer
 					user.LastLogin = user.GameLogin;
 					user.GameLogin = DateTime.Now;
 					reply.Values["GmLevel"] = gmAccounts.Contains(user.AccountId) ? 2 : 0;
-					SignedIn(user);
+					if (user.NickName.Length > 0)
+						SignedIn(user);
 					break;
 				case 2000: CreateUser(user, request, reply); break;
 				case 2002: LoadGuild(user, reply); break;
@@ -220,6 +221,7 @@ namespace GameServer
 			user.NickName = nickName;
 			reply.Values["resNickName"] = nickName;
 			reply.Values["resRewardCode"] = request.Int("RewardCode");
+			SignedIn(user);
 		}
 
 		private void FindUser(Request request, Reply reply)

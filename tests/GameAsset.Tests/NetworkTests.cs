@@ -157,9 +157,15 @@ public class NetworkTests : IDisposable
 		Host.SceneTable.Register();
 		EngineHost.LoadFirstScene("LogIn");
 		EngineHost.Run(1f);
-		GameObject.Find("LogIn").GetComponent<UI_LogIn>().GuestBtnClick();
+		UI_LogIn login = GameObject.Find("LogIn").GetComponent<UI_LogIn>();
+		login.GuestBtnClick();
 		GameManager.Instance.PopupYes();
 		TestWorld.Pump(() => TNetPacket<NetLogin>.Instance.gameLogined);
+		// A new user gets the notices once it has a nickname.
+		Assert.False(TNetPacket<NetChat>.Instance.IsValid());
+		login.nickname.value = "Chatter";
+		login.SetNickName();
+		TestWorld.Pump(() => TNetPacket<NetChat>.Instance.IsValid());
 		Assert.True(TNetPacket<NetChat>.Instance.IsValid());
 
 		TNetPacket<NetChat>.Instance.SendNormalMessage("net hello");

@@ -3,7 +3,7 @@
 // it and hands them on in the order they were sent, so a run takes the same frames each time. Keeps
 // the actions that got no answer for a resend, and retries an unanswered request while login retry
 // is enabled. What the server pushes to the user comes with a reply and goes to the push callback
-// before the reply's own handler.
+// after the reply's own handler.
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
@@ -132,9 +132,9 @@ public class Net : MonoBehaviour
 		var head = Codec.DecodeReply(package.Bytes, package.ContentType, out var body, out var pushes);
 		NetWriter.UserID = head.UserId;
 		NetWriter.SessionID = head.SessionId;
+		package.Action.Receive(head, body);
 		foreach (var push in pushes)
 			OnPushCallback(push);
-		package.Action.Receive(head, body);
 	}
 
 	/// <summary>A push of the server: the action of its id decodes it and hands it to its handler.</summary>
