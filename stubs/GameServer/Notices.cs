@@ -41,12 +41,13 @@ namespace GameServer
 		private void Chat(Account user, Request request, Reply reply)
 		{
 			int type = request.Int("ChatType");
+			Clan clan = ClanOf(user);
 			var receivers = accounts.FindAll(a => a != user && a.GameLogin != default);
 			if (type == ChatWhisper)
 				receivers = receivers.FindAll(a => a.NickName == request.Str("Target"));
 			else if (type == ChatGuild)
-				receivers = receivers.FindAll(a => ClanOf(user) != null && ClanOf(user) == ClanOf(a));
-			if (receivers.Count == 0 && (type == ChatWhisper || (type == ChatGuild && ClanOf(user) == null)))
+				receivers = receivers.FindAll(a => clan != null && ClanOf(a) == clan);
+			if (receivers.Count == 0 && (type == ChatWhisper || (type == ChatGuild && clan == null)))
 			{
 				reply.Fail(NotFound, "no such receiver");
 				return;

@@ -131,17 +131,23 @@ public class NetworkTests : IDisposable
 		EquipHistoryManager.Instance.m_equipCodeList.Clear();
 	}
 
-	[Fact]
-	public void AGuestOfTheLogInScreenGetsTheNicknameTheServerRegistered()
+	// A guest signed in on the login screen (yes to the guest notice), before its nickname.
+	static UI_LogIn GuestOfTheLogInScreen()
 	{
 		Host.SceneTable.Register();
 		EngineHost.LoadFirstScene("LogIn");
 		EngineHost.Run(1f);
 		UI_LogIn screen = GameObject.Find("LogIn").GetComponent<UI_LogIn>();
-
 		screen.GuestBtnClick();
 		GameManager.Instance.PopupYes();
 		TestWorld.Pump(() => TNetPacket<NetLogin>.Instance.gameLogined);
+		return screen;
+	}
+
+	[Fact]
+	public void AGuestOfTheLogInScreenGetsTheNicknameTheServerRegistered()
+	{
+		UI_LogIn screen = GuestOfTheLogInScreen();
 		screen.nickname.value = "net_guest";
 		screen.SetNickName();
 		EngineHost.Run(1f);
@@ -154,13 +160,7 @@ public class NetworkTests : IDisposable
 	[Fact]
 	public void TheServersChatNoticeAtTheGameLoginConnectsTheChatAndATypedLineComesBack()
 	{
-		Host.SceneTable.Register();
-		EngineHost.LoadFirstScene("LogIn");
-		EngineHost.Run(1f);
-		UI_LogIn login = GameObject.Find("LogIn").GetComponent<UI_LogIn>();
-		login.GuestBtnClick();
-		GameManager.Instance.PopupYes();
-		TestWorld.Pump(() => TNetPacket<NetLogin>.Instance.gameLogined);
+		UI_LogIn login = GuestOfTheLogInScreen();
 		// A new user gets the notices once it has a nickname.
 		Assert.False(TNetPacket<NetChat>.Instance.IsValid());
 		login.nickname.value = "Chatter";

@@ -11,24 +11,29 @@ using Xunit;
 /// </summary>
 public class SignInTests
 {
-	[Fact]
-	public void FacebookSignInOnTheLogInScreenEndsSignedInUnderANewId()
+	// The login screen of a new device, on the server stand-in's port.
+	static UI_LogIn LogInScreen()
 	{
 		Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(Path.GetTempPath(), "signin-" + Guid.NewGuid().ToString("N")));
 		EngineHost.Reset();
 		Host.SceneTable.Register();
-		using var server = new StandInServer(8765);
-		server.Start();
 		GameManager.Instance.SetServer((int)Server.Global);
 		EngineHost.LoadFirstScene("LogIn");
 		EngineHost.Step();
-		UI_LogIn login = GameObject.Find("LogIn").GetComponent<UI_LogIn>();
+		return GameObject.Find("LogIn").GetComponent<UI_LogIn>();
+	}
+
+	[Fact]
+	public void FacebookSignInOnTheLogInScreenEndsSignedInUnderANewId()
+	{
+		using var server = new StandInServer(8765);
+		server.Start();
+		UI_LogIn login = LogInScreen();
 		string oldName = UserManager.Instance.AccountName;
 		string oldToken = UserManager.Instance.LoginAuthToken;
 
 		login.FacebookLoginClick();
-		for (int i = 0; i < 20 && UserManager.Instance.LoginAuthToken == oldToken; i++)
-			EngineHost.Step();
+		TestWorld.Pump(() => UserManager.Instance.LoginAuthToken != oldToken);
 
 		Assert.NotEqual(oldToken, UserManager.Instance.LoginAuthToken);
 		Assert.False(string.IsNullOrEmpty(UserManager.Instance.AccountName));
@@ -40,19 +45,13 @@ public class SignInTests
 	[Fact]
 	public void BbmButtonSignsInThroughTheSdkUnderItsNewUserId()
 	{
-		Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(Path.GetTempPath(), "signin-" + Guid.NewGuid().ToString("N")));
-		EngineHost.Reset();
-		Host.SceneTable.Register();
 		using var server = new StandInServer(8765);
 		server.Start();
-		GameManager.Instance.SetServer((int)Server.Global);
-		EngineHost.LoadFirstScene("LogIn");
-		EngineHost.Step();
+		UI_LogIn login = LogInScreen();
 		string oldToken = UserManager.Instance.LoginAuthToken;
 
-		GameObject.Find("LogIn").GetComponent<UI_LogIn>().ShowAgreementBBM();
-		for (int i = 0; i < 20 && UserManager.Instance.LoginAuthToken == oldToken; i++)
-			EngineHost.Step();
+		login.ShowAgreementBBM();
+		TestWorld.Pump(() => UserManager.Instance.LoginAuthToken != oldToken);
 
 		Assert.NotEqual(oldToken, UserManager.Instance.LoginAuthToken);
 		string sdkUserId = null;
