@@ -80,6 +80,8 @@ namespace GameServer
 			[4103] = new[] { F.Int("ReqType"), F.Int("knightCode"), F.Int("IntParam"), F.Long("LongParam"), F.Str("StrParam"), F.List("Children_1", new[] { F.Long("Id"), F.Int("Code"), F.Str("Name"), F.Short("Level"), F.Short("ActionEnergy"), F.Long("ActionChargeTime"), F.Int("LevelGrade"), F.Int("WeaponLevel"), F.Bool("MissionReward"), F.Bool("EnterRaid"), F.Long("UpdateTime"), F.Int("equipCode1"), F.Int("equipCode2"), F.Int("equipCode3"), F.Int("equipCode4") }) },
 			[4104] = new[] { F.Int("ReqType"), F.Int("ItemCode"), F.Int("IntParam"), F.Long("LongParam"), F.Str("StrParam"), F.List("Children_1", new[] { F.Int("ItemCode"), F.Int("ItemCount") }) },
 			[4105] = new[] { F.Int("ReqType"), F.Long("EquipID"), F.Int("IntParam"), F.Long("LongParam"), F.Str("StrParam"), F.List("Children_1", new[] { F.Long("EquipID"), F.Int("Param1") }) },
+			[5000] = new[] { F.Int("resultCode"), F.Int("StageSeed"), F.Str("langKey") },
+			[5001] = new[] { F.Int("resultCode") },
 			[10000] = new[] { F.Int("Result"), F.Int("Type"), F.Str("ResultValue1"), F.Str("ResultValue2"), F.Str("ResultValue3"), F.Str("Target") },
 		};
 	}

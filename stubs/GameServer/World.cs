@@ -140,6 +140,8 @@ namespace GameServer
 				case 4103: UpdateKnight(user, request, reply); break;
 				case 4104: UpdateGameItem(user, request, reply); break;
 				case 4105: UpdateEquip(user, request, reply); break;
+				case 5000: StageStart(user, request, reply); break;
+				case 5001: StageClear(user, request, reply); break;
 				case 10000: GmCommand(user, request, reply); break;
 				case 2505: Chat(user, request, reply); break;
 			}

@@ -109,10 +109,15 @@ namespace TalvoLio
 
 		public const int MODE_NORMAL = 0;
 		public const int MODE_PVP = 10;
+		public const int MODE_WEEKLY = 12;
+		public const int MODE_UNDEAD = 14;
+		public const int MODE_ARENA = 19;
 		public const int MODE_CLAN_RAID = 20;
 		public const int MODE_TUTORIAL = (int)eGameMode.Tutorial3Char;
 		/// <summary> Each weekly level adds this many stage levels. </summary>
 		public const int WEEKLY_LEVEL_STEP = 6;
+		/// <summary> The pvp points a match wins or loses. </summary>
+		public const int PVP_POINT = 10;
 
 		public int m_gameMode;
 		public AssetStageData m_selectStageAsset;
@@ -129,6 +134,8 @@ namespace TalvoLio
 		bool m_repeatMode;
 		bool m_directClearMode;
 		bool m_stageClear;
+		/// <summary> The seed of the start the server agreed to, which the result sends back; 0 for none. </summary>
+		int m_stageSeed;
 		public const int BOOST_ITEM_COUNT = 4;
 		bool[] m_boostItem = new bool[BOOST_ITEM_COUNT];
 		StagePlayData m_playData;
@@ -145,31 +152,80 @@ namespace TalvoLio
 		}
 
 		/// <summary>
-		/// Chooses what to play next; the play data and the battle history start over, and the
-		/// stage scene loads. A pvp match (MODE_PVP) is refused without a pvp heart.
+		/// Chooses what to play next. In network play the server first agrees to the start
+		/// (StageModeStart, 5000) and spends what it costs; the stage loads once it agrees
+		/// (Recv_StageModeStart). A pvp match (MODE_PVP) is refused without a pvp heart.
 		/// </summary>
 		public bool SetStageMode(int _gameMode, AssetStageData _stageAsset)
 		{
 			if (_gameMode == MODE_PVP && Singleton<GuildManager>.Instance.GetPvpHeart() <= 0)
 				return false;
+			if (!Singleton<PrinoNia.NetManager>.Instance.IsNetworkPlay())
+			{
+				LoadStage(_gameMode, _stageAsset, 0);
+				return true;
+			}
+			CStageStartPacket packet = new CStageStartPacket();
+			packet._modeType = _gameMode;
+			packet._stageId = _stageAsset == null ? 0 : _stageAsset.ID;
+			for (int i = 0; i < 3; i++)
+			{
+				KnightPlayer knight = Singleton<KnightManager>.Instance.GetGameTeamPlayer(i);
+				if (knight != null)
+					packet._knightCodeList.Add(knight.assetData._code);
+			}
+			packet._weeklyLevel = m_weeklyLevel;
+			packet._vipLevel = Singleton<GuildManager>.Instance.GetVIPLevel();
+			packet._directClear = m_directClearMode ? 1 : 0;
+			GameAction.Send(defActionType.StageModeStart, new ActionParam(packet), true, Recv_StageModeStart);
+			return true;
+		}
+
+		/// <summary>
+		/// The server's answer to a start. Refused (no hearts, tickets or tries left), its message
+		/// shows and nothing starts. Agreed, the weekly try and the pvp heart that the client keeps
+		/// are spent (the server's own changes come as its updates) and the stage loads.
+		/// </summary>
+		public void Recv_StageModeStart(eNetReceiveType type, GameAction gameAction)
+		{
+			ActionResult body = gameAction.GetResponseData();
+			if ((int)body["resultCode"] != 0)
+			{
+				GameManager.Instance.SimpleError((string)body["langKey"]);
+				return;
+			}
+			CStageStartPacket packet = gameAction.GetRequestData().GetValue<CStageStartPacket>();
+			HiGuildData guild = Singleton<GuildManager>.Instance.GetData();
+			if (packet._modeType == MODE_WEEKLY)
+				guild.SetWeeklyCount(guild.weeklyCount - 1);
+			else if (packet._modeType == MODE_PVP)
+				Singleton<GuildManager>.Instance.SetHeartCount((int)eHeartType.PvpHeart, Singleton<GuildManager>.Instance.GetPvpHeart() - 1);
+			LoadStage(packet._modeType, Singleton<AssetManager>.Instance.StageList.FindID(packet._stageId), (int)body["StageSeed"]);
+		}
+
+		/// <summary> The play data and the battle history start over, and the stage scene loads. </summary>
+		void LoadStage(int _gameMode, AssetStageData _stageAsset, int _stageSeed)
+		{
 			m_gameMode = _gameMode;
 			m_selectStageAsset = _stageAsset;
+			m_stageSeed = _stageSeed;
 			m_stageClear = false;
 			m_playData.Clear();
 			m_battleHistory.Clear();
 			m_playData.isStartGame = true;
 			GameManager.Instance.MoveScene("Stage");
-			return true;
 		}
 
+		/// <summary> The clan raid, which its clan command (ClanManager) has already started with the server. </summary>
 		public void SetStageModeRaid()
 		{
-			SetStageMode(MODE_CLAN_RAID, null);
+			LoadStage(MODE_CLAN_RAID, null, 0);
 		}
 
+		/// <summary> The first stage of a new player, which costs nothing. </summary>
 		public void SetStageModeTutorial()
 		{
-			SetStageMode(MODE_TUTORIAL, Singleton<AssetManager>.Instance.StageList.FindStage(1, 1));
+			LoadStage(MODE_TUTORIAL, Singleton<AssetManager>.Instance.StageList.FindStage(1, 1), 0);
 		}
 
 		public StagePlayData GetPlayData()
@@ -177,10 +233,39 @@ namespace TalvoLio
 			return m_playData;
 		}
 
+		/// <summary>
+		/// The play's result. What the client alone keeps is set here: a won undead village past
+		/// the highest open one opens the next, a won weekly stage counts a clear, and a pvp match
+		/// moves the pvp points (PVP_POINT; the match point counts the losses in a row). A start the
+		/// server agreed to goes back to it (StageModeClear, 5001) with the coins counted.
+		/// </summary>
 		public void SetStageResult(bool _clear)
 		{
 			m_stageClear = _clear;
 			m_playData.isStartGame = false;
+			HiGuildData guild = Singleton<GuildManager>.Instance.GetData();
+			AssetStageData undead = Singleton<AssetManager>.Instance.StageList.FindID(guild.undeadStageID);
+			if (_clear && m_gameMode == MODE_UNDEAD && m_selectStageAsset._stageNum > (undead == null ? 0 : undead._stageNum))
+				guild.SetUndeadStageID(m_selectStageAsset.ID);
+			if (_clear && m_gameMode == MODE_WEEKLY)
+				guild.AddWeeklyClearCount(1);
+			if (m_gameMode == MODE_PVP)
+			{
+				guild.SetPvpPoint(Mathf.Max(0, guild.GetPvpPoint() + (_clear ? PVP_POINT : -PVP_POINT)), false);
+				guild.SetPvpMatchPoint(_clear ? 0 : guild.pvpMatchPoint + 1);
+			}
+			Singleton<GuildManager>.Instance.SaveGameData((long)GuildManager.SaveData.GUILD_DATA);
+			if (m_stageSeed == 0)
+				return;
+			CStageClearPacket packet = new CStageClearPacket();
+			packet._stageSeed = m_stageSeed;
+			packet._isClear = _clear;
+			packet._goldCount = m_playData.GetGoldCount();
+			packet._starGrade = m_playData.GetStarCount();
+			packet._clearScore = m_playData.GetScore();
+			packet._vipLevel = Singleton<GuildManager>.Instance.GetVIPLevel();
+			m_stageSeed = 0;
+			GameAction.Send(defActionType.StageModeClear, new ActionParam(packet), true, PrinoNia.NetStage.Recv_SaveStageScore);
 		}
 
 		public bool GetStageResult()
