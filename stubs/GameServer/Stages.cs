@@ -96,7 +96,6 @@ namespace GameServer
 			bool clear = packet.Int(2) != 0;
 			int clearGold = clear && start.Stage != null ? start.Stage._clearGold : 0;
 			guild.AddGold(packet.Int(3) + clearGold);
-			Console.WriteLine("[server] stage result, mode " + start.Mode + (clear ? " won" : " lost") + ": " + clearGold + " clear gold and " + packet.Int(3) + " coins, gold " + guild.gold);
 			PushAsset(user, eAssetType.Coin1, guild.gold);
 			if (clear && start.Mode == StageManager.MODE_ARENA)
 			{
@@ -105,6 +104,7 @@ namespace GameServer
 				PushAsset(user, eAssetType.Coin4, guild.redCube);
 				PushAsset(user, eAssetType.ArenaPoint, guild.arenaIndex);
 			}
+			Console.WriteLine("[server] stage result, mode " + start.Mode + (clear ? " won" : " lost") + ": " + clearGold + " clear gold and " + packet.Int(3) + " coins, gold " + guild.gold + ", arena step " + guild.arenaIndex + ", red cubes " + guild.redCube);
 			KeepGuild(user, guild);
 		}
 	}

@@ -190,4 +190,27 @@ public class ManagerTests
 			}
 		}
 	}
+
+	[Fact]
+	public void AStagesResultKeepsWhatTheClientAloneKeeps()
+	{
+		NewUser();
+		StageManager stages = StageManager.Instance;
+		HiGuildData guild = GuildManager.Instance.GetData();
+		// A won undead village past the highest open one opens the next.
+		stages.m_gameMode = StageManager.MODE_UNDEAD;
+		stages.m_selectStageAsset = AssetManager.Instance.StageList.FindStage(8, 1, 1);
+		stages.SetStageResult(true);
+		Assert.Equal(110080101, (int)guild.undeadStageID);
+		// A won weekly stage counts a clear; a pvp match moves the points, and a loss counts toward a forced match.
+		stages.m_gameMode = StageManager.MODE_WEEKLY;
+		stages.SetStageResult(true);
+		Assert.Equal(1, (int)guild.weeklyClearCount);
+		stages.m_gameMode = StageManager.MODE_PVP;
+		stages.SetStageResult(true);
+		Assert.Equal(StageManager.PVP_POINT, guild.GetPvpPoint());
+		stages.SetStageResult(false);
+		Assert.Equal(0, guild.GetPvpPoint());
+		Assert.Equal(1, (int)guild.pvpMatchPoint);
+	}
 }

@@ -357,4 +357,47 @@ public class NetworkTests : IDisposable
 		Reward(new CUserRewardPacket { reqType = eREQ_TYPE.REQ_RELAY_REWARD, isSave = true });
 		Assert.Equal(gold, GuildManager.Instance.GetGold());
 	}
+
+	// A signed-in user whose new guild is saved on the server starts a stage, and the server answers (5000).
+	static void StartStage(int mode, int stageId)
+	{
+		StageManager.Instance.GetPlayData().isStartGame = false;
+		StageManager.Instance.SetStageMode(mode, GameAsset.AssetManager.Instance.StageList.FindID(stageId));
+		TestWorld.Pump(() => StageManager.Instance.GetPlayData().isStartGame);
+	}
+
+	[Fact]
+	public void AStageStartSpendsItsHeartsAtTheServerAndWithoutThemIsRefused()
+	{
+		Host.SceneTable.Register();
+		TestWorld.SignIn("net_stage");
+		GuildManager.Instance.SetDefaultData(true);
+		GuildManager.Instance.SetHeartCount((int)eHeartType.StageHeart, 0);
+		GuildManager.Instance.SaveGameData();
+		StartStage(StageManager.MODE_NORMAL, 110010101);
+		Assert.False(StageManager.Instance.GetPlayData().isStartGame);
+		Assert.Equal("errorMsg_018", GameObject.Find("set_toast").transform.Find("txt_msg").GetComponent<UILabel>().text);
+
+		GuildManager.Instance.SetHeartAllMax(1);
+		StartStage(StageManager.MODE_NORMAL, 110010101);
+		EngineHost.Step();
+		Assert.Equal(GuildManager.Instance.GetData().GetMaxHeart(0) - 1, GuildManager.Instance.GetHeartCount(0));
+	}
+
+	[Fact]
+	public void AWonArenaStepMovesTheLadderAndPaysItsPointsAndTheCoinsCounted()
+	{
+		Host.SceneTable.Register();
+		TestWorld.SignIn("net_arena_step");
+		GuildManager.Instance.SetDefaultData(true);
+		int gold = GuildManager.Instance.GetGold(), cubes = GuildManager.Instance.GetRedCube();
+		StartStage(StageManager.MODE_ARENA, 110040102);
+		StageManager.Instance.GetPlayData().AddGoldCount(25);
+		StageManager.Instance.SetStageResult(true);
+		TestWorld.Pump(() => GuildManager.Instance.GetData().arenaIndex == 2);
+
+		Assert.Equal(2, (int)GuildManager.Instance.GetData().arenaIndex);
+		Assert.Equal(cubes + BALANCE.RewardArenaCount(1), GuildManager.Instance.GetRedCube());
+		Assert.Equal(gold + 25, GuildManager.Instance.GetGold());
+	}
 }

@@ -66,7 +66,9 @@ public class UI_ArenaTests
 			Assert.Equal("1", first.Find("set_active/portrait").GetChild(0).GetChild(0).GetComponent<UILabel>().text);
 			Assert.True(set.Find("set_stageStart").gameObject.activeSelf);
 
+			// The start waits for the server's answer (5000).
 			arena.StageStart();
+			TestWorld.Pump(() => StageManager.Instance.m_gameMode == 19);
 			Assert.Equal(19, StageManager.Instance.m_gameMode);
 			Assert.Equal(110040102, StageManager.Instance.m_selectStageAsset.ID);
 		}
