@@ -6,6 +6,7 @@
 // clan buildings' daily rewards; a GM is an account named when the server starts.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text.Json;
 
 namespace GameServer
@@ -77,6 +78,13 @@ namespace GameServer
 				if (knight.TryGetValue("Level", out var level))
 					best = Math.Max(best, Convert.ToInt64(level));
 			return best;
+		}
+
+		/// <summary>The job (the client's knight table) of the user's knight of the highest level, the first of them; 0 without one.</summary>
+		private static int BestKnightJob(Account account)
+		{
+			var best = account.Knights.Values.OrderByDescending(k => k.TryGetValue("Level", out var level) ? Convert.ToInt64(level) : 0).FirstOrDefault();
+			return best == null ? 0 : GameAsset.AssetManager.Instance.KnightList.FindCode(Convert.ToInt32(best["Code"]))?._job ?? 0;
 		}
 
 		private int ClanPvpPoint(Clan clan)

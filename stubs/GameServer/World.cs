@@ -89,6 +89,7 @@ namespace GameServer
 				case 2008: LoadStageScore(user, reply); break;
 				case 2009: LoadMail(user, reply); break;
 				case 2010: LoadFriends(user, reply); break;
+				case 2011: reply.Values["Children_1"] = EventList(); break;
 				case 2017: reply.Values["Children_1"] = SettingList(); break;
 				case 2007: LoadGameData(user, request, reply); break;
 				case 2099:
@@ -239,19 +240,22 @@ namespace GameServer
 			}
 			reply.Values["UserId"] = found.UserId;
 			reply.Values["NickName"] = found.NickName;
-			// The guild level as the user saved it, and the level of the user's best knight.
+			// The icon, guild level, pvp and VIP points as the user saved them, the user's clan, and the job
+			// and level of the user's best knight.
+			reply.Values["IconIndex"] = GuildInt(found, "iconIndex");
 			reply.Values["GuildLevel"] = GuildInt(found, "level");
+			reply.Values["PvpPoint"] = GuildInt(found, "pvpPoint");
+			reply.Values["VipPoint"] = GuildInt(found, "vipPoint");
+			reply.Values["ClanName"] = ClanOf(found)?.Name ?? string.Empty;
+			reply.Values["KnightJobType"] = BestKnightJob(found);
 			reply.Values["KnightLevel"] = BestKnightLevel(found);
 			// Milliseconds since 1970; 0 for a user who never logged in to the game server.
 			reply.Values["LoginDate"] = found.GameLogin == default ? 0L : new DateTimeOffset(found.GameLogin).ToUnixTimeMilliseconds();
 		}
 
-		private void PvpRanking(Account user, Reply reply, bool ownLeague, string score = "pvpPoint")
+		/// <summary>The users who saved a guild (game data 1, "Data_Guild"), by their pvp points (or the score named), best first.</summary>
+		private List<(Account Account, int Point, JsonElement Guild)> Ranked(string score = "pvpPoint")
 		{
-			// The users who saved a guild (game data 1, "Data_Guild"), by their pvp points; the
-			// league list holds those of the user's own league. The best knight is the one of the
-			// highest level; knights' jobs and attack come from the client's tables, which the
-			// server does not hold.
 			var ranked = new List<(Account Account, int Point, JsonElement Guild)>();
 			foreach (var account in accounts)
 			{
@@ -260,9 +264,18 @@ namespace GameServer
 				var guild = JsonDocument.Parse(json).RootElement;
 				ranked.Add((account, guild.GetProperty(score).GetInt32(), guild));
 			}
+			ranked.Sort((a, b) => a.Point != b.Point ? b.Point.CompareTo(a.Point) : a.Account.UserId.CompareTo(b.Account.UserId));
+			return ranked;
+		}
+
+		private void PvpRanking(Account user, Reply reply, bool ownLeague, string score = "pvpPoint")
+		{
+			// The ranked users; the league list holds those of the user's own league. The best knight is
+			// the one of the highest level; knights' jobs and attack come from the client's tables, which
+			// the server does not hold.
+			var ranked = Ranked(score);
 			int myPoint = ranked.Find(r => r.Account == user).Point;
 			ranked.RemoveAll(r => ownLeague && League(r.Point) != League(myPoint));
-			ranked.Sort((a, b) => a.Point != b.Point ? b.Point.CompareTo(a.Point) : a.Account.UserId.CompareTo(b.Account.UserId));
 			var list = new List<Dictionary<string, object>>();
 			foreach (var (account, point, guild) in ranked)
 			{
@@ -299,7 +312,9 @@ namespace GameServer
 		private void ArenaLadder(Account user, Reply reply)
 		{
 			// The ladder's ten steps: the other users who saved knights, in the order they joined,
-			// each with its knights as "code:level".
+			// each with its saved guild's level and pvp points, its place in the pvp ranking and its
+			// knights as "code:level".
+			var ranked = Ranked();
 			var list = new List<Dictionary<string, object>>();
 			foreach (var other in accounts)
 			{
@@ -313,6 +328,9 @@ namespace GameServer
 					["ArenaIndex"] = list.Count + 1,
 					["UserId"] = other.UserId,
 					["NickName"] = other.NickName,
+					["GuildLevel"] = GuildInt(other, "level"),
+					["PvpPoint"] = GuildInt(other, "pvpPoint"),
+					["PvpRank"] = ranked.FindIndex(r => r.Account == other) + 1,
 					["KnightList"] = string.Join(",", knights),
 				});
 			}

@@ -316,6 +316,28 @@ public class NetworkTests : IDisposable
 	}
 
 	[Fact]
+	public void TheLevelUpRewardScreenShowsTheServersGoalForTheGuildLevelAndStepsToTheNext()
+	{
+		Host.SceneTable.Register();
+		SignUp("net_lvup");
+		EngineHost.LoadFirstScene("House");
+		EngineHost.Step();
+		GuildManager.Instance.SetLevel(25, (int)GuildManager.SaveData.NONE);
+
+		GameObject.FindWithTag("ui").GetComponent<UI_House>().UIOn_LvUpReward();
+		Transform set = UI_Control.Instance.GetUIObj(eGUISetID.LevelUpReward);
+		Transform item = set.GetChild(0).GetChild(0);
+		Assert.True(UI_Control.Instance.IsOpenUI(eGUISetID.LevelUpReward));
+		Assert.Equal(string.Format(Localization.Get("Next Goal"), 30), set.Find("txt_Title").GetComponent<UILabel>().text);
+		Assert.Equal(Localization.Get("Cash"), item.Find("txt_subTitle").GetComponent<UILabel>().text);
+
+		set.GetComponent<UI_LvUpReward>().MoveNext();
+		EngineHost.Run(1f);
+		Assert.Equal(string.Format(Localization.Get("Goal Info"), 40), item.Find("txt_title").GetComponent<UILabel>().text);
+		Assert.Equal(GuildItemManager.Instance.GetItemName(10001301), item.Find("txt_subTitle").GetComponent<UILabel>().text);
+	}
+
+	[Fact]
 	public void TheShopsEventTabShowsAnOfferOnTheServersSaleDates()
 	{
 		Host.SceneTable.Register();
