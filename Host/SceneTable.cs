@@ -49,6 +49,8 @@ namespace Host
 			// The play finds the stage's parts by tag (Player: Cha_Control, bulletManager, magic, ef, sound, pet):
 			// on the stage's root. The ground (Respawn) turns with the enemies on it, apart from the knights.
 			EngineHost.RegisterSceneObject("Stage", "Respawn", typeof(Respawn));
+			// The item that a killed enemy drops (Respawn.item), blank art: it homes in on the knights when told.
+			EngineHost.RegisterSceneField("Stage", "item", typeof(Item_Homing));
 			// What the stage loads:
 			// the knights' bodies (CharacterManager.SetCharacterFromDetail, "Character/<resName>"), on the
 			// allies' layer that enemy shots look for;

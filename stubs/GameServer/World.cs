@@ -388,14 +388,14 @@ namespace GameServer
 
 		private void LoadStageScore(Account user, Reply reply)
 		{
-			// The user's saved scores; the weekly challenge's knights each day of the week are the
-			// knights the users hold (four at most, the screen's tabs).
+			// The user's saved scores; the weekly challenge's knights each day of the week are the job
+			// types (the client's knight table) of the knights the users hold (four at most, the screen's tabs).
 			reply.Values["Children_1"] = new List<Dictionary<string, object>>(user.StageScores.Values);
-			var codes = new SortedSet<long>();
+			var jobs = new SortedSet<int>();
 			foreach (var account in accounts)
 				foreach (var knight in account.Knights.Values)
-					codes.Add(Convert.ToInt64(knight["Code"]));
-			var knights = new List<long>(codes).GetRange(0, Math.Min(4, codes.Count));
+					jobs.Add(GameAsset.AssetManager.Instance.KnightList.FindCode(Convert.ToInt32(knight["Code"]))._job);
+			var knights = new List<int>(jobs).GetRange(0, Math.Min(4, jobs.Count));
 			var weekly = new List<object>();
 			for (int week = 0; week < 7; week++)
 				weekly.Add(new { week, knightCodeList = knights });

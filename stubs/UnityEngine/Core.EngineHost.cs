@@ -66,7 +66,8 @@ namespace UnityEngine
 			list.Add(new KeyValuePair<string, Type[]>(tag, components));
 		}
 
-		// An object that a part of a scene's root holds in a field (by the field's name), with the components on it.
+		// An object that a part of a scene (on its root or on another of its objects) holds in a field (by the field's
+		// name), with the components on it.
 		public static void RegisterSceneField(string scene, string field, params Type[] components) { sceneFields[scene + "/" + field] = components; }
 
 		public static void RegisterPrefab(string resourcePath, params Type[] rootComponents)
@@ -219,7 +220,8 @@ namespace UnityEngine
 				foreach (var other in others)
 					parts.Add(new KeyValuePair<GameObject, Type[]>(new GameObject(other.Key) { placeholder = true, tag = other.Key }, other.Value));
 			foreach (var part in parts) Attach(part.Key, part.Value);
-			List<GameObject> fields = AttachFields(root);
+			var fields = new List<GameObject>();
+			foreach (var part in parts) fields.AddRange(AttachFields(name, part.Key));
 			foreach (var part in parts) WakeAll(part.Key);
 			// The fields' objects that are still active (an inactive one wakes when it is shown).
 			foreach (var go in fields) if (go.IsLive && go.activeInHierarchy) WakeAll(go);
@@ -302,17 +304,17 @@ namespace UnityEngine
 			finally { filling.Remove(type); }
 		}
 
-		// The table's components on the objects that the parts of a scene's root hold in their fields (RegisterSceneField).
-		static List<GameObject> AttachFields(GameObject root)
+		// The table's components on the objects that the parts of a scene's object hold in their fields (RegisterSceneField).
+		static List<GameObject> AttachFields(string scene, GameObject owner)
 		{
 			var list = new List<GameObject>();
-			foreach (var c in root.components.ToArray())
+			foreach (var c in owner.components.ToArray())
 				foreach (var f in OwnFields(c.GetType()))
-					if (IsSerialized(f) && sceneFields.TryGetValue(root.name + "/" + f.Name, out Type[] types) && f.GetValue(c) is Object o && o != null)
+					if (IsSerialized(f) && sceneFields.TryGetValue(scene + "/" + f.Name, out Type[] types) && f.GetValue(c) is Object o && o != null)
 					{
 						GameObject go = o is Component part ? part.gameObject : (GameObject)o;
 						Attach(go, types);
-						if (prefabArt.TryGetValue(root.name + "/" + f.Name, out var art)) art(go);
+						if (prefabArt.TryGetValue(scene + "/" + f.Name, out var art)) art(go);
 						list.Add(go);
 					}
 			return list;

@@ -332,16 +332,16 @@ public class NetworkTests : IDisposable
 	}
 
 	[Fact]
-	public void TheHouseGetsTheWeeksChallengeOfTheKnightsUsersHold()
+	public void TheHouseGetsTheWeeksChallengeOfTheJobsOfTheKnightsUsersHold()
 	{
 		Host.SceneTable.Register();
 		SignUp("net_weekly");
-		int code = (int)KnightManager.Instance.ltKnightPlayer[0].code;
+		int job = KnightManager.Instance.ltKnightPlayer[0].GetJobIndex();
 
 		EngineHost.LoadFirstScene("House");
 		TestWorld.Pump(() => StageManager.Instance.GetTodayWeeklyData().knightCodeList.Count > 0);
 
-		Assert.Equal(new[] { code }, StageManager.Instance.GetTodayWeeklyData().knightCodeList);
+		Assert.Equal(new[] { job }, StageManager.Instance.GetTodayWeeklyData().knightCodeList);
 	}
 
 	[Fact]

@@ -99,6 +99,22 @@ public class PlayTests
 	}
 
 	[Fact]
+	public void AnItemAKilledEnemyDropsComesToTheKnightsWhenABossShowsAndItsCoinsAreCounted()
+	{
+		NewTeam();
+		Cha_Control cha = StartStage(GameAsset.AssetManager.Instance.StageList.FindStage(1, 1));
+		Respawn ground = GameObject.FindWithTag("Respawn").GetComponent<Respawn>();
+
+		ground.DestroyObj(0, null, EnemyKind.normal, -1, new Vector3(0f, 0f, 60f), null);
+		ground.AllItemAbsorb(cha.transform);
+		EngineHost.Run(2f);
+
+		// The host's table gives the item its kind 0, a coin of 10; the stage's coin counter shows it.
+		Assert.Equal(10, StageManager.Instance.GetPlayData().GetGoldCount());
+		Assert.Equal("10", GameObject.FindWithTag("ui").GetComponent<UI_ingame>().txt_coin.text);
+	}
+
+	[Fact]
 	public void AStageNotClearedInItsTimeIsLostAndNothingIsSaved()
 	{
 		// A lone first-level knight holds the enemies off but doesn't clear the stage in its time (50 s a map).
