@@ -387,6 +387,18 @@ namespace TalvoLio
 		public string GetRecommendName() { return GetData().recommendName; }
 		public int GetRaidRechargeCount() { return GetData().raidRechargeCount; }
 
+		/// <summary>
+		/// A defence play's score becomes the defence score (the server's defence ranking, 2013, ranks the saved
+		/// guilds by it) and, when higher, the best one; the guild is saved.
+		/// </summary>
+		public void SetDefenseScore(int _score)
+		{
+			GetData().SetDefenseScore(_score);
+			if (_score > GetData().defenseBestScore)
+				GetData().SetDefenseBestScore(_score);
+			Save(true);
+		}
+
 		public void SetRecommendName(string _name, bool _save)
 		{
 			GetData().SetRecommendName(_name);

@@ -177,10 +177,13 @@ namespace TalvoLio
 			return m_playData;
 		}
 
+		/// <summary> A defence play's score, won or lost, is the guild's defence score (GuildManager.SetDefenseScore). </summary>
 		public void SetStageResult(bool _clear)
 		{
 			m_stageClear = _clear;
 			m_playData.isStartGame = false;
+			if (m_gameMode == (int)eGameMode.Defence)
+				Singleton<GuildManager>.Instance.SetDefenseScore(m_playData.GetScore());
 		}
 
 		public bool GetStageResult()
