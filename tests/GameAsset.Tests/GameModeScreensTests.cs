@@ -107,4 +107,32 @@ public class GameModeScreensTests
 		Assert.Equal(12, StageManager.Instance.m_gameMode);
 		Assert.Equal(stage.ID, StageManager.Instance.m_selectStageAsset.ID);
 	}
+
+	[Fact]
+	public void DefenceScreenStartsTheDefenceStageWithItsTeamAndTheGuildKeepsThePlaysScore()
+	{
+		UI_House house = House();
+		KnightManager knights = KnightManager.Instance;
+		knights.SetDefenceJobIndex(new System.Collections.Generic.List<int> { knights.ltKnightPlayer[2].GetJobIndex(), knights.ltKnightPlayer[0].GetJobIndex(), knights.ltKnightPlayer[1].GetJobIndex() });
+		house.UIOn_StageDefense();
+		UI_Control.Instance.GetUIObj(eGUISetID.GameMode_Defense).GetComponent<UIStage_Defence>().StageStart();
+		Assert.Equal((int)eGameMode.Defence, StageManager.Instance.m_gameMode);
+		Assert.Equal((int)MAP_TYPE.DEFENCE, StageManager.Instance.m_selectStageAsset._mapType);
+
+		// The defence team plays, and the play's score (the bosses' points) is the guild's once the play ends.
+		EngineHost.Run(1f);
+		Cha_Control cha = GameObject.FindWithTag("Player").GetComponent<Cha_Control>();
+		Assert.Same(knights.ltKnightPlayer[2], cha.GetPlayer(0));
+		for (int i = 0; i < 400 && !cha.IsFinishStage(); i++)
+			EngineHost.Run(0.25f);
+		EngineHost.Run(5f);
+		int score = StageManager.Instance.GetPlayData().GetScore();
+		Assert.True(score > 0);
+		Assert.Equal(score, (int)GuildManager.Instance.GetData().defenseScore);
+		Assert.Equal(score, (int)GuildManager.Instance.GetData().defenseBestScore);
+		// A lower score is the latest one; the best stays.
+		GuildManager.Instance.SetDefenseScore(score - 1);
+		Assert.Equal(score - 1, (int)GuildManager.Instance.GetData().defenseScore);
+		Assert.Equal(score, (int)GuildManager.Instance.GetData().defenseBestScore);
+	}
 }
