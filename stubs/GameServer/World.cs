@@ -89,6 +89,7 @@ namespace GameServer
 				case 2008: LoadStageScore(user, reply); break;
 				case 2009: LoadMail(user, reply); break;
 				case 2010: LoadFriends(user, reply); break;
+				case 2011: reply.Values["Children_1"] = EventList(); break;
 				case 2017: reply.Values["Children_1"] = SettingList(); break;
 				case 2007: LoadGameData(user, request, reply); break;
 				case 2099:
@@ -241,19 +242,22 @@ namespace GameServer
 			}
 			reply.Values["UserId"] = found.UserId;
 			reply.Values["NickName"] = found.NickName;
-			// The guild level as the user saved it, and the level of the user's best knight.
+			// The icon, guild level, pvp and VIP points as the user saved them, the user's clan, and the job
+			// and level of the user's best knight.
+			reply.Values["IconIndex"] = GuildInt(found, "iconIndex");
 			reply.Values["GuildLevel"] = GuildInt(found, "level");
+			reply.Values["PvpPoint"] = GuildInt(found, "pvpPoint");
+			reply.Values["VipPoint"] = GuildInt(found, "vipPoint");
+			reply.Values["ClanName"] = ClanOf(found)?.Name ?? string.Empty;
+			reply.Values["KnightJobType"] = BestKnightJob(found);
 			reply.Values["KnightLevel"] = BestKnightLevel(found);
 			// Milliseconds since 1970; 0 for a user who never logged in to the game server.
 			reply.Values["LoginDate"] = found.GameLogin == default ? 0L : new DateTimeOffset(found.GameLogin).ToUnixTimeMilliseconds();
 		}
 
-		private void PvpRanking(Account user, Reply reply, bool ownLeague, string score = "pvpPoint")
+		/// <summary>The users who saved a guild (game data 1, "Data_Guild"), by their pvp points (or the score named), best first.</summary>
+		private List<(Account Account, int Point, JsonElement Guild)> Ranked(string score = "pvpPoint")
 		{
-			// The users who saved a guild (game data 1, "Data_Guild"), by their pvp points; the
-			// league list holds those of the user's own league. The best knight is the one of the
-			// highest level; knights' jobs and attack come from the client's tables, which the
-			// server does not hold.
 			var ranked = new List<(Account Account, int Point, JsonElement Guild)>();
 			foreach (var account in accounts)
 			{
@@ -262,9 +266,18 @@ namespace GameServer
 				var guild = JsonDocument.Parse(json).RootElement;
 				ranked.Add((account, guild.GetProperty(score).GetInt32(), guild));
 			}
+			ranked.Sort((a, b) => a.Point != b.Point ? b.Point.CompareTo(a.Point) : a.Account.UserId.CompareTo(b.Account.UserId));
+			return ranked;
+		}
+
+		private void PvpRanking(Account user, Reply reply, bool ownLeague, string score = "pvpPoint")
+		{
+			// The ranked users; the league list holds those of the user's own league. The best knight is
+			// the one of the highest level; knights' jobs and attack come from the client's tables, which
+			// the server does not hold.
+			var ranked = Ranked(score);
 			int myPoint = ranked.Find(r => r.Account == user).Point;
 			ranked.RemoveAll(r => ownLeague && League(r.Point) != League(myPoint));
-			ranked.Sort((a, b) => a.Point != b.Point ? b.Point.CompareTo(a.Point) : a.Account.UserId.CompareTo(b.Account.UserId));
 			var list = new List<Dictionary<string, object>>();
 			foreach (var (account, point, guild) in ranked)
 			{
@@ -301,7 +314,9 @@ namespace GameServer
 		private void ArenaLadder(Account user, Reply reply)
 		{
 			// The ladder's ten steps: the other users who saved knights, in the order they joined,
-			// each with its knights as "code:level".
+			// each with its saved guild's level and pvp points, its place in the pvp ranking and its
+			// knights as "code:level".
+			var ranked = Ranked();
 			var list = new List<Dictionary<string, object>>();
 			foreach (var other in accounts)
 			{
@@ -315,6 +330,9 @@ namespace GameServer
 					["ArenaIndex"] = list.Count + 1,
 					["UserId"] = other.UserId,
 					["NickName"] = other.NickName,
+					["GuildLevel"] = GuildInt(other, "level"),
+					["PvpPoint"] = GuildInt(other, "pvpPoint"),
+					["PvpRank"] = ranked.FindIndex(r => r.Account == other) + 1,
 					["KnightList"] = string.Join(",", knights),
 				});
 			}
@@ -390,14 +408,14 @@ namespace GameServer
 
 		private void LoadStageScore(Account user, Reply reply)
 		{
-			// The user's saved scores; the weekly challenge's knights each day of the week are the
-			// knights the users hold (four at most, the screen's tabs).
+			// The user's saved scores; the weekly challenge's knights each day of the week are the job
+			// types (the client's knight table) of the knights the users hold (four at most, the screen's tabs).
 			reply.Values["Children_1"] = new List<Dictionary<string, object>>(user.StageScores.Values);
-			var codes = new SortedSet<long>();
+			var jobs = new SortedSet<int>();
 			foreach (var account in accounts)
 				foreach (var knight in account.Knights.Values)
-					codes.Add(Convert.ToInt64(knight["Code"]));
-			var knights = new List<long>(codes).GetRange(0, Math.Min(4, codes.Count));
+					jobs.Add(GameAsset.AssetManager.Instance.KnightList.FindCode(Convert.ToInt32(knight["Code"]))._job);
+			var knights = new List<int>(jobs).GetRange(0, Math.Min(4, jobs.Count));
 			var weekly = new List<object>();
 			for (int week = 0; week < 7; week++)
 				weekly.Add(new { week, knightCodeList = knights });

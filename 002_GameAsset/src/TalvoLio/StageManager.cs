@@ -235,9 +235,10 @@ namespace TalvoLio
 
 		/// <summary>
 		/// The play's result. What the client alone keeps is set here: a won undead village past
-		/// the highest open one opens the next, a won weekly stage counts a clear, and a pvp match
-		/// moves the pvp points (PVP_POINT; the match point counts the losses in a row). A start the
-		/// server agreed to goes back to it (StageModeClear, 5001) with the coins counted.
+		/// the highest open one opens the next, a won weekly stage counts a clear, a pvp match
+		/// moves the pvp points (PVP_POINT; the match point counts the losses in a row), and a
+		/// defence play's score, won or lost, is the guild's defence score (GuildManager.SetDefenseScore).
+		/// A start the server agreed to goes back to it (StageModeClear, 5001) with the coins counted.
 		/// </summary>
 		public void SetStageResult(bool _clear)
 		{
@@ -254,7 +255,10 @@ namespace TalvoLio
 				guild.SetPvpPoint(Mathf.Max(0, guild.GetPvpPoint() + (_clear ? PVP_POINT : -PVP_POINT)), false);
 				guild.SetPvpMatchPoint(_clear ? 0 : guild.pvpMatchPoint + 1);
 			}
-			Singleton<GuildManager>.Instance.SaveGameData((long)GuildManager.SaveData.GUILD_DATA);
+			if (m_gameMode == (int)eGameMode.Defence)
+				Singleton<GuildManager>.Instance.SetDefenseScore(m_playData.GetScore());
+			else
+				Singleton<GuildManager>.Instance.SaveGameData((long)GuildManager.SaveData.GUILD_DATA);
 			if (m_stageSeed == 0)
 				return;
 			CStageClearPacket packet = new CStageClearPacket();
