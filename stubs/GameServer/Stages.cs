@@ -2,11 +2,13 @@
 // keeps of the user: the guild it saved (game data 1, read and kept with the client's own guild classes) and its
 // items. A start spends the stage's hearts (_needHeart, charged up to now as the client charges them), an undead
 // stage a ticket (item 10012004), a weekly stage a try and a pvp match a pvp heart; without them it is refused with
-// the client's message for it. A result gives the coins the play counted and, for a won stage, its clear gold; a won
-// arena step moves the user to the next step and pays its red cubes (BALANCE.RewardArenaCount). The changes go to
-// the user as the asset updates the client applies (4102 ChangeAssetValue, 4104).
+// the client's message for it. A result gives the coins the play counted and, for a won stage, its clear gold and its
+// reward (the reward table's rows of its reward code); a won arena step moves the user to the next step and pays its
+// red cubes (BALANCE.RewardArenaCount). The changes go to the user as the asset updates the client applies (4102
+// ChangeAssetValue, 4104).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Newtonsoft.Json;
 using TalvoLio;
 
@@ -33,6 +35,33 @@ namespace GameServer
 		private void PushAsset(Account user, int asset, long value, string str = "")
 		{
 			Push(user.UserId, 4102, new Dictionary<string, object> { ["ReqType"] = (int)eUpdateGuildType.ChangeAssetValue, ["IntParam"] = asset, ["LongParam"] = value, ["StrParam"] = str });
+		}
+
+		private void PushItem(Account user, int code)
+		{
+			var item = new Dictionary<string, object> { ["ItemCode"] = code, ["ItemCount"] = user.GameItems[code] };
+			Push(user.UserId, 4104, new Dictionary<string, object> { ["ItemCode"] = code, ["Children_1"] = new List<Dictionary<string, object>> { item } });
+		}
+
+		/// <summary>A won stage's reward: one row of the reward table's rows of its reward code, drawn by weight with
+		/// the start's seed, pays its gold or one of its items.</summary>
+		private void StageReward(Account user, HiGuildData guild, GameAsset.AssetStageData stage, int seed)
+		{
+			GameAsset.AssetManager.Instance.GameReward.FindRewardList(stage._rewardCode, out var rows);
+			var random = new Random(seed);
+			int pick = random.Next(Math.Max(1, rows.Sum(r => r._probability)));
+			var row = rows.FirstOrDefault(r => (pick -= r._probability) < 0);
+			if (row == null)
+				return;
+			if (row._rewardType == eAssetType.GOLD)
+				guild.AddGold(row._rewardValue);
+			var codes = new[] { row._code1, row._code2, row._code3, row._code4, row._code5, row._code6, row._code7, row._code8, row._code9, row._code10 }.Where(c => c > 0).ToArray();
+			if (row._rewardType != eAssetType.ETC_ITEM || codes.Length == 0)
+				return;
+			int code = codes[random.Next(codes.Length)];
+			user.GameItems[code] = user.GameItems.GetValueOrDefault(code) + row._rewardValue;
+			PushItem(user, code);
+			Console.WriteLine("[server] stage reward: item " + code);
 		}
 
 		private void StageStart(Account user, Request request, Reply reply)
@@ -75,7 +104,7 @@ namespace GameServer
 			if (ticket > 0)
 			{
 				user.GameItems[UndeadTicket] = tickets - ticket;
-				Push(user.UserId, 4104, new Dictionary<string, object> { ["ItemCode"] = UndeadTicket, ["Children_1"] = new List<Dictionary<string, object>> { new Dictionary<string, object> { ["ItemCode"] = UndeadTicket, ["ItemCount"] = tickets - ticket } } });
+				PushItem(user, UndeadTicket);
 			}
 			Console.WriteLine("[server] stage start, mode " + mode + " stage " + packet.Int(2) + ": " + need + " hearts and " + ticket + " tickets spent");
 			starts[user.UserId] = (++lastSeed, mode, stage);
@@ -96,6 +125,8 @@ namespace GameServer
 			bool clear = packet.Int(2) != 0;
 			int clearGold = clear && start.Stage != null ? start.Stage._clearGold : 0;
 			guild.AddGold(packet.Int(3) + clearGold);
+			if (clear && start.Stage != null)
+				StageReward(user, guild, start.Stage, start.Seed);
 			PushAsset(user, eAssetType.Coin1, guild.gold);
 			if (clear && start.Mode == StageManager.MODE_ARENA)
 			{

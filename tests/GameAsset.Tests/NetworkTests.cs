@@ -420,6 +420,7 @@ public class NetworkTests : IDisposable
 
 		Assert.Equal(2, (int)GuildManager.Instance.GetData().arenaIndex);
 		Assert.Equal(cubes + BALANCE.RewardArenaCount(1), GuildManager.Instance.GetRedCube());
-		Assert.Equal(gold + 25, GuildManager.Instance.GetGold());
+		// The coins counted and the stage's reward: the server's first draw is the reward table's gold row (100).
+		Assert.Equal(gold + 25 + 100, GuildManager.Instance.GetGold());
 	}
 }
