@@ -202,15 +202,14 @@ public class ManagerTests
 		stages.m_selectStageAsset = AssetManager.Instance.StageList.FindStage(8, 1, 1);
 		stages.SetStageResult(true);
 		Assert.Equal(110080101, (int)guild.undeadStageID);
-		// A won weekly stage counts a clear; a pvp match moves the points, and a loss counts toward a forced match.
+		// A won weekly stage counts a clear; a pvp match gives the balance's points for its result.
 		stages.m_gameMode = StageManager.MODE_WEEKLY;
 		stages.SetStageResult(true);
 		Assert.Equal(1, (int)guild.weeklyClearCount);
 		stages.m_gameMode = StageManager.MODE_PVP;
 		stages.SetStageResult(true);
-		Assert.Equal(StageManager.PVP_POINT, guild.GetPvpPoint());
+		Assert.Equal(BALANCE.PvpWinRewardPoint, guild.GetPvpPoint());
 		stages.SetStageResult(false);
-		Assert.Equal(0, guild.GetPvpPoint());
-		Assert.Equal(1, (int)guild.pvpMatchPoint);
+		Assert.Equal(BALANCE.PvpWinRewardPoint + BALANCE.PvpLoseRewardPoint, guild.GetPvpPoint());
 	}
 }

@@ -116,8 +116,6 @@ namespace TalvoLio
 		public const int MODE_TUTORIAL = (int)eGameMode.Tutorial3Char;
 		/// <summary> Each weekly level adds this many stage levels. </summary>
 		public const int WEEKLY_LEVEL_STEP = 6;
-		/// <summary> The pvp points a match wins or loses. </summary>
-		public const int PVP_POINT = 10;
 
 		public int m_gameMode;
 		public AssetStageData m_selectStageAsset;
@@ -236,7 +234,7 @@ namespace TalvoLio
 		/// <summary>
 		/// The play's result. What the client alone keeps is set here: a won undead village past
 		/// the highest open one opens the next, a won weekly stage counts a clear, a pvp match
-		/// moves the pvp points (PVP_POINT; the match point counts the losses in a row), and a
+		/// moves the pvp points (BALANCE.PvpWinRewardPoint or PvpLoseRewardPoint, also kept as the match point), and a
 		/// defence play's score, won or lost, is the guild's defence score (GuildManager.SetDefenseScore).
 		/// A start the server agreed to goes back to it (StageModeClear, 5001) with the coins counted.
 		/// </summary>
@@ -252,8 +250,9 @@ namespace TalvoLio
 				guild.AddWeeklyClearCount(1);
 			if (m_gameMode == MODE_PVP)
 			{
-				guild.SetPvpPoint(Mathf.Max(0, guild.GetPvpPoint() + (_clear ? PVP_POINT : -PVP_POINT)), false);
-				guild.SetPvpMatchPoint(_clear ? 0 : guild.pvpMatchPoint + 1);
+				int point = _clear ? BALANCE.PvpWinRewardPoint : BALANCE.PvpLoseRewardPoint;
+				guild.SetPvpPoint(guild.GetPvpPoint() + point, false);
+				guild.SetPvpMatchPoint(point);
 			}
 			if (m_gameMode == (int)eGameMode.Defence)
 				Singleton<GuildManager>.Instance.SetDefenseScore(m_playData.GetScore());
