@@ -407,6 +407,24 @@ public class NetworkTests : IDisposable
 	}
 
 	[Fact]
+	public void AWeeklyStartSpendsATryAndTheLastTryIsTheLast()
+	{
+		Host.SceneTable.Register();
+		TestWorld.SignIn("net_weekly_try");
+		GuildManager.Instance.SetDefaultData(true);
+		GuildManager.Instance.GetData().SetWeeklyCount(1);
+		GuildManager.Instance.SaveGameData();
+		StartStage(StageManager.MODE_WEEKLY, 110020101);
+		Assert.Equal(0, (int)GuildManager.Instance.GetData().weeklyCount);
+
+		// The server keeps the try spent: with the client's count put back, its next start is refused.
+		GuildManager.Instance.GetData().SetWeeklyCount(1);
+		StartStage(StageManager.MODE_WEEKLY, 110020101);
+		Assert.False(StageManager.Instance.GetPlayData().isStartGame);
+		Assert.Equal("errorMsg_018", GameObject.Find("set_toast").transform.Find("txt_msg").GetComponent<UILabel>().text);
+	}
+
+	[Fact]
 	public void AWonArenaStepMovesTheLadderAndPaysItsPointsAndTheCoinsCounted()
 	{
 		Host.SceneTable.Register();
