@@ -380,6 +380,14 @@ public class NetworkTests : IDisposable
 		Assert.Equal(gold, GuildManager.Instance.GetGold());
 	}
 
+	// A user signs in, the scene that its sign-in loads settles, and its new guild is saved on the server.
+	static void SignInWithANewGuild(string accountId)
+	{
+		TestWorld.SignIn(accountId);
+		EngineHost.Run(2f);
+		GuildManager.Instance.SetDefaultData(true);
+	}
+
 	// A signed-in user whose new guild is saved on the server starts a stage, and the server answers (5000).
 	static void StartStage(int mode, int stageId)
 	{
@@ -392,8 +400,7 @@ public class NetworkTests : IDisposable
 	public void AStageStartSpendsItsHeartsAtTheServerAndWithoutThemIsRefused()
 	{
 		Host.SceneTable.Register();
-		TestWorld.SignIn("net_stage");
-		GuildManager.Instance.SetDefaultData(true);
+		SignInWithANewGuild("net_stage");
 		GuildManager.Instance.SetHeartCount((int)eHeartType.StageHeart, 0);
 		GuildManager.Instance.SaveGameData();
 		StartStage(StageManager.MODE_NORMAL, 110010101);
@@ -410,8 +417,7 @@ public class NetworkTests : IDisposable
 	public void AWeeklyStartSpendsATryAndTheLastTryIsTheLast()
 	{
 		Host.SceneTable.Register();
-		TestWorld.SignIn("net_weekly_try");
-		GuildManager.Instance.SetDefaultData(true);
+		SignInWithANewGuild("net_weekly_try");
 		GuildManager.Instance.GetData().SetWeeklyCount(1);
 		GuildManager.Instance.SaveGameData();
 		StartStage(StageManager.MODE_WEEKLY, 110020101);
@@ -428,8 +434,7 @@ public class NetworkTests : IDisposable
 	public void AWonArenaStepMovesTheLadderAndPaysItsPointsAndTheCoinsCounted()
 	{
 		Host.SceneTable.Register();
-		TestWorld.SignIn("net_arena_step");
-		GuildManager.Instance.SetDefaultData(true);
+		SignInWithANewGuild("net_arena_step");
 		int gold = GuildManager.Instance.GetGold(), cubes = GuildManager.Instance.GetRedCube();
 		StartStage(StageManager.MODE_ARENA, 110040102);
 		StageManager.Instance.GetPlayData().AddGoldCount(25);
