@@ -84,7 +84,13 @@ namespace GameServer
 		private static int BestKnightJob(Account account)
 		{
 			var best = account.Knights.Values.OrderByDescending(k => k.TryGetValue("Level", out var level) ? Convert.ToInt64(level) : 0).FirstOrDefault();
-			return best == null ? 0 : GameAsset.AssetManager.Instance.KnightList.FindCode(Convert.ToInt32(best["Code"]))?._job ?? 0;
+			return best == null ? 0 : KnightJob(best);
+		}
+
+		/// <summary>A stored knight's job, from the client's knight table; 0 for a code the table doesn't hold.</summary>
+		private static int KnightJob(Dictionary<string, object> knight)
+		{
+			return GameAsset.AssetManager.Instance.KnightList.FindCode(Convert.ToInt32(knight["Code"]))?._job ?? 0;
 		}
 
 		private int ClanPvpPoint(Clan clan)

@@ -273,18 +273,13 @@ namespace GameServer
 		private void PvpRanking(Account user, Reply reply, bool ownLeague, string score = "pvpPoint")
 		{
 			// The ranked users; the league list holds those of the user's own league. The best knight is
-			// the one of the highest level; knights' jobs and attack come from the client's tables, which
-			// the server does not hold.
+			// the one of the highest level; its job and attack are left at 0 here.
 			var ranked = Ranked(score);
 			int myPoint = ranked.Find(r => r.Account == user).Point;
 			ranked.RemoveAll(r => ownLeague && League(r.Point) != League(myPoint));
 			var list = new List<Dictionary<string, object>>();
 			foreach (var (account, point, guild) in ranked)
 			{
-				long bestLevel = 0;
-				foreach (var knight in account.Knights.Values)
-					if (knight.TryGetValue("Level", out var level))
-						bestLevel = Math.Max(bestLevel, Convert.ToInt64(level));
 				var clanName = guild.GetProperty("clanName");
 				list.Add(new Dictionary<string, object>
 				{
@@ -293,7 +288,7 @@ namespace GameServer
 					["PvpPoint"] = point,
 					["GuildLevel"] = guild.GetProperty("level").GetInt32(),
 					["Nickname"] = account.NickName,
-					["BestKnightLevel"] = bestLevel,
+					["BestKnightLevel"] = BestKnightLevel(account),
 					["VipPoint"] = guild.GetProperty("vipPoint").GetInt32(),
 					["KnightCount"] = account.Knights.Count,
 					["ClanName"] = clanName.ValueKind == JsonValueKind.String ? clanName.GetString() : string.Empty,
@@ -414,7 +409,7 @@ namespace GameServer
 			var jobs = new SortedSet<int>();
 			foreach (var account in accounts)
 				foreach (var knight in account.Knights.Values)
-					jobs.Add(GameAsset.AssetManager.Instance.KnightList.FindCode(Convert.ToInt32(knight["Code"]))._job);
+					jobs.Add(KnightJob(knight));
 			var knights = new List<int>(jobs).GetRange(0, Math.Min(4, jobs.Count));
 			var weekly = new List<object>();
 			for (int week = 0; week < 7; week++)

@@ -189,7 +189,7 @@ public class HouseScreensTests
 			input.text = "Nobody";
 			screen.StartSupport();
 			EngineHost.Run(1f);
-			Assert.Equal(Localization.Get("search result2"), GameObject.Find("set_toast").transform.Find("txt_msg").GetComponent<UILabel>().text);
+			Assert.Equal(Localization.Get("search result2"), TestWorld.Toast());
 			Assert.True(UI_Control.Instance.IsOpenUI(eGUISetID.Supporter));
 		});
 	}

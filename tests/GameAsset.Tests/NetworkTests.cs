@@ -405,7 +405,7 @@ public class NetworkTests : IDisposable
 		GuildManager.Instance.SaveGameData();
 		StartStage(StageManager.MODE_NORMAL, 110010101);
 		Assert.False(StageManager.Instance.GetPlayData().isStartGame);
-		Assert.Equal("errorMsg_018", GameObject.Find("set_toast").transform.Find("txt_msg").GetComponent<UILabel>().text);
+		Assert.Equal("errorMsg_018", TestWorld.Toast());
 
 		GuildManager.Instance.SetHeartAllMax(1);
 		StartStage(StageManager.MODE_NORMAL, 110010101);
@@ -427,7 +427,7 @@ public class NetworkTests : IDisposable
 		GuildManager.Instance.GetData().SetWeeklyCount(1);
 		StartStage(StageManager.MODE_WEEKLY, 110020101);
 		Assert.False(StageManager.Instance.GetPlayData().isStartGame);
-		Assert.Equal("errorMsg_018", GameObject.Find("set_toast").transform.Find("txt_msg").GetComponent<UILabel>().text);
+		Assert.Equal("errorMsg_018", TestWorld.Toast());
 	}
 
 	[Fact]

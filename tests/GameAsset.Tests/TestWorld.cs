@@ -54,6 +54,12 @@ static class TestWorld
 			EngineHost.Step();
 	}
 
+	// The text of the game's toast, where a refusal or a notice shows.
+	public static string Toast()
+	{
+		return GameObject.Find("set_toast").transform.Find("txt_msg").GetComponent<UILabel>().text;
+	}
+
 	public static void Click(Transform button)
 	{
 		button.gameObject.SendMessage("OnClick");

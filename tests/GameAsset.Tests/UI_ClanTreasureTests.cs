@@ -74,7 +74,7 @@ public class UI_ClanTreasureTests
 			GuildItemManager.Instance.ClearData();
 			GuildItemManager.Instance.NewItem(BALANCE.GetClanBoxItemCode(2), 4, false);
 			TestWorld.Click(chest);
-			Assert.Equal(Localization.Get("errorCode_11012"), GameObject.Find("set_toast").transform.Find("txt_msg").GetComponent<UILabel>().text);
+			Assert.Equal(Localization.Get("errorCode_11012"), TestWorld.Toast());
 
 			GuildItemManager.Instance.NewItem(BALANCE.GetClanBoxItemCode(2), 1, false);
 			TestWorld.Click(chest);
