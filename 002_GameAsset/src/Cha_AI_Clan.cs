@@ -620,6 +620,17 @@ public class Cha_AI_Clan : MonoBehaviour
         }
     }
 
+    void OnAnimatorIK(int layerIndex)
+    {
+        if (d_look != null && cur_lookWeight > 0.01f)
+        {
+            myAnim.SetLookAtPosition(d_look.GetChild(0).position);
+            // Only the head follows the look target, at the given weight, with clamp 0.5.
+            myAnim.SetLookAtWeight(cur_lookWeight, 0, 1, 0, 0.5f);
+
+        }
+    }
+
     void Update()
     {
         if (pKnightPlayer == null)
@@ -654,13 +665,6 @@ public class Cha_AI_Clan : MonoBehaviour
         float dis = 20;
 
         cur_lookWeight = Mathf.Lerp(cur_lookWeight, lookWeight, Time.deltaTime * 5);
-        if (d_look != null && cur_lookWeight > 0.01f)
-        {
-            myAnim.SetLookAtPosition(d_look.GetChild(0).position);
-            // Only the head follows the look target, at the given weight, with clamp 0.5.
-            myAnim.SetLookAtWeight(cur_lookWeight, 0, 1, 0, 0.5f);
-
-        }
 
         Vector3 lookPos = Vector3.zero;
         if (aiOn == false)
