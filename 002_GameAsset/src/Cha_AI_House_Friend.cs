@@ -430,6 +430,15 @@ public class Cha_AI_House_Friend : MonoBehaviour {
 		}
 	}
 
+	void OnAnimatorIK(int layerIndex)
+	{
+		if (d_look != null && cur_lookWeight > 0.01f)
+		{
+			myAnim.SetLookAtPosition(d_look.GetChild(0).position);
+			myAnim.SetLookAtWeight(cur_lookWeight, 0.0f, 1.0f, 0.0f, 0.5f);
+		}
+	}
+
 	/// <summary>
 	/// Nothing runs until SetKnightPlayer has supplied the knight, because face, the emotion script
 	/// and the materials all come from it.
@@ -473,11 +482,6 @@ public class Cha_AI_House_Friend : MonoBehaviour {
 		float nearLookLnegth = 20f;
 		
 		cur_lookWeight = Mathf.Lerp(cur_lookWeight, lookWeight, Time.deltaTime * 5f);
-		if (d_look != null && cur_lookWeight > 0.01f)
-		{
-			myAnim.SetLookAtPosition(d_look.GetChild(0).position);
-			myAnim.SetLookAtWeight(cur_lookWeight, 0.0f, 1.0f, 0.0f, 0.5f);
-		}
 
 		// 보고있는 방향
 		Vector3 lookDir = Vector3.zero;
