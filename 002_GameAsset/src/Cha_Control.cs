@@ -2402,9 +2402,8 @@ public class Cha_Control : MonoBehaviour
 		deadAllyCount = 0;
 		script_ui.PlusTime(22);
 		script_ui.TimeStop(false);
-		// Rebuilds every team slot up to MAX_TEAM from allyTeamPlayers, so both lists must hold at
-		// least MAX_TEAM entries.
-		for (int i=0; i<ConstantValue.MAX_TEAM; ++i)
+		// Rebuilds every summoned ally slot from allyTeamPlayers.
+		for (int i=0; i<allyChaCount; ++i)
 		{
 			if (cha[i]._body != null)
 			{
