@@ -1113,7 +1113,7 @@ public class Cha_Control_Clan : MonoBehaviour
                     if (hitObj.gameObject.layer == 11)
                     {
                         KnightPlayer knightPlayer = mainKnightPlayer;
-                        if( knightPlayer == null)
+                        if( knightPlayer == null || knightPlayer.GetActionEnergy() < 5)
                         {
                             StartCoroutine(SpeechOn(script_mainAI, Localization.Get("speech_error_shortEnergy"), null, false, eEmotionKind.noface));
                             return;
@@ -1215,8 +1215,8 @@ public class Cha_Control_Clan : MonoBehaviour
 
         GuildManager.Instance.SetHouseEventObj(eventActionIndex, false, true);
 
-        // The reward is requested only when 5 action energy can be spent. Otherwise the treasure
-        // is already gone and no reward follows.
+        // The reward is requested only when 5 action energy can be spent. Otherwise the pick
+        // ends with no reward.
         if (mainKnightPlayer.ChangeActionEnergy(-5, 0))
         {
             RewardManager.Instance.SetCallbackAction(GetTreasure_CB);
@@ -1230,6 +1230,10 @@ public class Cha_Control_Clan : MonoBehaviour
 
             _rewardPacket.AddReward(20, (long)itemCode, 1, 0, string.Empty);
             RewardManager.Instance.Create(_rewardPacket, GetTreasure_CB, null);
+        }
+        else
+        {
+            StartCoroutine(GetTreasureFinish());
         }
     }
 
