@@ -1627,6 +1627,8 @@ public class Cha_Control_House : MonoBehaviour
                             return;
 	                    }
 
+	                    if (mainCha == null) return;
+
 	                    for (int ii = 0; ii < eventDummy.childCount; ii++)
 	                    {
 	                        if (eventDummy.GetChild(ii) == tempObj)
