@@ -1113,9 +1113,11 @@ public class InvenEquip : MonoBehaviour
 			pEquipItem.Data.SetNewMark(false);
 			InvenManager.Instance.SaveData((int)eItemType.Equipment, select_equipType, select_equipitem_id);
 			
-			// UIButton.current is the clicked slot, whose child 5 is the new-item mark. This path
-			// assumes the call came from a slot click.
-			UIButton.current.transform.GetChild(5).gameObject.SetActive(false);
+			// The slot showing the selected item has the new-item mark as child 5.
+			for(int i=0; i<ltEquipItemObj.Count; i++){
+				if(ltEquipItemObj[i].GetComponent<ButtonHelper_Long>().index == select_equipitem_id)
+					ltEquipItemObj[i].GetChild(5).gameObject.SetActive(false);
+			}
 		}
 		
 		script_pop.SetPos(new Vector3(130, -80, 0));
@@ -1700,6 +1702,10 @@ public class InvenEquip : MonoBehaviour
 
 			if(pEquipItem_compose == null){
 				pEquipItem_compose = _equipItem2;
+				if(pEquipItem_compose == pEquipItem_compose2){
+					pEquipItem_compose = null;
+					return;
+				}
 			}else if(pEquipItem_compose2 == null){
 				pEquipItem_compose2 = _equipItem2;
 				// The same item cannot fill both transcend slots.
