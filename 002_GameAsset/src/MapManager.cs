@@ -83,7 +83,8 @@ public class MapManager : MonoBehaviour {
 			mapItem[_selectSlot] += 10000;
 			script_mapUI.ShowMapItem();
 		}
-		SaveStat();
+		PlayerPrefsX.SetIntArray ("map" , maporder);
+		PlayerPrefsX.SetIntArray ("mapItem" , mapItem);
 	}
 
 	/// <summary>
