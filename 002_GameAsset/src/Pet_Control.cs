@@ -72,7 +72,7 @@ public class Pet_Control : MonoBehaviour {
 			pet.transform.position = _player.body.position + new Vector3 ( 5f, 0f, 0f );
 		}
 
-		return pet.gameObject;
+		return pet != null ? pet.gameObject : null;
 
 
 	}
@@ -114,7 +114,7 @@ public class Pet_Control : MonoBehaviour {
 			comp.InitPet ( _isEnemy, _chaIndex, _pAsset._grade, _player, shadow );
 		}
 
-		return pet.gameObject;
+		return pet != null ? pet.gameObject : null;
 	}
 
 
