@@ -41,12 +41,12 @@ namespace Solvevel.Profile
 		}
 
 		/// <summary>
-		/// This overload does not clear ProfileCache, so cached own data can stay stale after the
-		/// upload.
+		/// This overload also clears ProfileCache before sending, so later cached reads refetch.
 		/// </summary>
 		public static UpdateMyAvatarImageTask Execute (MonoBehaviour mono, byte[] image)
 		{
 			var task = new UpdateMyAvatarImageTask ();
+			ProfileCache.SharedInstance.MyProfileAvatarClear ();
 			DeviceManager.UpdateMyAvatarImage ("UpdateMyAvatarImage", GcsSdk.SharedInstance.name, task, image);
 			task.coroutine = mono.StartCoroutine (task.InternalRoutine(task.InternalWaiter()));
 			return task;
