@@ -38,12 +38,13 @@ namespace Solvevel.Profile
 		}
 
 		/// <summary>
-		/// No cache clear here, unlike the callback overload; cached own data can outlast the
-		/// nickname change.
+		/// The cache is cleared before the request, as in the callback overload, so cached own
+		/// data does not outlast the nickname change.
 		/// </summary>
 		public static UpdateMyProfileTask Execute (MonoBehaviour mono, string nickname)
 		{
 			var task = new UpdateMyProfileTask ();
+			ProfileCache.SharedInstance.MyProfileAvatarClear ();
 			DeviceManager.UpdateMyProfile ("UpdateMyProfile", GcsSdk.SharedInstance.name, task, nickname);
 			task.coroutine = mono.StartCoroutine (task.InternalRoutine(task.InternalWaiter()));
 			return task;
