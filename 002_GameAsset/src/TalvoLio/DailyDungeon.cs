@@ -186,8 +186,8 @@ namespace TalvoLio
             // this format.
             VersionManager.Instance.Save( "dungeon_data_ver" , "151030a" );
             m_dailyResetTime = 0;
-            // The reset time is persisted as zero, and RenewalDailyDungeon below only changes it
-            // in memory.
+            // The reset time is persisted as zero, and RenewalDailyDungeon below stores its new
+            // value.
             Crypto.SetPrefsLong("dailyDungeonTime" , m_dailyResetTime);
             m_ltDailyDungeon.Clear();
             
@@ -337,6 +337,7 @@ namespace TalvoLio
             }
 
             m_dailyResetTime = UserManager.Instance.GetServerTimeTick();
+            Crypto.SetPrefsLong("dailyDungeonTime" , m_dailyResetTime);
 
 		    if( _save )
 		    {
