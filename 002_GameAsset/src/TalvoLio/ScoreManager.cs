@@ -565,7 +565,9 @@ namespace TalvoLio {
 				SetHighStageId( newHighId );
 			}
 			
-			// Star totals are not reduced here.
+			// Star totals are reduced by the removed entry's stars.
+			m_TotalStarCount -= delData.m_Data.m_BestStarCount;
+			AddChapterStarCount( delData.m_Assset._chapterNum, -delData.m_Data.m_BestStarCount );
 			return m_scoreList.Remove( delData );
 		}
 	}
