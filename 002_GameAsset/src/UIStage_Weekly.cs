@@ -355,6 +355,7 @@ public class UIStage_Weekly : MonoBehaviour {
 
 	public void SelectKnightConfirm(KnightPlayer _player) {
 		ShowKnightList(false);
+		DrawUI();
 
 		if(_player == null) {
 			return;
