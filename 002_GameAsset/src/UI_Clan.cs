@@ -448,8 +448,8 @@ public class UI_Clan : MonoBehaviour {
                 numMember.gameObject.SetActive(false);
                 bt_Join.gameObject.SetActive(false);
                 bt_LogInfo.gameObject.SetActive(true);
-                // Only the day of the month is compared, not the month or year.
-                if (memberData.loginDate.Day == UserManager.Instance.GetServerTime().Day)
+                // The full calendar date is compared: day, month and year.
+                if (memberData.loginDate.Date == UserManager.Instance.GetServerTime().Date)
                     bt_LogInfo.GetChild(0).gameObject.SetActive(true);
                 else
                     bt_LogInfo.GetChild(0).gameObject.SetActive(false);
