@@ -465,7 +465,7 @@ public class UI_ClanScene : MonoBehaviour
         _obj.name = _buildIndex.ToString();
         // This ButtonHelper index holds a camera x position, read by GotoPoint. The action icon
         // below uses ButtonHelper.index for the build index instead.
-        _obj.transform.GetComponent<ButtonHelper>().index = (int)setting.position.x;
+        _obj.transform.GetComponent<ButtonHelper>().index = (setting != null) ? (int)setting.position.x : 0;
         EventDelegate.Add(_obj.GetComponent<UIButton>().onClick, GotoPoint);
 
         _obj.transform.GetChild(0).GetComponent<UISprite>().spriteName = sprName + "_2";
