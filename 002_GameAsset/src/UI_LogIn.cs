@@ -296,6 +296,22 @@ public class UI_LogIn : MonoBehaviour
         return Convert.ToInt32(rt);
     }
 
+    int CompareVersion(string _a, string _b)
+    {
+        string[] a = _a.Split(new char[] { '.' });
+        string[] b = _b.Split(new char[] { '.' });
+
+        for (int i = 0; i < Math.Max(a.Length, b.Length); i++)
+        {
+            int x = i < a.Length ? Convert.ToInt32(a[i]) : 0;
+            int y = i < b.Length ? Convert.ToInt32(b[i]) : 0;
+            if (x != y)
+                return x.CompareTo(y);
+        }
+
+        return 0;
+    }
+
     IEnumerator VersionCheck()
     {
         PlayerPrefs.SetInt("isContinue", 1);
@@ -359,7 +375,7 @@ public class UI_LogIn : MonoBehaviour
             {
                 GameManager.Instance.CommonPopup(GameManager.eCommonPopupType.CONFIRM, notice, QuitNow, null);
             }
-            else if (myVersion_int >= minVersion_int)
+            else if (CompareVersion(myVersion, minVersion) >= 0)
             {
                 CheckPush();
             }
