@@ -22,6 +22,7 @@ public class UI_LvUpReward : MonoBehaviour
         // ladder data is incomplete and the screen closes instead.
         if (levelUpEventList.Count != 10)
         {
+            levelUpEventList.Clear();
             int achiveCnt = AchiveManager.Instance.m_eventAchiveList.Count;
             for (int i = 0; i < achiveCnt; i++)
             {
