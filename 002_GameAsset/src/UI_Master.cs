@@ -69,15 +69,14 @@ public class UI_Master : MonoBehaviour
 
     public void Search_CB(eNetReceiveType type, GameAction gameAction)
     {
-        // This is set before the result code is checked, so a failed lookup still counts as a
-        // finished search while userNick holds the typed nickname.
-        searchSuccess = true;
-
+        // A search counts as finished only once the server has accepted the lookup.
         int returnCode = (int)gameAction.GetResponseData()[PARAM.RESULT_CODE];
         if (returnCode != (int)C2P_EXT_Invite.eRESULT.P_OK)
         {
+            userInfo.text = string.Empty;
             return;
         }
+        searchSuccess = true;
 
         string Data = string.Empty;
 
@@ -238,8 +237,7 @@ public class UI_Master : MonoBehaviour
     {
         if (UserManager.Instance.GetGMLevel() < GM.GMLv.Searcher)
             return;
-        // Unlike Supply, these actions only check searchSuccess, so after a failed search they act
-        // on the nickname that was typed.
+        // Unlike Supply, these actions only check searchSuccess.
         if (!searchSuccess)
         {
             return;
