@@ -260,8 +260,9 @@ public class UI_Present2 : MonoBehaviour
         Singleton<GuildManager>.Instance.SetParam(15, 1);
         Singleton<GuildManager>.Instance.SetParam(16, (day + 1));
 
-        // After the 28th claim the counter wraps to 0 and the calendar starts again from week one.
-        if( (day + 1) >= 28)
+        // After the 28th claim, or the last reward in a shorter table, the counter wraps to 0 and the
+        // calendar starts again from week one.
+        if( (day + 1) >= 28 || (day + 1) >= Singleton<AssetManager>.Instance.LoginReward.GetCount())
         {
             Singleton<GuildManager>.Instance.SetParam(16, 0);
         }
