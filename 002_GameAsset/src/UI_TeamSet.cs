@@ -314,7 +314,7 @@ public class UI_TeamSet : MonoBehaviour
 			List<int> teamIndex = new List<int>();
 			for(int i = 0; i < max; i++)
 			{
-				teamKnightPlayer.Add(KnightManager.Instance.ltKnightPlayer[(max-i-1)]);
+				teamKnightPlayer.Add(KnightManager.Instance.ltKnightPlayer[i]);
 				teamIndex.Add(KnightManager.Instance.ltKnightPlayer[i].GetJobIndex());
 			}
 			KnightManager.Instance.SetDefenceJobIndex(teamIndex);
