@@ -1570,6 +1570,7 @@ public class UI_ingame : MonoBehaviour {
     
 
     bool revive;
+    bool countDownNo;
     /// <summary>
     /// A revive is offered only once per stage, needs at least 5 cash and more than 2 s left on the
     /// clock.
@@ -1613,12 +1614,13 @@ public class UI_ingame : MonoBehaviour {
             else yield break;
         }
 
-        if (!revive) {
+        if (!revive && !countDownNo) {
             script_cha.StageFailDirect();
         }
     }
 
     public void CountDown_No() {
+        countDownNo = true;
         if (set_countDown != null) set_countDown.gameObject.SetActive(false);
         script_cha.StageFailDirect();        
     }
