@@ -520,6 +520,13 @@ public class Cha_AI_House : MonoBehaviour {
     }
   }
 
+  private void OnAnimatorIK(int layerIndex) {
+    if (this.d_look != null && this.cur_lookWeight > 0.01f) {
+      this.myAnim.SetLookAtPosition(this.d_look.GetChild(0).position);
+      this.myAnim.SetLookAtWeight(this.cur_lookWeight, 0f, 1f, 0f, 0.5f);
+    }
+  }
+
   private void Update() {
     if (this.pKnightPlayer == null) {
       return;
@@ -544,10 +551,6 @@ public class Cha_AI_House : MonoBehaviour {
     // offset at 0.
     float playerDistance = 20f;
     this.cur_lookWeight = Mathf.Lerp(this.cur_lookWeight, this.lookWeight, Time.deltaTime * 5f);
-    if (this.d_look != null && this.cur_lookWeight > 0.01f) {
-      this.myAnim.SetLookAtPosition(this.d_look.GetChild(0).position);
-      this.myAnim.SetLookAtWeight(this.cur_lookWeight, 0f, 1f, 0f, 0.5f);
-    }
     Vector3 lookPos;
     if (!this.aiOn) {
       if (this.lookObj != null) {
