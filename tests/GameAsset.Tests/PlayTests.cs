@@ -135,6 +135,25 @@ public class PlayTests
 	}
 
 	[Fact]
+	public void ALoneKnightRevivedForCashFightsOn()
+	{
+		// A one-knight team with cash for a revive loses the stage; the continue prompt's yes revives it.
+		NewTeam(1);
+		GuildManager.Instance.SetCash(10, 0);
+		Cha_Control cha = StartStage(GameAsset.AssetManager.Instance.StageList.FindStage(1, 1));
+		FightFor(cha, 5f);
+		cha.StageFail();
+		Assert.True(cha.IsFinishStage());
+		EngineHost.Run(0.5f);
+
+		TestWorld.Click(GameObject.Find("set_continue").transform.Find("bt_Yes"));
+		EngineHost.Run(1f);
+
+		Assert.Equal(5, GuildManager.Instance.GetCash());
+		Assert.False(cha.IsFinishStage());
+	}
+
+	[Fact]
 	public void ACastSkillRunsToItsEndAndTheClockGoesOn()
 	{
 		NewTeam();
