@@ -51,4 +51,39 @@ public class InvenEquipTests
 		Assert.Same(cloth, knight.myEquip.GetItemSlot((int)eSLOT_TYPE.BODY));
 		Assert.True(cloth.IsEquiped());
 	}
+
+	[Fact]
+	public void ClosingTheComposePopupShowsTheNewItemWithItsNewMarkCleared()
+	{
+		// Two new cloths in the inventory of a one-knight player; the first is clicked and composing starts.
+		TestWorld.NewDevice("screens2");
+		UI_Control.Instance.ClearData();
+		TestWorld.NewKnights(1);
+		InvenManager.Instance.ClearData();
+		for (int i = 0; i < 2; i++)
+			InvenManager.Instance.NewInvenItem(0, 20120101, 0, false);
+		EngineHost.LoadFirstScene("House");
+		EngineHost.Run(1f);
+		KnightPlayer knight = KnightManager.Instance.ltKnightPlayer[0];
+		HiEquipItemData cloth = InvenManager.Instance.bodyList[0];
+		HiEquipItemData made = InvenManager.Instance.bodyList[1];
+
+		InvenKnightEquip knightInfo = UI_Control.Instance.GetScriptObj(eGUISetID.KnightInfo).GetComponent<InvenKnightEquip>();
+		GameObject.FindWithTag("Player").GetComponent<Cha_Control_House>().OpenChaDetail(knight);
+		knightInfo.set_costume.GetChild(1).SendMessage("OnClick");
+		InvenEquip inven = UI_Control.Instance.GetUIObj(eGUISetID.InvenEquip).GetComponent<InvenEquip>();
+		FindItemButton(inven.transform, cloth.GetID()).SendMessage("OnClick");
+		GameObject.FindWithTag("ui").GetComponent<UI_House>().UIOn_PopCompose();
+
+		// As the compose reply does: the newest item (still marked new) is selected and the popup
+		// closes, outside any click.
+		inven.SetSelectItemId(made.GetID());
+		UI_Control.Instance.CloseUI(eGUISetID.Popup_Compose);
+
+		// The page is redrawn with the new item's slot, its new mark off.
+		Assert.False(made.Data.newMark);
+		Transform slot = FindItemButton(inven.transform, made.GetID());
+		Assert.NotNull(slot);
+		Assert.False(slot.GetChild(5).gameObject.activeSelf);
+	}
 }
