@@ -212,4 +212,19 @@ public class ManagerTests
 		stages.SetStageResult(false);
 		Assert.Equal(BALANCE.PvpWinRewardPoint + BALANCE.PvpLoseRewardPoint, guild.GetPvpPoint());
 	}
+
+	[Fact]
+	public void ADeletedStageRecordTakesItsStarsOffTheTotals()
+	{
+		NewUser();
+		ScoreManager scores = ScoreManager.Instance;
+		Assert.True(scores.ClearStage(110010101, 100, 3, false));
+		Assert.True(scores.ClearStage(110010102, 100, 2, false));
+		Assert.Equal(5, scores.GetTotalStarCount());
+
+		// As SetHighChapter does for the stages past the chapter it goes back to.
+		Assert.True(scores.DelStageData(110010102));
+		Assert.Equal(3, scores.GetTotalStarCount());
+		Assert.Equal(3, scores.GetChapterStarCount(1));
+	}
 }
