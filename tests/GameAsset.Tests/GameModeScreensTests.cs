@@ -81,17 +81,22 @@ public class GameModeScreensTests
 		Assert.Equal(10, StageManager.Instance.m_gameMode);
 	}
 
-	[Fact]
-	public void WeeklyScreenFixesTheStagesKnightFillsTheTeamAndStartsTheWeeklyStage()
+	// The weekly screen opened in the house, with today's weekly knights as the stage score load hands them over.
+	static Transform Weekly()
 	{
 		UI_House house = House();
-		// Today's weekly knights, as the stage score load hands them over.
 		PacketModel.CWeeklyKnight today = new PacketModel.CWeeklyKnight();
 		today.week = (int)UserManager.Instance.GetServerTime().DayOfWeek;
 		today.knightCodeList.Add(1);
 		StageManager.Instance.SetWeeklyList(new System.Collections.Generic.List<PacketModel.CWeeklyKnight> { today });
 		house.UIOn_Weekly();
-		Transform set = UI_Control.Instance.GetUIObj(eGUISetID.Weekly);
+		return UI_Control.Instance.GetUIObj(eGUISetID.Weekly);
+	}
+
+	[Fact]
+	public void WeeklyScreenFixesTheStagesKnightFillsTheTeamAndStartsTheWeeklyStage()
+	{
+		Transform set = Weekly();
 		UIStage_Weekly weekly = set.GetComponent<UIStage_Weekly>();
 		AssetStageData stage = StageManager.Instance.GetWeekelyStageAsset();
 
@@ -106,6 +111,24 @@ public class GameModeScreensTests
 		weekly.StageStart();
 		Assert.Equal(12, StageManager.Instance.m_gameMode);
 		Assert.Equal(stage.ID, StageManager.Instance.m_selectStageAsset.ID);
+	}
+
+	[Fact]
+	public void WeeklyScreenShowsTheStartButtonAgainWhenASlotsPickIsRefused()
+	{
+		Transform set = Weekly();
+		UIStage_Weekly weekly = set.GetComponent<UIStage_Weekly>();
+		weekly.SelectKnightAuto();
+		Assert.True(set.Find("bt_stageStart").gameObject.activeSelf);
+
+		// The full team's second slot is pressed, and the knight list's pick is the stage's fixed knight.
+		Transform slot = set.Find("set_cha").GetChild(1);
+		EventDelegate.Add(slot.GetComponent<UIButton>().onClick, weekly.SelectKnight);
+		TestWorld.Click(slot);
+		Assert.False(set.Find("bt_stageStart").gameObject.activeSelf);
+		weekly.SelectKnightConfirm(KnightManager.Instance.GetWeeklyTeamPlayer(0));
+
+		Assert.True(set.Find("bt_stageStart").gameObject.activeSelf);
 	}
 
 	[Fact]
