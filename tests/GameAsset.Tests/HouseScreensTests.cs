@@ -164,6 +164,30 @@ public class HouseScreensTests
 	}
 
 	[Fact]
+	public void PresentOnTheLastDayOfTheTableStartsTheCalendarAgain()
+	{
+		SignedIn("house_present_last", house =>
+		{
+			// The guild's params outlive the test; they are put back for the other present test.
+			int claimed = GuildManager.Instance.GetParam(15), day = GuildManager.Instance.GetParam(16);
+			try
+			{
+				GuildManager.Instance.SetParam(15, 0);
+				GuildManager.Instance.SetParam(16, GameAsset.AssetManager.Instance.LoginReward.GetCount() - 1);
+				house.UIOn_Present();
+				EngineHost.Run(2f);
+				Assert.Equal(1, GuildManager.Instance.GetParam(15));
+				Assert.Equal(0, GuildManager.Instance.GetParam(16));
+			}
+			finally
+			{
+				GuildManager.Instance.SetParam(15, claimed);
+				GuildManager.Instance.SetParam(16, day);
+			}
+		});
+	}
+
+	[Fact]
 	public void EventShareShowsItsFirstTabOnceTheServerHasAnswered()
 	{
 		SignedIn("house_share", house =>
