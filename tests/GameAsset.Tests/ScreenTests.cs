@@ -48,6 +48,22 @@ public class ScreenTests
 	}
 
 	[Fact]
+	public void TeamScreenAutoSetShowsTheDefenceTeamItSaves()
+	{
+		UI_House house = TestWorld.House("screens");
+		TestWorld.NewKnights(2);
+		house.UIOn_StageDefense();
+		house.UIOn_TeamSet();
+		UI_TeamSet teamSet = UI_Control.Instance.GetUIObj(eGUISetID.TeamSet).GetComponent<UI_TeamSet>();
+
+		// Saving right after the auto pick keeps the team the auto pick saved.
+		teamSet.AutoSet();
+		List<int> auto = KnightManager.Instance.GetDefenceJobIndex();
+		teamSet.SaveTeam();
+		Assert.Equal(auto, KnightManager.Instance.GetDefenceJobIndex());
+	}
+
+	[Fact]
 	public void OptionScreenSwitchesTheLanguage()
 	{
 		EngineHost.Reset();
