@@ -364,7 +364,7 @@ public class BulletManager : MonoBehaviour {
 			curBulletTrans.forward = _dir;
 			// Tilts each shot 3 degrees more than the one before, pivoting about a point 78.5
 			// units below the origin.
-			curBulletTrans.RotateAround(-Vector3.up * 78.5f, curBulletTrans.right, i * 3);
+			curBulletTrans.RotateAround(-Vector3.up * MAX.WORLDRADIUS, curBulletTrans.right, i * 3);
 			curBulletTrans.gameObject.SetActive(true);
 		}
 	}
@@ -501,7 +501,7 @@ public class BulletManager : MonoBehaviour {
 		Vector3 pos = (_pos + d_raidBullet.GetChild(0).position)/2f;
 		pos.y = d_raidBullet.GetChild(0).position.y;
 		curBulletTrans.position = pos;
-		curBulletTrans.up = curBulletTrans.position + Vector3.up * 78.5f;
+		curBulletTrans.up = curBulletTrans.position + Vector3.up * MAX.WORLDRADIUS;
 		curBulletTrans.gameObject.SetActive(true);
 		yield return null;
 		ShootEnemyBullets(d_raidBullet, pos + Vector3.up, _dir, 
@@ -596,7 +596,7 @@ public class BulletManager : MonoBehaviour {
 			cur_bullet._attribute = _attribute;
 			Transform curBulletTrans = cur_bullet._trans;
 			curBulletTrans.position = d_raidBullet.GetChild(0).position;
-			curBulletTrans.up = curBulletTrans.position + Vector3.up * 78.5f;
+			curBulletTrans.up = curBulletTrans.position + Vector3.up * MAX.WORLDRADIUS;
 			curBulletTrans.gameObject.SetActive(true);
 		}
 	}

@@ -23,7 +23,7 @@ public class Bullet_Enemy_homing : MonoBehaviour
 	{
 		// The radial vector from the pivot at -78.5 up, crossed with -right, gives a heading
 		// tangent to the surface.
-		Vector3 ax = Vector3.Cross(myTransform.position + Vector3.up * 78.5f, -myTransform.right);
+		Vector3 ax = Vector3.Cross(myTransform.position + Vector3.up * MAX.WORLDRADIUS, -myTransform.right);
 		myTransform.forward = ax;
 		axis = myTransform.right;
 		erase = false;
@@ -33,7 +33,7 @@ public class Bullet_Enemy_homing : MonoBehaviour
 		duration = 0;
 		myTransform.localScale = Vector3.one;
 		// distance is an angle in degrees along the surface.
-		myTransform.RotateAround(-Vector3.up * 78.5f, -Vector3.right, distance);
+		myTransform.RotateAround(-Vector3.up * MAX.WORLDRADIUS, -Vector3.right, distance);
 		cha = GameObject.FindWithTag("Player").GetComponent<Cha_Control>().transform;
 	}
 	public void Erase()
@@ -78,7 +78,7 @@ public class Bullet_Enemy_homing : MonoBehaviour
 			else if (duration < 3.5f)
 			{
 				duration += Time.deltaTime;
-				myTransform.RotateAround(-Vector3.up * 78.5f, axis, speed * Time.deltaTime);
+				myTransform.RotateAround(-Vector3.up * MAX.WORLDRADIUS, axis, speed * Time.deltaTime);
 			}
 			else
 				DestroyObj();

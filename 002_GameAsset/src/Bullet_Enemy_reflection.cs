@@ -18,7 +18,7 @@ public class Bullet_Enemy_reflection : MonoBehaviour
 	void OnEnable()
 	{
 		erase = false;
-		Vector3 ax = Vector3.Cross(myTransform.position + Vector3.up * 78.5f, -myTransform.right);
+		Vector3 ax = Vector3.Cross(myTransform.position + Vector3.up * MAX.WORLDRADIUS, -myTransform.right);
 		// Forces the heading toward negative z, where the bullet later expires.
 		if (ax.z > 0)
 			ax.z *= -1;
@@ -76,7 +76,7 @@ public class Bullet_Enemy_reflection : MonoBehaviour
 			if (duration < 3f)
 			{
 				duration += Time.deltaTime;
-				myTransform.RotateAround(-Vector3.up * 78.5f, axis, speed * Time.deltaTime);
+				myTransform.RotateAround(-Vector3.up * MAX.WORLDRADIUS, axis, speed * Time.deltaTime);
 			}
 			else
 				DestroyObj();

@@ -20,7 +20,7 @@ public class Bullet_Enemy_refraction : MonoBehaviour
 	{
 		refraction = false;
 		erase = false;
-		Vector3 ax = Vector3.Cross(myTransform.position + Vector3.up * 78.5f, -myTransform.right);
+		Vector3 ax = Vector3.Cross(myTransform.position + Vector3.up * MAX.WORLDRADIUS, -myTransform.right);
 		if (ax.z > 0)
 			ax.z *= -1;
 		myTransform.forward = ax;
@@ -60,7 +60,7 @@ public class Bullet_Enemy_refraction : MonoBehaviour
 		// started.
 		if (myTransform.position.z > 10)
 		{
-			myTransform.RotateAround(-Vector3.up * 78.5f, axis, speed * Time.deltaTime);
+			myTransform.RotateAround(-Vector3.up * MAX.WORLDRADIUS, axis, speed * Time.deltaTime);
 		}
 		else if (myTransform.position.z > -14)
 		{
@@ -77,7 +77,7 @@ public class Bullet_Enemy_refraction : MonoBehaviour
 			{
 				duration += Time.deltaTime;
 				// Triple speed after the split.
-				myTransform.RotateAround(-Vector3.up * 78.5f, axis, speed * 3 * Time.deltaTime);
+				myTransform.RotateAround(-Vector3.up * MAX.WORLDRADIUS, axis, speed * 3 * Time.deltaTime);
 			}
 			else
 				DestroyObj();

@@ -1270,7 +1270,7 @@ public class Cha_Control : MonoBehaviour
 			yield return null;
 
 			// Enemy spawn point on the rim ahead of the team.
-			cha[_chaIndex]._childCollider.position = new Vector3(0f, -78.5f, 78.5f);
+			cha[_chaIndex]._childCollider.position = new Vector3(0f, -MAX.WORLDRADIUS, MAX.WORLDRADIUS);
 			cha[_chaIndex]._body.position = cha[_chaIndex]._childCollider.position;
 			cha[_chaIndex]._body.forward = -Vector3.forward;
 			// Parented to the rotating spawn root so that the enemy travels with the stage
@@ -1587,7 +1587,7 @@ public class Cha_Control : MonoBehaviour
 				// Height is measured from the rotation centre the stage is built around (-78.5 on
 				// y), less its 78.5 radius and 3 more, so a target on the surface reads about -3
 				// and a raised target reads higher.
-				targetHeight = Vector3.Distance(targetColliderPos, -Vector3.up*78.5f)-78.5f-3;
+				targetHeight = Vector3.Distance(targetColliderPos, -Vector3.up*MAX.WORLDRADIUS)-MAX.WORLDRADIUS-3;
 				shootDir = targetColliderPos-firePos;
 			}
 			else
@@ -2598,7 +2598,7 @@ public class Cha_Control : MonoBehaviour
 		while (true)
 		{
 			yield return null;
-			mainCam.RotateAround(-Vector3.up*78.5f, -Vector3.right, Time.deltaTime*MAXSPEED);
+			mainCam.RotateAround(-Vector3.up*MAX.WORLDRADIUS, -Vector3.right, Time.deltaTime*MAXSPEED);
 		}
 	}
 
@@ -3294,14 +3294,14 @@ public class Cha_Control : MonoBehaviour
 				yield break;
 			}
 			
-			_cha.RotateAround(-Vector3.up*78.5f, rotAxis, Time.deltaTime*rotationSpeed);
+			_cha.RotateAround(-Vector3.up*MAX.WORLDRADIUS, rotAxis, Time.deltaTime*rotationSpeed);
 			rotationSpeed -= Time.deltaTime*40;
 			yield return null;
 		}
 		
 		// Then it sinks toward the centre for 1 s and is destroyed. An early stage end leaves it
 		// in place.
-		Vector3 buryDIr = (Vector3.up*78.5f+_cha.position)*-0.02f;
+		Vector3 buryDIr = (Vector3.up*MAX.WORLDRADIUS+_cha.position)*-0.02f;
 		float delay = 1f;
 		_cha.parent = spawn;
 		while (delay > 0)
@@ -3980,7 +3980,7 @@ public class Cha_Control : MonoBehaviour
 	{
 		// Stands the enemy up from the stage centre, then faces it back toward the team and leans
 		// by its x offset.
-		_cha.up = _cha.position+Vector3.up*78.5f;
+		_cha.up = _cha.position+Vector3.up*MAX.WORLDRADIUS;
 		_cha.Rotate(Vector3.up*(180+_dir.x*-5));
 	}
 
@@ -4100,7 +4100,7 @@ public class Cha_Control : MonoBehaviour
 	public IEnumerator ExplodeOn(bulletStat _bullet, Vector3 _pos)
 	{
 		pt_boom.position = _pos;
-		pt_boom.up = _pos+Vector3.up*78.5f;
+		pt_boom.up = _pos+Vector3.up*MAX.WORLDRADIUS;
 		pt_boom.GetComponent<Skill_stat>().SetBullet(_bullet);
 		pt_boom.gameObject.SetActive(true);
 		pt_boom.particleEmitter.Emit();
@@ -4731,7 +4731,7 @@ public class Cha_Control : MonoBehaviour
 				enemySpeed = Mathf.Min(enemySpeed, 10f);
 			}
 
-			cha[i]._childCollider.RotateAround(Vector3.up*-78.5f, rotAxis, Time.deltaTime*enemySpeed);
+			cha[i]._childCollider.RotateAround(Vector3.up*-MAX.WORLDRADIUS, rotAxis, Time.deltaTime*enemySpeed);
 
 			cha[i]._anim.SetFloat(hash_moveSpeed, moveAbsX*0.1f+enemySpeed);
 
@@ -4803,7 +4803,7 @@ public class Cha_Control : MonoBehaviour
 			if (cha[i]._shadow != null)
 			{
 				cha[i]._shadow.position = ch.position+new Vector3(0, 0.4f, -0.5f);
-				Vector3 shadowRot = cha[i]._shadow.position+Vector3.up*78.5f;
+				Vector3 shadowRot = cha[i]._shadow.position+Vector3.up*MAX.WORLDRADIUS;
 				shadowRot.x = 0;
 				cha[i]._shadow.up = shadowRot;
 			}

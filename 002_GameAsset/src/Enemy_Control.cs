@@ -190,7 +190,7 @@ public class Enemy_Control : MonoBehaviour
                 myTransform.rotation = Quaternion.Lerp(myTransform.rotation, Quaternion.LookRotation(lookDir), Time.deltaTime * rotSpeed);
             // Moves the body around the ground cylinder's axis at 20 degrees per second, so it
             // follows the curved ground toward the player instead of moving in a straight line.
-            myTransform.RotateAround(-Vector3.up * 78.5f, -rotAxis, Time.deltaTime * 20);
+            myTransform.RotateAround(-Vector3.up * MAX.WORLDRADIUS, -rotAxis, Time.deltaTime * 20);
             yield return null;
         }
 
@@ -213,7 +213,7 @@ public class Enemy_Control : MonoBehaviour
         while (myTransform.position.z > -20f)
         {
             myTransform.rotation = Quaternion.Lerp(myTransform.rotation, Quaternion.LookRotation(-Vector3.forward), Time.deltaTime * rotSpeed);
-            myTransform.RotateAround(-Vector3.up * 78.5f, -Vector3.right, Time.deltaTime * 20);
+            myTransform.RotateAround(-Vector3.up * MAX.WORLDRADIUS, -Vector3.right, Time.deltaTime * 20);
             yield return null;
         }
     }
@@ -223,14 +223,14 @@ public class Enemy_Control : MonoBehaviour
         sideX = Random.Range(-_rangeX, _rangeX);
         float targetPosY = Random.Range(8f, _rangeY);
 
-        Vector3 startPos = new Vector3(sideX, -78.5f, 78.5f + targetPosY);
+        Vector3 startPos = new Vector3(sideX, -MAX.WORLDRADIUS, MAX.WORLDRADIUS + targetPosY);
         myTransform.position = startPos;
 
         // The enemy circles in over the curved ground at 60 degrees per second until z reaches 40,
         // then drifts straight forward at 3 units per second to z = 35.
         while (myTransform.position.z > 40)
         {
-            myTransform.RotateAround(-Vector3.up * 78.5f, -Vector3.right, Time.deltaTime * 60);
+            myTransform.RotateAround(-Vector3.up * MAX.WORLDRADIUS, -Vector3.right, Time.deltaTime * 60);
             yield return null;
         }
 
@@ -390,7 +390,7 @@ public class Enemy_Control : MonoBehaviour
         // at y = -78.5 and the point is pushed out to radius 80.5, 2 units above the 78.5 ground
         // surface. Example: with the target at (3, 0, 0) the offset is (0, 78.5, 0), which
         // normalizes to (0, 1, 0), giving (0, 2, 0); x is then restored to 3, giving (3, 2, 0).
-        tempVec = Vector3.Normalize(tempVec + Vector3.up * 78.5f) * 80.5f + Vector3.up * -78.5f;
+        tempVec = Vector3.Normalize(tempVec + Vector3.up * MAX.WORLDRADIUS) * 80.5f + Vector3.up * -MAX.WORLDRADIUS;
         tempVec.x = _target.position.x;
 
         return tempVec;
@@ -704,7 +704,7 @@ public class Enemy_Control : MonoBehaviour
             jump = false;
             // The body faces the player, with up taken from the ground normal, before the death
             // pose.
-            myTransform.rotation = Quaternion.LookRotation(target.position - myTransform.position, myTransform.position + Vector3.up * 78.5f);
+            myTransform.rotation = Quaternion.LookRotation(target.position - myTransform.position, myTransform.position + Vector3.up * MAX.WORLDRADIUS);
 
             if (enemyKind >= 10)
             {
@@ -748,11 +748,11 @@ public class Enemy_Control : MonoBehaviour
         yield return null;
         yield return null;
 
-        shadowPos = myTransform.position + Vector3.up * 78.5f;
+        shadowPos = myTransform.position + Vector3.up * MAX.WORLDRADIUS;
         shadowPos.x = 0;
         float height = Vector3.Magnitude(shadowPos);
         Vector3 normalUp = shadowPos / height;
-        shadowPos = normalUp * 78.5f - Vector3.up * 78.5f;
+        shadowPos = normalUp * MAX.WORLDRADIUS - Vector3.up * MAX.WORLDRADIUS;
         shadowPos.x = myTransform.position.x;
         myTransform.position = shadowPos;
         myAnimation.Play("dead_enemy");
@@ -778,11 +778,11 @@ public class Enemy_Control : MonoBehaviour
             // The shadow is placed straight below the body on the 78.5 ground radius, measured
             // from the cylinder axis with x ignored. Example: a body at y = 2, z = 0 has height
             // 80.5, so the shadow lands at y = 0.
-            shadowPos = myTransform.position + Vector3.up * 78.5f;
+            shadowPos = myTransform.position + Vector3.up * MAX.WORLDRADIUS;
             shadowPos.x = 0;
             float height = Vector3.Magnitude(shadowPos);
             Vector3 normalUp = shadowPos / height;
-            shadowPos = normalUp * 78.5f - Vector3.up * 78.5f;
+            shadowPos = normalUp * MAX.WORLDRADIUS - Vector3.up * MAX.WORLDRADIUS;
             shadowPos.x = myTransform.position.x;
             // The body moves along the ground normal, not world up. jumpY drops by 30 per second,
             // so an initial 6 to 10 turns negative after about 0.2 to 0.33 s, and the body then
@@ -825,7 +825,7 @@ public class Enemy_Control : MonoBehaviour
             }
             // Knock-back turns the body back around the ground axis, with the speed rotX falling
             // at 120 per second.
-            myTransform.RotateAround(Vector3.up * -78.5f, Vector3.right, Time.deltaTime * rotX);
+            myTransform.RotateAround(Vector3.up * -MAX.WORLDRADIUS, Vector3.right, Time.deltaTime * rotX);
             bounceX = Mathf.MoveTowards(bounceX, 0, Time.deltaTime);
             float tempX = myTransform.localPosition.x;
             tempX += bounceX * 20f * Time.deltaTime;
@@ -874,7 +874,7 @@ public class Enemy_Control : MonoBehaviour
                 {
                     float tempZ = 14f * Time.deltaTime;
                     moveZ += tempZ;
-                    myTransform.RotateAround(Vector3.up * -78.5f, -Vector3.right, tempZ);
+                    myTransform.RotateAround(Vector3.up * -MAX.WORLDRADIUS, -Vector3.right, tempZ);
                 }
             }
             else
@@ -926,7 +926,7 @@ public class Enemy_Control : MonoBehaviour
                     {
                         // Pushing the body 40% further out from the ground axis lifts it high
                         // above the surface, and the jump code then drops it back down.
-                        myTransform.position += (myTransform.position + Vector3.up * 78.5f) * 0.4f;
+                        myTransform.position += (myTransform.position + Vector3.up * MAX.WORLDRADIUS) * 0.4f;
                         jump = true;
                     }
                     delay_behavior = 0.6f;
@@ -936,7 +936,7 @@ public class Enemy_Control : MonoBehaviour
                 {
                     jump = true;
                     targetRot = myTransform.rotation;
-                    myTransform.position += (myTransform.position + Vector3.up * 78.5f) * 0.4f;
+                    myTransform.position += (myTransform.position + Vector3.up * MAX.WORLDRADIUS) * 0.4f;
                     myTransform.localScale = originScale;
                     myAnimation.Play("move_enemy");
                     delay_behavior = 0.6f;
@@ -957,7 +957,7 @@ public class Enemy_Control : MonoBehaviour
         // The shadow is lifted slightly as |x| grows and is tilted to follow the curve of the
         // ground.
         shadow.position = shadowPos + Vector3.up * (Mathf.Abs(shadowPos.x * 0.01f) + 0.05f);
-        Vector3 tempUp = shadow.position + Vector3.up * 78.5f;
+        Vector3 tempUp = shadow.position + Vector3.up * MAX.WORLDRADIUS;
         tempUp.x *= -0.4f;
         shadow.up = tempUp;
     }

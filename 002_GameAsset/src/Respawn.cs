@@ -15,7 +15,6 @@ using GameAsset;
 /// </summary>
 public class Respawn : MonoBehaviour
 {
-	const float RADIUS = 78.5f;
 	const string MONSTER_PATH = "Monster/";
 	/// <summary> Ground enemies per wave, and waves per map. </summary>
 	const int WAVE_SIZE = 3;
@@ -160,7 +159,7 @@ public class Respawn : MonoBehaviour
 		// SetStat puts a ground enemy among the knights; it is turned over the drum to the far
 		// side, 80 degrees ahead, and rides the ground from there.
 		if (_enemyKind != EnemyKind.flying)
-			enemy.RotateAround(-Vector3.up * RADIUS, Vector3.right, 80f);
+			enemy.RotateAround(-Vector3.up * MAX.WORLDRADIUS, Vector3.right, 80f);
 		enemy.parent = myTransform;
 		return enemy;
 	}
@@ -246,7 +245,7 @@ public class Respawn : MonoBehaviour
 	void Update()
 	{
 		if (runSpeed != 0)
-			myTransform.RotateAround(-Vector3.up * RADIUS, -Vector3.right, runSpeed * Time.deltaTime);
+			myTransform.RotateAround(-Vector3.up * MAX.WORLDRADIUS, -Vector3.right, runSpeed * Time.deltaTime);
 	}
 	#endregion
 

@@ -3,7 +3,7 @@ using Xunit;
 
 public class Bullet_Enemy_reflectionTests
 {
-	static readonly Vector3 WorldCentre = -Vector3.up * 78.5f;
+	static readonly Vector3 WorldCentre = -Vector3.up * MAX.WORLDRADIUS;
 
 	static GameObject Shoot(Vector3 from)
 	{
