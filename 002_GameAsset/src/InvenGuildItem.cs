@@ -69,7 +69,7 @@ public class InvenGuildItem : MonoBehaviour
 	private void SendMessageClick()
 	{
 		Transform transform = UIButton.current.transform;
-		for (int i = 0; i < 72; i++)
+		for (int i = 0; i < MAX.INVEN_GUILD; i++)
 		{
 			if (transform == this.c_item[i])
 			{
@@ -88,9 +88,9 @@ public class InvenGuildItem : MonoBehaviour
 	public void ShowItem()
 	{
 		float num = (float)(this.spacing * this.maxColumns) * 0.5f;
-		float num2 = (float)(72 / this.maxColumns * this.spacing) * 0.5f;
+		float num2 = (float)(MAX.INVEN_GUILD / this.maxColumns * this.spacing) * 0.5f;
 		GameObject gameObject = base.transform.GetChild(0).gameObject;
-		for (int i = 0; i < 72; i++)
+		for (int i = 0; i < MAX.INVEN_GUILD; i++)
 		{
 			if (!this.slotExist)
 			{
@@ -201,9 +201,9 @@ public class InvenGuildItem : MonoBehaviour
 
 	private int select_itemSlot = -1;
 
-	private Transform[] c_item = new Transform[72];
+	private Transform[] c_item = new Transform[MAX.INVEN_GUILD];
 
-	private int maxSlot = 72;
+	private int maxSlot = MAX.INVEN_GUILD;
 
 	private int maxColumns = 8;
 
