@@ -98,25 +98,25 @@ public class InvenKnightEquip : MonoBehaviour
 		// The first child is detached while the slot buttons are added, so that the new buttons
 		// take child indices 0..4. ShowInvenEquip and the tutorial marks reach buttons by
 		// set_costume.GetChild(index). The child is attached again afterwards, behind them.
-		Transform transform = set_costume.GetChild(0);
-		transform.parent = null;
-		int num = arrCostumeItemType.Length;
-		for (int i = 0; i < num; i++)
+		Transform firstChild = set_costume.GetChild(0);
+		firstChild.parent = null;
+		int slotCount = arrCostumeItemType.Length;
+		for (int i = 0; i < slotCount; i++)
 		{
-			GameObject gameObject = NGUITools.AddChild(set_costume.gameObject, bt_item_equip);
-			Transform transform2 = gameObject.transform;
+			GameObject buttonObject = NGUITools.AddChild(set_costume.gameObject, bt_item_equip);
+			Transform button = buttonObject.transform;
 			// Buttons are spread horizontally 80 units apart, centred by the number of slots.
-			transform2.localPosition = GameManager.Instance.SetIconArrayPosX(num, i, 80f);
-			EventDelegate.Add(gameObject.GetComponent<UIButton>().onClick, OnButton_EquipSlotClick);
-			transform2.GetComponent<ButtonHelper_Long>().index = i;
-			UISprite component = transform2.GetChild(1).GetComponent<UISprite>();
-			component.color = new Color(0f, 0f, 0f, 0.3f);
-			component.SetDimensions(76, 76);
+			button.localPosition = GameManager.Instance.SetIconArrayPosX(slotCount, i, 80f);
+			EventDelegate.Add(buttonObject.GetComponent<UIButton>().onClick, OnButton_EquipSlotClick);
+			button.GetComponent<ButtonHelper_Long>().index = i;
+			UISprite slotSprite = button.GetChild(1).GetComponent<UISprite>();
+			slotSprite.color = new Color(0f, 0f, 0f, 0.3f);
+			slotSprite.SetDimensions(76, 76);
 			// Drag-scroll is removed because these buttons are not inside a scroll view.
-			UnityEngine.Object.Destroy(transform2.GetComponent<UIDragScrollView>());
-			ltBtnCostumeItem.Add(transform2);
+			UnityEngine.Object.Destroy(button.GetComponent<UIDragScrollView>());
+			ltBtnCostumeItem.Add(button);
 		}
-		transform.parent = set_costume;
+		firstChild.parent = set_costume;
 		weaponParent = script_UI_House.weaponParent;
 	}
 
@@ -135,44 +135,44 @@ public class InvenKnightEquip : MonoBehaviour
 		// Look-costume slots 0..3 map to equipCode1..4. A negative code is a hidden costume, so
 		// its absolute value is the asset code, and 0 means the slot is empty.
 		select_custumeSlot = UIButton.current.GetComponent<ButtonHelper>().index;
-		int num = 0;
+		int equipCode = 0;
 		switch (select_custumeSlot)
 		{
 		case 0:
-			num = targetKnightPlayer.equipCode1;
+			equipCode = targetKnightPlayer.equipCode1;
 			break;
 		case 1:
-			num = targetKnightPlayer.equipCode2;
+			equipCode = targetKnightPlayer.equipCode2;
 			break;
 		case 2:
-			num = targetKnightPlayer.equipCode3;
+			equipCode = targetKnightPlayer.equipCode3;
 			break;
 		case 3:
-			num = targetKnightPlayer.equipCode4;
+			equipCode = targetKnightPlayer.equipCode4;
 			break;
 		}
-		if (num == 0)
+		if (equipCode == 0)
 		{
 			GameManager.Instance.SimpleError("How To Change");
 		}
 		else
 		{
-			GameAsset.AssetEquipData assetEquip = AssetManager.Instance.EquipList.FindCode(Mathf.Abs(num));
+			GameAsset.AssetEquipData assetEquip = AssetManager.Instance.EquipList.FindCode(Mathf.Abs(equipCode));
 			if (assetEquip == null)
 			{
 				return;
 			}
 			script_UI_House.UIOn_PopDetail();
-			UI_PopupDetail component = DordeRex.Singleton<UI_Control>.Instance.GetUIObj(eGUISetID.Popup_Detail).GetComponent<UI_PopupDetail>();
-			component.SetPos(new Vector3(130f, -80f, 0f));
-			component.SetSize(470, 376);
+			UI_PopupDetail popup = DordeRex.Singleton<UI_Control>.Instance.GetUIObj(eGUISetID.Popup_Detail).GetComponent<UI_PopupDetail>();
+			popup.SetPos(new Vector3(130f, -80f, 0f));
+			popup.SetSize(470, 376);
 			string letters = Localization.Get("equipName_" + assetEquip._resName);
 			letters = letters + "[sup] " + Localization.Get("item_Rarity" + assetEquip._rarity);
 			letters += "[/sup]";
-			component.SetEquipItemCode(assetEquip._code);
-			component.SetShareBtn(true);
-			component.SetIconImg(true, InvenManager.Instance.GetSpriteName(assetEquip._code), assetEquip._grade, 0, assetEquip._rarity);
-			int num2 = 0;
+			popup.SetEquipItemCode(assetEquip._code);
+			popup.SetShareBtn(true);
+			popup.SetIconImg(true, InvenManager.Instance.GetSpriteName(assetEquip._code), assetEquip._grade, 0, assetEquip._rarity);
+			int abilityLine = 0;
 			List<GameAsset.AssetAbilityData> abilityList = new List<GameAsset.AssetAbilityData>();
 			if (assetEquip._abilCode1 != 0)
 			{
@@ -196,15 +196,15 @@ public class InvenKnightEquip : MonoBehaviour
 				float pValue = (float)abilityList[i]._value * BALANCE.RarityValue(assetEquip._rarity);
 				string pText = abilityList[i]._name;
 				pText = "[c][ddbbaa]" + string.Format(Localization.Get(pText), System.Math.Round(pValue, 1)) + "[-][/c]";
-				component.SetAbilityText(num2, true, pText);
-				num2++;
+				popup.SetAbilityText(abilityLine, true, pText);
+				abilityLine++;
 			}
 			if (assetEquip._abilExCode1 > 0)
 			{
 				GameAsset.AssetAbilityData assetAbilityData = AssetManager.Instance.AbilityList.FindCode(assetEquip._abilExCode1);
 				// An extra ability shows its raw value with no rarity scaling.
 				string pText2 = string.Format(Localization.Get(assetAbilityData._name), "[c][0066ff]" + assetAbilityData._value + "[-][/c]") + "[-][/c]";
-				component.SetAbilityText(num2, true, pText2);
+				popup.SetAbilityText(abilityLine, true, pText2);
 			}
 			int sexType = assetEquip._sexType;
 			int jobType = assetEquip._jobType;
@@ -220,9 +220,9 @@ public class InvenKnightEquip : MonoBehaviour
 				pText3 = "(" + string.Format(Localization.Get("errorMsg_011"), Localization.Get("Sex" + sexType)) + ")";
 			}
 			// The visibility toggle shows its shown state only when the code is positive.
-			component.SetVisibleBtn(true, num > 0);
-			component.SetTitle(true, letters);
-			component.SetInfo(true, pText3, new Vector3(0f, 94f, 0f));
+			popup.SetVisibleBtn(true, equipCode > 0);
+			popup.SetTitle(true, letters);
+			popup.SetInfo(true, pText3, new Vector3(0f, 94f, 0f));
 			script_UI_House.MoveCam_chaInfo(-3.2f);
 			pop_char_status.Find("arrows").gameObject.SetActive(false);
 			ShowLookCostume(false);
@@ -231,38 +231,38 @@ public class InvenKnightEquip : MonoBehaviour
 
 	public void SetCostumeVisible()
 	{
-		bool flag = false;
+		bool visible = false;
 		switch (select_custumeSlot)
 		{
 		case 0:
 			if (targetKnightPlayer.equipCode1 > 0)
 			{
-				flag = true;
+				visible = true;
 			}
 			break;
 		case 1:
 			if (targetKnightPlayer.equipCode2 > 0)
 			{
-				flag = true;
+				visible = true;
 			}
 			break;
 		case 2:
 			if (targetKnightPlayer.equipCode3 > 0)
 			{
-				flag = true;
+				visible = true;
 			}
 			break;
 		case 3:
 			if (targetKnightPlayer.equipCode4 > 0)
 			{
-				flag = true;
+				visible = true;
 			}
 			break;
 		}
 		// The request asks for the opposite of the current visibility: a shown costume is hidden,
 		// and a hidden one is shown.
-		flag = !flag;
-		int equipVisible = (flag ? 1 : 0);
+		visible = !visible;
+		int equipVisible = (visible ? 1 : 0);
 		NetKnight.Send_UpdateKnight(1, targetKnightPlayer.code, select_custumeSlot, equipVisible, string.Empty, SetCostumeVisible_CB);
 	}
 
@@ -277,27 +277,27 @@ public class InvenKnightEquip : MonoBehaviour
 	{
 		// The visibility result is read back from equipCode after the server reply, so this must
 		// run only as the callback of Send_UpdateKnight.
-		int num = 0;
+		int equipCode = 0;
 		switch (select_custumeSlot)
 		{
 		case 0:
-			num = targetKnightPlayer.equipCode1;
-			CharacterManager.Instance.SetCharacter(1, num, targetKnightPlayer.id);
+			equipCode = targetKnightPlayer.equipCode1;
+			CharacterManager.Instance.SetCharacter(1, equipCode, targetKnightPlayer.id);
 			break;
 		case 1:
-			num = targetKnightPlayer.equipCode2;
-			GameObject.FindWithTag("Player").GetComponent<Cha_Control_House>().ChangeBodyFocusKnight(targetKnightPlayer, num);
+			equipCode = targetKnightPlayer.equipCode2;
+			GameObject.FindWithTag("Player").GetComponent<Cha_Control_House>().ChangeBodyFocusKnight(targetKnightPlayer, equipCode);
 			break;
 		case 2:
-			num = targetKnightPlayer.equipCode3;
-			CharacterManager.Instance.SetCharacter(3, num, targetKnightPlayer.id);
+			equipCode = targetKnightPlayer.equipCode3;
+			CharacterManager.Instance.SetCharacter(3, equipCode, targetKnightPlayer.id);
 			break;
 		case 3:
-			num = targetKnightPlayer.equipCode4;
+			equipCode = targetKnightPlayer.equipCode4;
 			script_HouseControl.LoadPet(targetKnightPlayer);
 			break;
 		}
-		if (num > 0)
+		if (equipCode > 0)
 		{
 			GameManager.Instance.SimpleError("Change Completed");
 		}
@@ -307,7 +307,7 @@ public class InvenKnightEquip : MonoBehaviour
 		}
 		if (DordeRex.Singleton<UI_Control>.Instance.IsOpenUI(eGUISetID.Popup_Detail))
 		{
-			DordeRex.Singleton<UI_Control>.Instance.GetScriptObj(eGUISetID.Popup_Detail).GetComponent<UI_PopupDetail>().SetVisibleBtn(true, num > 0);
+			DordeRex.Singleton<UI_Control>.Instance.GetScriptObj(eGUISetID.Popup_Detail).GetComponent<UI_PopupDetail>().SetVisibleBtn(true, equipCode > 0);
 		}
 		DrawEquipItem();
 		targetKnightPlayer.SetThumbnail(false);
@@ -394,58 +394,58 @@ public class InvenKnightEquip : MonoBehaviour
 	{
 		// The level shown is cast to short to match the cost table's parameter. The label reads
 		// MAX at the knight's cap.
-		int num = BALANCE.CostLevelUp((short)targetKnightPlayer.level);
+		int levelUpCost = BALANCE.CostLevelUp((short)targetKnightPlayer.level);
 		int gold = GuildManager.Instance.GetGold();
 		int weaponEquipGrade = script_UI_House.GetWeaponEquipGrade(targetKnightPlayer, 0);
 		int weaponLevelIndex = GetWeaponLevelIndex(targetKnightPlayer, 0);
 		string weaponSprName = script_UI_House.GetWeaponSprName(targetKnightPlayer, 0);
-		Transform transform = subMenu.Find("info_level/num_level");
-		int num2 = (short)targetKnightPlayer.level;
-		int num3 = targetKnightPlayer.levelGrade;
+		Transform levelNumber = subMenu.Find("info_level/num_level");
+		int knightLevel = (short)targetKnightPlayer.level;
+		int rank = targetKnightPlayer.levelGrade;
 		int maxLevel = targetKnightPlayer.GetMaxLevel();
-		if (num2 == maxLevel)
+		if (knightLevel == maxLevel)
 		{
-			transform.gameObject.SetActive(false);
+			levelNumber.gameObject.SetActive(false);
 			subMenu.Find("info_level/txt_max").gameObject.SetActive(true);
 		}
 		else
 		{
-			transform.gameObject.SetActive(true);
+			levelNumber.gameObject.SetActive(true);
 			subMenu.Find("info_level/txt_max").gameObject.SetActive(false);
 		}
-		transform.GetComponent<UILabel>().text = num2.ToString();
+		levelNumber.GetComponent<UILabel>().text = knightLevel.ToString();
 		subMenu.Find("info_level/num_maxLevel").GetComponent<UILabel>().text = maxLevel.ToString();
-		Transform transform2 = subMenu.Find("bt_level");
-		transform2.Find("num_level").GetComponent<UILabel>().text = num2.ToString();
-		Transform transform3 = transform2.Find("num_cost");
-		Transform transform4 = transform2.Find("txt_max");
+		Transform levelButton = subMenu.Find("bt_level");
+		levelButton.Find("num_level").GetComponent<UILabel>().text = knightLevel.ToString();
+		Transform levelCost = levelButton.Find("num_cost");
+		Transform levelMax = levelButton.Find("txt_max");
 		// Levels of 140 and above show MAX on the level button regardless of the knight's own cap.
-		if (num2 < 140)
+		if (knightLevel < 140)
 		{
-			transform3.gameObject.SetActive(true);
-			transform4.gameObject.SetActive(false);
-			UILabel component = transform3.GetComponent<UILabel>();
-			if (num2 < maxLevel && gold >= num)
+			levelCost.gameObject.SetActive(true);
+			levelMax.gameObject.SetActive(false);
+			UILabel levelCostLabel = levelCost.GetComponent<UILabel>();
+			if (knightLevel < maxLevel && gold >= levelUpCost)
 			{
-				component.color = Color.white;
-				transform2.Find("bg_title/icon_alarm").gameObject.SetActive(true);
+				levelCostLabel.color = Color.white;
+				levelButton.Find("bg_title/icon_alarm").gameObject.SetActive(true);
 			}
 			else
 			{
-				component.color = new Color(1f, 0.3f, 0.2f);
-				transform2.Find("bg_title/icon_alarm").gameObject.SetActive(false);
+				levelCostLabel.color = new Color(1f, 0.3f, 0.2f);
+				levelButton.Find("bg_title/icon_alarm").gameObject.SetActive(false);
 			}
-			component.text = num.ToString();
+			levelCostLabel.text = levelUpCost.ToString();
 		}
 		else
 		{
-			transform2.Find("bg_title/icon_alarm").gameObject.SetActive(false);
-			transform3.gameObject.SetActive(false);
-			transform4.gameObject.SetActive(true);
+			levelButton.Find("bg_title/icon_alarm").gameObject.SetActive(false);
+			levelCost.gameObject.SetActive(false);
+			levelMax.gameObject.SetActive(true);
 		}
-		Transform transform5 = subMenu.Find("bt_levelGrade");
-		Transform transform6 = transform5.Find("num_cost");
-		Transform transform7 = transform5.Find("txt_max");
+		Transform rankButton = subMenu.Find("bt_levelGrade");
+		Transform rankCost = rankButton.Find("num_cost");
+		Transform rankMax = rankButton.Find("txt_max");
 		int needItemCodeLevelGrade = KnightManager.Instance.GetNeedItemCodeLevelGrade(targetKnightPlayer.assetData._attribute);
 		int medicineCount = GuildItemManager.Instance.GetItemCodeCount(needItemCodeLevelGrade);
 		// The lower tier of a potion code is the same code minus 100; the combine screens rely on
@@ -456,43 +456,43 @@ public class InvenKnightEquip : MonoBehaviour
 		// five-to-one combine. Example: 2 potions plus 7 lower-tier potions gives 17, so the alarm
 		// shows when the cost is at most 3.
 		int medicineCount_total = medicineCount * 5 + medicineCount_grade;
-		int num4 = BALANCE.CostMedicine(num3);
-		transform5.Find("icon").GetComponent<UISprite>().spriteName = AssetManager.Instance.ItemList.FindCode(needItemCodeLevelGrade)._sprName;
+		int medicineCost = BALANCE.CostMedicine(rank);
+		rankButton.Find("icon").GetComponent<UISprite>().spriteName = AssetManager.Instance.ItemList.FindCode(needItemCodeLevelGrade)._sprName;
 		// Rank 14 is the top rank; OpenLevelGgradeUp refuses at 14 as well.
-		if (num3 < 14)
+		if (rank < 14)
 		{
-			transform6.gameObject.SetActive(true);
-			transform7.gameObject.SetActive(false);
-			transform6.GetComponent<UILabel>().text = medicineCount + "/" + num4;
+			rankCost.gameObject.SetActive(true);
+			rankMax.gameObject.SetActive(false);
+			rankCost.GetComponent<UILabel>().text = medicineCount + "/" + medicineCost;
 			// The alarm compares against the cost scaled by 5 because the total is counted in
 			// lower-tier units, while the label shows the plain potion count.
-			if (medicineCount_total >= num4 * 5)
+			if (medicineCount_total >= medicineCost * 5)
 			{
-				transform6.GetComponent<UILabel>().color = Color.white;
-				transform5.Find("bg_title/icon_alarm").gameObject.SetActive(true);
+				rankCost.GetComponent<UILabel>().color = Color.white;
+				rankButton.Find("bg_title/icon_alarm").gameObject.SetActive(true);
 			}
 			else
 			{
-				transform6.GetComponent<UILabel>().color = new Color(1f, 0.3f, 0.2f);
-				transform5.Find("bg_title/icon_alarm").gameObject.SetActive(false);
+				rankCost.GetComponent<UILabel>().color = new Color(1f, 0.3f, 0.2f);
+				rankButton.Find("bg_title/icon_alarm").gameObject.SetActive(false);
 			}
 		}
 		else
 		{
-			transform6.gameObject.SetActive(false);
-			transform7.gameObject.SetActive(true);
-			transform5.Find("bg_title/icon_alarm").gameObject.SetActive(false);
+			rankCost.gameObject.SetActive(false);
+			rankMax.gameObject.SetActive(true);
+			rankButton.Find("bg_title/icon_alarm").gameObject.SetActive(false);
 		}
-		Transform transform8 = subMenu.Find("bt_craft");
-		transform8.Find("img_item").GetComponent<UISprite>().spriteName = weaponSprName;
-		transform8.Find("spr_star").GetComponent<UISprite>().spriteName = "star_circle_" + weaponEquipGrade;
+		Transform craftButton = subMenu.Find("bt_craft");
+		craftButton.Find("img_item").GetComponent<UISprite>().spriteName = weaponSprName;
+		craftButton.Find("spr_star").GetComponent<UISprite>().spriteName = "star_circle_" + weaponEquipGrade;
 		if (weaponLevelIndex > 0)
 		{
-			transform8.Find("num_upgrade").GetComponent<UILabel>().text = "+" + weaponLevelIndex;
+			craftButton.Find("num_upgrade").GetComponent<UILabel>().text = "+" + weaponLevelIndex;
 		}
 		else
 		{
-			transform8.Find("num_upgrade").GetComponent<UILabel>().text = string.Empty;
+			craftButton.Find("num_upgrade").GetComponent<UILabel>().text = string.Empty;
 		}
 		// Weapon level 59 is the last upgradable level; RefreshWeaponUI shows the max panel from
 		// 59 on.
@@ -500,16 +500,16 @@ public class InvenKnightEquip : MonoBehaviour
 		{
 			if (targetKnightPlayer.IsExistWeaponUpgradeItem())
 			{
-				transform8.Find("bg_title/icon_alarm").gameObject.SetActive(true);
+				craftButton.Find("bg_title/icon_alarm").gameObject.SetActive(true);
 			}
 			else
 			{
-				transform8.Find("bg_title/icon_alarm").gameObject.SetActive(false);
+				craftButton.Find("bg_title/icon_alarm").gameObject.SetActive(false);
 			}
 		}
 		else
 		{
-			transform8.Find("bg_title/icon_alarm").gameObject.SetActive(false);
+			craftButton.Find("bg_title/icon_alarm").gameObject.SetActive(false);
 		}
 		switch ((eTutorial)GameManager.Instance.GetTutorialIndex())
 		{
@@ -551,14 +551,14 @@ public class InvenKnightEquip : MonoBehaviour
 		script_HouseControl.ChaInfoOn(false, reOpen);
 		KnightPlayer kp = KnightManager.Instance.selectPlayer;
 		int count = KnightManager.Instance.GetCount();
-		int num = -1;
-		// Find the current knight's index. If it is absent, num stays -1 and the loop below starts
+		int index = -1;
+		// Find the current knight's index. If it is absent, index stays -1 and the loop below starts
 		// from index 0.
 		for (int i = 0; i < count; i++)
 		{
 			if (kp == KnightManager.Instance.ltKnightPlayer[i])
 			{
-				num = i;
+				index = i;
 				break;
 			}
 		}
@@ -566,13 +566,13 @@ public class InvenKnightEquip : MonoBehaviour
 		// most count steps, so the loop ends even when no knight has a body.
 		for (int j = 0; j < count; j++)
 		{
-			num = (num + 1) % count;
-			if (!(KnightManager.Instance.ltKnightPlayer[num].body == null))
+			index = (index + 1) % count;
+			if (!(KnightManager.Instance.ltKnightPlayer[index].body == null))
 			{
 				break;
 			}
 		}
-		KnightManager.Instance.selectPlayer = KnightManager.Instance.ltKnightPlayer[num];
+		KnightManager.Instance.selectPlayer = KnightManager.Instance.ltKnightPlayer[index];
 		OnStartUI();
 	}
 
@@ -582,29 +582,29 @@ public class InvenKnightEquip : MonoBehaviour
 		script_HouseControl.ChaInfoOn(false, reOpen);
 		KnightPlayer kp = KnightManager.Instance.selectPlayer;
 		int count = KnightManager.Instance.GetCount();
-		int num = -1;
+		int index = -1;
 		for (int i = 0; i < count; i++)
 		{
 			if (kp == KnightManager.Instance.ltKnightPlayer[i])
 			{
-				num = i;
+				index = i;
 				break;
 			}
 		}
 		// Same as NextCha but stepping backward, wrapping from 0 to count-1.
 		for (int j = 0; j < count; j++)
 		{
-			num--;
-			if (num < 0)
+			index--;
+			if (index < 0)
 			{
-				num = count - 1;
+				index = count - 1;
 			}
-			if (!(KnightManager.Instance.ltKnightPlayer[num].body == null))
+			if (!(KnightManager.Instance.ltKnightPlayer[index].body == null))
 			{
 				break;
 			}
 		}
-		KnightManager.Instance.selectPlayer = KnightManager.Instance.ltKnightPlayer[num];
+		KnightManager.Instance.selectPlayer = KnightManager.Instance.ltKnightPlayer[index];
 		OnStartUI();
 	}
 
@@ -631,16 +631,16 @@ public class InvenKnightEquip : MonoBehaviour
 	{
 		// Highlights the chosen slot button and dims the others. Only the chosen slot opens the
 		// inventory for its item.
-		for (short num = 0; num < ltBtnCostumeItem.Count; num = (short)(num + 1))
+		for (short slot = 0; slot < ltBtnCostumeItem.Count; slot = (short)(slot + 1))
 		{
-			if (select_itemSlot == num)
+			if (select_itemSlot == slot)
 			{
-				set_costume.GetChild(num).GetChild(1).GetComponent<UISprite>()
+				set_costume.GetChild(slot).GetChild(1).GetComponent<UISprite>()
 					.color = new Color(1f, 0.6f, 0f, 1f);
 				if (_pEquipItem == null)
 				{
 					// With no item passed in, the knight's worn item in that slot is used.
-					_pEquipItem = targetKnightPlayer.myEquip.GetItemSlot(arrCostumeItemType[num]) ?? new HiEquipItemData();
+					_pEquipItem = targetKnightPlayer.myEquip.GetItemSlot(arrCostumeItemType[slot]) ?? new HiEquipItemData();
 				}
 				select_equipType = arrCostumeItemType[select_itemSlot];
 				// The inventory panel is created on first use and restarted if it has since been
@@ -669,7 +669,7 @@ public class InvenKnightEquip : MonoBehaviour
 			}
 			else
 			{
-				set_costume.GetChild(num).GetChild(1).GetComponent<UISprite>()
+				set_costume.GetChild(slot).GetChild(1).GetComponent<UISprite>()
 					.color = new Color(0f, 0f, 0f, 0.3f);
 			}
 		}
@@ -685,7 +685,7 @@ public class InvenKnightEquip : MonoBehaviour
 			set_polishing = DordeRex.Singleton<UI_Control>.Instance.GetUIObj(eGUISetID.Polishing);
 			EventDelegate.Add(set_polishing.Find("bt_combine").GetComponent<UIButton>().onClick, Polishing);
 		}
-		Transform transform = set_polishing.Find("set_icon");
+		Transform iconSet = set_polishing.Find("set_icon");
 		string spriteName = selectEquipData.GetSpriteName();
 		int grade = selectEquipData.GetGrade();
 		int rarity = selectEquipData.GetRarity();
@@ -699,60 +699,60 @@ public class InvenKnightEquip : MonoBehaviour
 		string pValue = ServerAsset.Instance.Get("RarityUpgradeFactor", "1.0");
 		// The server factor is parsed with the invariant culture so that "1.0" reads the same in
 		// every locale, and it defaults to 1.0 when the server sends none.
-		float num = (float)Convert.ToDouble(pValue, System.Globalization.CultureInfo.InvariantCulture);
+		float rateFactor = (float)Convert.ToDouble(pValue, System.Globalization.CultureInfo.InvariantCulture);
 		// Child 0 shows the current rarity and child 1 shows the next one; rarity is incremented
 		// at the end of each pass.
 		for (int i = 0; i < 2; i++)
 		{
-			UISprite component = transform.GetChild(i).GetChild(0).GetComponent<UISprite>();
-			UISprite component2 = component.transform.GetChild(0).GetComponent<UISprite>();
-			UISprite component3 = transform.GetChild(i).GetChild(1).GetComponent<UISprite>();
-			UILabel component4 = transform.GetChild(i).GetChild(2).GetComponent<UILabel>();
-			UILabel component5 = transform.GetChild(i).GetChild(3).GetComponent<UILabel>();
+			UISprite icon = iconSet.GetChild(i).GetChild(0).GetComponent<UISprite>();
+			UISprite iconOutline = icon.transform.GetChild(0).GetComponent<UISprite>();
+			UISprite gradeStar = iconSet.GetChild(i).GetChild(1).GetComponent<UISprite>();
+			UILabel upgradeLabel = iconSet.GetChild(i).GetChild(2).GetComponent<UILabel>();
+			UILabel rarityLabel = iconSet.GetChild(i).GetChild(3).GetComponent<UILabel>();
 			Color color = GameManager.Instance.SetGradeColorEquip(rarity);
-			component.spriteName = spriteName;
-			component2.color = color;
-			component2.spriteName = spriteName + "_ol";
-			string text = string.Empty;
+			icon.spriteName = spriteName;
+			iconOutline.color = color;
+			iconOutline.spriteName = spriteName + "_ol";
+			string rarityColor = string.Empty;
 			if (rarity == 1)
 			{
-				text = "ffffff";
+				rarityColor = "ffffff";
 			}
 			else
 			{
 				// Colour channels are turned into a hex colour tag for the rarity name. Rarity 1
 				// is always white.
-				text += GameManager.Instance.ToHexString((int)(color.r * 256f));
-				text += GameManager.Instance.ToHexString((int)(color.g * 256f));
-				text += GameManager.Instance.ToHexString((int)(color.b * 256f));
+				rarityColor += GameManager.Instance.ToHexString((int)(color.r * 256f));
+				rarityColor += GameManager.Instance.ToHexString((int)(color.g * 256f));
+				rarityColor += GameManager.Instance.ToHexString((int)(color.b * 256f));
 			}
-			component5.text = "[c][" + text + "]" + Localization.Get("item_Rarity" + rarity) + "[-][/c]";
-			component3.spriteName = "star_circle_" + grade;
+			rarityLabel.text = "[c][" + rarityColor + "]" + Localization.Get("item_Rarity" + rarity) + "[-][/c]";
+			gradeStar.spriteName = "star_circle_" + grade;
 			rarity++;
 			if (upgrade > 0)
 			{
-				component4.gameObject.SetActive(true);
-				component4.text = "+" + upgrade;
+				upgradeLabel.gameObject.SetActive(true);
+				upgradeLabel.text = "+" + upgrade;
 			}
 			else
 			{
-				component4.gameObject.SetActive(false);
+				upgradeLabel.gameObject.SetActive(false);
 			}
 		}
-		int num2 = BALANCE.GetRarityStoneCode(select_itemSlot);
+		int stoneCode = BALANCE.GetRarityStoneCode(select_itemSlot);
 		int needRarityItemCount = BALANCE.GetNeedRarityItemCount(grade);
-		long itemCount = GuildItemManager.Instance.GetItemCount(num2);
+		long itemCount = GuildItemManager.Instance.GetItemCount(stoneCode);
 		int pCost = BALANCE.GetRarityUpgradeGold(grade);
-		float num3 = BALANCE.GetProertyRarityUpgrade(grade, selectEquipData.GetRarity()) * 100f;
+		float successRate = BALANCE.GetProertyRarityUpgrade(grade, selectEquipData.GetRarity()) * 100f;
 		// The success rate is shown as a percentage scaled by the server factor. Example: 0.3 *
 		// 100 * 1.0 gives "30 %".
-		set_polishing.Find("num_rate").GetComponent<UILabel>().text = System.Math.Round(num3 * num, 2) + " %";
+		set_polishing.Find("num_rate").GetComponent<UILabel>().text = System.Math.Round(successRate * rateFactor, 2) + " %";
 		set_polishing.Find("num_require").GetComponent<UILabel>().text = needRarityItemCount.ToString();
 		set_polishing.Find("num_stock").GetComponent<UILabel>().text = itemCount.ToString();
-		set_polishing.Find("img_item").GetComponent<UISprite>().spriteName = AssetManager.Instance.ItemList.FindCode(num2)._sprName;
+		set_polishing.Find("img_item").GetComponent<UISprite>().spriteName = AssetManager.Instance.ItemList.FindCode(stoneCode)._sprName;
 		// The stone's name key uses the item code modulo 100000.
 		set_polishing.Find("img_item").GetChild(0).GetComponent<UILabel>()
-			.text = Localization.Get("item_name_" + num2 % 100000);
+			.text = Localization.Get("item_name_" + stoneCode % 100000);
 		set_polishing.Find("bt_combine/num_upgrade").GetComponent<UILabel>().text = pCost.ToString();
 		set_polishing.Find("set_result").gameObject.SetActive(false);
 	}
@@ -781,10 +781,10 @@ public class InvenKnightEquip : MonoBehaviour
 		}
 		int grade = selectEquipData.GetGrade();
 		int pItemCode = BALANCE.GetRarityStoneCode(select_itemSlot);
-		int num = BALANCE.GetNeedRarityItemCount(grade);
+		int needCount = BALANCE.GetNeedRarityItemCount(grade);
 		long itemCount = GuildItemManager.Instance.GetItemCount(pItemCode);
 		int rarityUpgradeGold = BALANCE.GetRarityUpgradeGold(grade);
-		if (itemCount < num)
+		if (itemCount < needCount)
 		{
 			GameManager.Instance.SimpleError("errorMsg_052");
 		}
@@ -801,7 +801,7 @@ public class InvenKnightEquip : MonoBehaviour
 			cUserRewardPacket.showUI = true;
 			// The stones and the gold are both sent as negative rewards; the server applies the
 			// deduction and decides the outcome.
-			cUserRewardPacket.AddReward(20, pItemCode, -num);
+			cUserRewardPacket.AddReward(20, pItemCode, -needCount);
 			cUserRewardPacket.AddReward(1, pItemCode, -rarityUpgradeGold);
 			cUserRewardPacket.paramStr = selectEquipData.GetID().ToString();
 			RewardManager.Instance.Create(cUserRewardPacket, Polishing_CB);
@@ -820,21 +820,21 @@ public class InvenKnightEquip : MonoBehaviour
 			pValue = "+" + selectEquipData.GetUpgrade();
 		}
 		data.AddItem(12, selectEquipData.GetCode(), pValue);
-		bool flag = false;
+		bool success = false;
 		// A changed rarity means the upgrade succeeded. The same rarity means it failed, while the
 		// materials were still spent.
 		if (selectRarity != selectEquipData.GetRarity())
 		{
 			data.SetEvent(1);
-			flag = true;
+			success = true;
 		}
 		else
 		{
 			data.SetEvent(-1);
-			flag = false;
+			success = false;
 		}
 		ItemPopupManager.Instance.NewItemPopup(data);
-		StartCoroutine(PolishingResultUI(flag));
+		StartCoroutine(PolishingResultUI(success));
 	}
 
 	private IEnumerator PolishingResultUI(bool _success)
@@ -880,138 +880,138 @@ public class InvenKnightEquip : MonoBehaviour
 
 	public void SetTxtTotalAbility(HiEquipItemData _newEquipItem)
 	{
-		UILabel component = pop_char_status.Find("set_stat/stat_maxhp/txt_maxhp").GetComponent<UILabel>();
+		UILabel maxHpLabel = pop_char_status.Find("set_stat/stat_maxhp/txt_maxhp").GetComponent<UILabel>();
 		ObscuredInt maxHp = targetKnightPlayer.maxHp;
-		component.text = maxHp.ToString();
-		UILabel component2 = pop_char_status.Find("set_stat/stat_attack/txt_atk").GetComponent<UILabel>();
+		maxHpLabel.text = maxHp.ToString();
+		UILabel attackLabel = pop_char_status.Find("set_stat/stat_attack/txt_atk").GetComponent<UILabel>();
 		ObscuredInt attackUI = targetKnightPlayer.attackUI;
-		component2.text = attackUI.ToString();
-		UILabel component3 = pop_char_status.Find("set_stat/stat_defence/txt_def").GetComponent<UILabel>();
+		attackLabel.text = attackUI.ToString();
+		UILabel defenceLabel = pop_char_status.Find("set_stat/stat_defence/txt_def").GetComponent<UILabel>();
 		ObscuredInt defence = targetKnightPlayer.defence;
-		component3.text = defence.ToString();
-		List<tempAbility> list = new List<tempAbility>();
+		defenceLabel.text = defence.ToString();
+		List<tempAbility> deltas = new List<tempAbility>();
 		if (_newEquipItem != null)
 		{
 			// Preview of equipping this item: the worn item in the same slot contributes negative
 			// values, then the new item's values are added to them by ability type.
 			HiEquipItemData itemSlot = targetKnightPlayer.myEquip.GetItemSlot(_newEquipItem.assetEquip._type);
-			List<GameAsset.AssetAbilityData> list2 = null;
-			List<GameAsset.AssetAbilityData> list3 = _newEquipItem.abilityList;
+			List<GameAsset.AssetAbilityData> wornAbilities = null;
+			List<GameAsset.AssetAbilityData> newAbilities = _newEquipItem.abilityList;
 			if (itemSlot != null)
 			{
-				list2 = itemSlot.abilityList;
-				for (int i = 0; i < list2.Count; i++)
+				wornAbilities = itemSlot.abilityList;
+				for (int i = 0; i < wornAbilities.Count; i++)
 				{
-					tempAbility item = default(tempAbility);
+					tempAbility wornDelta = default(tempAbility);
 					// One item's ability value = base * rarity factor + upgrade * per-level gain.
-					item._value = ((float)list2[i]._value * BALANCE.RarityValue(itemSlot.assetEquip._rarity) + (float)(itemSlot.GetUpgrade() * list2[i]._lvupValue)) * -1f;
-					item._type = list2[i]._type;
-					list.Add(item);
+					wornDelta._value = ((float)wornAbilities[i]._value * BALANCE.RarityValue(itemSlot.assetEquip._rarity) + (float)(itemSlot.GetUpgrade() * wornAbilities[i]._lvupValue)) * -1f;
+					wornDelta._type = wornAbilities[i]._type;
+					deltas.Add(wornDelta);
 				}
 			}
-			for (int j = 0; j < list3.Count; j++)
+			for (int j = 0; j < newAbilities.Count; j++)
 			{
-				bool flag = false;
-				float num = (float)list3[j]._value * BALANCE.RarityValue(_newEquipItem.assetEquip._rarity) + (float)(_newEquipItem.GetUpgrade() * list3[j]._lvupValue);
-				for (int k = 0; k < list.Count; k++)
+				bool merged = false;
+				float newValue = (float)newAbilities[j]._value * BALANCE.RarityValue(_newEquipItem.assetEquip._rarity) + (float)(_newEquipItem.GetUpgrade() * newAbilities[j]._lvupValue);
+				for (int k = 0; k < deltas.Count; k++)
 				{
-					if (list[k]._type == list3[j]._type)
+					if (deltas[k]._type == newAbilities[j]._type)
 					{
 						tempAbility value = default(tempAbility);
-						value._value = list[k]._value + num;
-						value._type = list3[j]._type;
-						list[k] = value;
-						flag = true;
+						value._value = deltas[k]._value + newValue;
+						value._type = newAbilities[j]._type;
+						deltas[k] = value;
+						merged = true;
 					}
 				}
-				if (!flag)
+				if (!merged)
 				{
-					tempAbility item2 = default(tempAbility);
-					item2._value = num;
-					item2._type = list3[j]._type;
-					list.Add(item2);
+					tempAbility newDelta = default(tempAbility);
+					newDelta._value = newValue;
+					newDelta._type = newAbilities[j]._type;
+					deltas.Add(newDelta);
 				}
 			}
 		}
 		List<GameAsset.AssetAbilityData> abilityAssetList = targetKnightPlayer.GetAbilityAssetList();
 		if (targetKnightPlayer.assetCostume1 != null)
 		{
-			GameAsset.AssetAbilityData assetAbilityData = AssetManager.Instance.AbilityList.FindCode(targetKnightPlayer.assetCostume1._abilExCode1);
-			if (assetAbilityData != null)
+			GameAsset.AssetAbilityData costumeAbility1 = AssetManager.Instance.AbilityList.FindCode(targetKnightPlayer.assetCostume1._abilExCode1);
+			if (costumeAbility1 != null)
 			{
-				abilityAssetList.Add(assetAbilityData);
+				abilityAssetList.Add(costumeAbility1);
 			}
 		}
 		if (targetKnightPlayer.assetCostume2 != null)
 		{
-			GameAsset.AssetAbilityData assetAbilityData2 = AssetManager.Instance.AbilityList.FindCode(targetKnightPlayer.assetCostume2._abilExCode1);
-			if (assetAbilityData2 != null)
+			GameAsset.AssetAbilityData costumeAbility2 = AssetManager.Instance.AbilityList.FindCode(targetKnightPlayer.assetCostume2._abilExCode1);
+			if (costumeAbility2 != null)
 			{
-				abilityAssetList.Add(assetAbilityData2);
+				abilityAssetList.Add(costumeAbility2);
 			}
 		}
 		if (targetKnightPlayer.assetCostume3 != null)
 		{
-			GameAsset.AssetAbilityData assetAbilityData3 = AssetManager.Instance.AbilityList.FindCode(targetKnightPlayer.assetCostume3._abilExCode1);
-			if (assetAbilityData3 != null)
+			GameAsset.AssetAbilityData costumeAbility3 = AssetManager.Instance.AbilityList.FindCode(targetKnightPlayer.assetCostume3._abilExCode1);
+			if (costumeAbility3 != null)
 			{
-				abilityAssetList.Add(assetAbilityData3);
+				abilityAssetList.Add(costumeAbility3);
 			}
 		}
 		if (targetKnightPlayer.assetCostume4 != null)
 		{
-			GameAsset.AssetAbilityData assetAbilityData4 = AssetManager.Instance.AbilityList.FindCode(targetKnightPlayer.assetCostume4._abilExCode1);
-			if (assetAbilityData4 != null)
+			GameAsset.AssetAbilityData costumeAbility4 = AssetManager.Instance.AbilityList.FindCode(targetKnightPlayer.assetCostume4._abilExCode1);
+			if (costumeAbility4 != null)
 			{
-				abilityAssetList.Add(assetAbilityData4);
+				abilityAssetList.Add(costumeAbility4);
 			}
 		}
-		string text = string.Empty;
-		List<string> list4 = new List<string>();
-		string text2 = string.Empty;
-		string text3 = string.Empty;
+		string totalText = string.Empty;
+		List<string> listedNames = new List<string>();
+		string diffText = string.Empty;
+		string underlineText = string.Empty;
 		for (int l = 0; l < abilityAssetList.Count; l++)
 		{
 			float characterAbilityValue = targetKnightPlayer.GetAbilityValue((eAbilityType)abilityAssetList[l]._type);
 			string name = abilityAssetList[l]._name;
 			// Abilities that share a name are listed once; later duplicates are skipped.
-			if (list4.Contains(name))
+			if (listedNames.Contains(name))
 			{
 				continue;
 			}
 			if (l != 0)
 			{
-				text = text + "\n";
-				text2 += "\n";
-				text3 += "\n";
+				totalText = totalText + "\n";
+				diffText += "\n";
+				underlineText += "\n";
 			}
-			float num2 = 0f;
-			for (int m = 0; m < list.Count; m++)
+			float delta = 0f;
+			for (int m = 0; m < deltas.Count; m++)
 			{
 				// The matching preview delta is moved into the diff column and taken out of the
 				// list, so that whatever remains afterwards is a new ability the knight lacks.
-				if (list[m]._type == abilityAssetList[l]._type)
+				if (deltas[m]._type == abilityAssetList[l]._type)
 				{
-					tempAbility tempAbility = list[m];
-					num2 = tempAbility._value;
+					tempAbility tempAbility = deltas[m];
+					delta = tempAbility._value;
 					// Deltas within ±0.1 are treated as no change and show nothing.
-					if (num2 > 0.1f)
+					if (delta > 0.1f)
 					{
-						text2 = text2 + "[c][00ff00]+" + System.Math.Round(num2, 1) + "[-][/c]";
+						diffText = diffText + "[c][00ff00]+" + System.Math.Round(delta, 1) + "[-][/c]";
 					}
-					else if (num2 < -0.1f)
+					else if (delta < -0.1f)
 					{
-						text2 = text2 + "[c][ff0000]" + System.Math.Round(num2, 1) + "[-][/c]";
+						diffText = diffText + "[c][ff0000]" + System.Math.Round(delta, 1) + "[-][/c]";
 					}
 					else
 					{
-						text2 += string.Empty;
+						diffText += string.Empty;
 					}
-					list.Remove(list[m]);
+					deltas.Remove(deltas[m]);
 				}
 			}
-			list4.Add(name);
-			if (characterAbilityValue + num2 > 0f)
+			listedNames.Add(name);
+			if (characterAbilityValue + delta > 0f)
 			{
 				string characterAbilityMax = string.Empty;
 				// A value at or above a positive cap is clamped to the cap and tagged Max. A cap
@@ -1021,48 +1021,48 @@ public class InvenKnightEquip : MonoBehaviour
 					characterAbilityValue = abilityAssetList[l]._max;
 					characterAbilityMax = " [c][ff00ff][" + Localization.Get("Max") + "][-][/c]";
 				}
-				text = text + string.Format(Localization.Get(name), "[c][00ffff]" + System.Math.Round(characterAbilityValue, 1) + "[-][/c]") + characterAbilityMax;
+				totalText = totalText + string.Format(Localization.Get(name), "[c][00ffff]" + System.Math.Round(characterAbilityValue, 1) + "[-][/c]") + characterAbilityMax;
 			}
 			else
 			{
-				text += string.Format("[c][ff0000]" + Localization.Get(name) + "[-][/c]", System.Math.Round(characterAbilityValue, 1));
+				totalText += string.Format("[c][ff0000]" + Localization.Get(name) + "[-][/c]", System.Math.Round(characterAbilityValue, 1));
 			}
-			text3 += "[u]                                                                                           [/u]";
+			underlineText += "[u]                                                                                           [/u]";
 		}
 		// Abilities that only the new item would add are appended in green.
-		for (int n = 0; n < list.Count; n++)
+		for (int n = 0; n < deltas.Count; n++)
 		{
-			text += "\n";
-			string text4 = ((eAbilityType)list[n]._type).ToString();
-			text += string.Format("[c][00ff00]" + Localization.Get(text4) + "[-][/c]", System.Math.Round(list[n]._value, 1));
-			text2 = text2 + "\n[c][00ff00]+" + System.Math.Round(list[n]._value, 1) + "[-][/c]";
-			text3 += "\n[u]                                                                                           [/u]";
+			totalText += "\n";
+			string abilityKey = ((eAbilityType)deltas[n]._type).ToString();
+			totalText += string.Format("[c][00ff00]" + Localization.Get(abilityKey) + "[-][/c]", System.Math.Round(deltas[n]._value, 1));
+			diffText = diffText + "\n[c][00ff00]+" + System.Math.Round(deltas[n]._value, 1) + "[-][/c]";
+			underlineText += "\n[u]                                                                                           [/u]";
 		}
-		int num3 = 0;
-		int num4 = 0;
+		int bodySet = 0;
+		int headSet = 0;
 		if (targetKnightPlayer.myEquip.head.IsExist())
 		{
-			num4 = targetKnightPlayer.myEquip.head.assetEquip._index;
+			headSet = targetKnightPlayer.myEquip.head.assetEquip._index;
 		}
 		if (targetKnightPlayer.myEquip.body.IsExist())
 		{
-			num3 = targetKnightPlayer.myEquip.body.assetEquip._index;
+			bodySet = targetKnightPlayer.myEquip.body.assetEquip._index;
 		}
 		// The set bonus applies only when head and body are both worn and share the same non-zero
 		// set index.
-		if (num3 != 0 && num4 != 0 && num3 == num4)
+		if (bodySet != 0 && headSet != 0 && bodySet == headSet)
 		{
 			GameAsset.AssetEquipData assetEquip = targetKnightPlayer.myEquip.head.assetEquip;
 			if (assetEquip._setType != 0)
 			{
 				set_costume.Find("icon_setEquip").gameObject.SetActive(true);
-				text += "\n";
+				totalText += "\n";
 				int setType = assetEquip._setType;
-				GameAsset.AssetAbilityData assetAbilityData5 = AssetManager.Instance.AbilityList.FindCode(setType);
-				string text5 = ((eAbilityType)assetAbilityData5._type).ToString();
-				text = text + "[c][ff00ff](" + Localization.Get("setAbility") + ") " + string.Format(Localization.Get(text5) + "[-][/c]", System.Math.Round((float)assetAbilityData5._value, 1));
-				text3 += "\n[u]                                                                                           [/u]";
-				text2 += "\n";
+				GameAsset.AssetAbilityData setAbility = AssetManager.Instance.AbilityList.FindCode(setType);
+				string setAbilityKey = ((eAbilityType)setAbility._type).ToString();
+				totalText = totalText + "[c][ff00ff](" + Localization.Get("setAbility") + ") " + string.Format(Localization.Get(setAbilityKey) + "[-][/c]", System.Math.Round((float)setAbility._value, 1));
+				underlineText += "\n[u]                                                                                           [/u]";
+				diffText += "\n";
 			}
 			else
 			{
@@ -1073,20 +1073,20 @@ public class InvenKnightEquip : MonoBehaviour
 		{
 			set_costume.Find("icon_setEquip").gameObject.SetActive(false);
 		}
-		Transform transform = pop_char_status.Find("txt_totalAbility");
-		transform.GetComponent<UILabel>().text = text;
+		Transform totalAbility = pop_char_status.Find("txt_totalAbility");
+		totalAbility.GetComponent<UILabel>().text = totalText;
 		// The diff column and its animation appear only when there is something to compare.
-		if (text2 != string.Empty)
+		if (diffText != string.Empty)
 		{
-			transform.GetChild(0).gameObject.SetActive(true);
-			transform.GetChild(0).animation.Play();
-			transform.GetChild(0).GetComponent<UILabel>().text = text2;
+			totalAbility.GetChild(0).gameObject.SetActive(true);
+			totalAbility.GetChild(0).animation.Play();
+			totalAbility.GetChild(0).GetComponent<UILabel>().text = diffText;
 		}
 		else
 		{
-			transform.GetChild(0).gameObject.SetActive(false);
+			totalAbility.GetChild(0).gameObject.SetActive(false);
 		}
-		transform.GetChild(1).GetComponent<UILabel>().text = text3;
+		totalAbility.GetChild(1).GetComponent<UILabel>().text = underlineText;
 	}
 
 	public void DrawCharStatus()
@@ -1108,108 +1108,108 @@ public class InvenKnightEquip : MonoBehaviour
 		targetKnightPlayer = KnightManager.Instance.selectPlayer;
 		if (!(targetKnightPlayer == null))
 		{
-			UISprite component = set_lookCostume.GetChild(0).GetChild(0).GetComponent<UISprite>();
-			UISprite component2 = set_lookCostume.GetChild(1).GetChild(0).GetComponent<UISprite>();
-			UISprite component3 = set_lookCostume.GetChild(2).GetChild(0).GetComponent<UISprite>();
-			UISprite component4 = set_lookCostume.GetChild(3).GetChild(0).GetComponent<UISprite>();
+			UISprite lookIcon1 = set_lookCostume.GetChild(0).GetChild(0).GetComponent<UISprite>();
+			UISprite lookIcon2 = set_lookCostume.GetChild(1).GetChild(0).GetComponent<UISprite>();
+			UISprite lookIcon3 = set_lookCostume.GetChild(2).GetChild(0).GetComponent<UISprite>();
+			UISprite lookIcon4 = set_lookCostume.GetChild(3).GetChild(0).GetComponent<UISprite>();
 			if (targetKnightPlayer.equipCode1 != 0)
 			{
 				set_lookCostume.GetChild(0).gameObject.SetActive(true);
 				// Hidden costumes (negative codes) are drawn dimmed; empty slots show a plus icon.
-				string spriteName2 = (component.spriteName = AssetManager.Instance.EquipList.FindCode(Mathf.Abs(targetKnightPlayer.equipCode1))._resName);
+				string spriteName2 = (lookIcon1.spriteName = AssetManager.Instance.EquipList.FindCode(Mathf.Abs(targetKnightPlayer.equipCode1))._resName);
 				if (targetKnightPlayer.equipCode1 > 0)
 				{
-					component.color = Color.white;
+					lookIcon1.color = Color.white;
 				}
 				else
 				{
-					component.color = new Color(0.2f, 0.2f, 0.2f, 0.8f);
+					lookIcon1.color = new Color(0.2f, 0.2f, 0.2f, 0.8f);
 				}
 			}
 			else
 			{
-				component.color = new Color(0f, 0f, 0f, 0.4f);
-				component.spriteName = "icon_plus";
+				lookIcon1.color = new Color(0f, 0f, 0f, 0.4f);
+				lookIcon1.spriteName = "icon_plus";
 			}
 			if (targetKnightPlayer.equipCode2 != 0)
 			{
 				set_lookCostume.GetChild(1).gameObject.SetActive(true);
-				string spriteName3 = (component2.spriteName = AssetManager.Instance.EquipList.FindCode(Mathf.Abs(targetKnightPlayer.equipCode2))._resName);
+				string spriteName3 = (lookIcon2.spriteName = AssetManager.Instance.EquipList.FindCode(Mathf.Abs(targetKnightPlayer.equipCode2))._resName);
 				if (targetKnightPlayer.equipCode2 > 0)
 				{
-					component2.color = Color.white;
+					lookIcon2.color = Color.white;
 				}
 				else
 				{
-					component2.color = new Color(0.2f, 0.2f, 0.2f, 0.8f);
+					lookIcon2.color = new Color(0.2f, 0.2f, 0.2f, 0.8f);
 				}
 			}
 			else
 			{
-				component2.color = new Color(0f, 0f, 0f, 0.4f);
-				component2.spriteName = "icon_plus";
+				lookIcon2.color = new Color(0f, 0f, 0f, 0.4f);
+				lookIcon2.spriteName = "icon_plus";
 			}
 			if (targetKnightPlayer.equipCode3 != 0)
 			{
 				set_lookCostume.GetChild(2).gameObject.SetActive(true);
-				string spriteName4 = (component3.spriteName = AssetManager.Instance.EquipList.FindCode(Mathf.Abs(targetKnightPlayer.equipCode3))._resName);
+				string spriteName4 = (lookIcon3.spriteName = AssetManager.Instance.EquipList.FindCode(Mathf.Abs(targetKnightPlayer.equipCode3))._resName);
 				if (targetKnightPlayer.equipCode3 > 0)
 				{
-					component3.color = Color.white;
+					lookIcon3.color = Color.white;
 				}
 				else
 				{
-					component3.color = new Color(0.2f, 0.2f, 0.2f, 0.8f);
+					lookIcon3.color = new Color(0.2f, 0.2f, 0.2f, 0.8f);
 				}
 			}
 			else
 			{
-				component3.color = new Color(0f, 0f, 0f, 0.4f);
-				component3.spriteName = "icon_plus";
+				lookIcon3.color = new Color(0f, 0f, 0f, 0.4f);
+				lookIcon3.spriteName = "icon_plus";
 			}
 			if (targetKnightPlayer.equipCode4 != 0)
 			{
 				set_lookCostume.GetChild(3).gameObject.SetActive(true);
-				string spriteName5 = (component4.spriteName = AssetManager.Instance.EquipList.FindCode(Mathf.Abs(targetKnightPlayer.equipCode4))._resName);
+				string spriteName5 = (lookIcon4.spriteName = AssetManager.Instance.EquipList.FindCode(Mathf.Abs(targetKnightPlayer.equipCode4))._resName);
 				if (targetKnightPlayer.equipCode4 > 0)
 				{
-					component4.color = Color.white;
+					lookIcon4.color = Color.white;
 				}
 				else
 				{
-					component4.color = new Color(0.2f, 0.2f, 0.2f, 0.8f);
+					lookIcon4.color = new Color(0.2f, 0.2f, 0.2f, 0.8f);
 				}
 			}
 			else
 			{
-				component4.color = new Color(0f, 0f, 0f, 0.4f);
-				component4.spriteName = "icon_plus";
+				lookIcon4.color = new Color(0f, 0f, 0f, 0.4f);
+				lookIcon4.spriteName = "icon_plus";
 			}
-			for (short num = 0; num < ltBtnCostumeItem.Count; num = (short)(num + 1))
+			for (short slot = 0; slot < ltBtnCostumeItem.Count; slot = (short)(slot + 1))
 			{
-				ltBtnCostumeItem[num].gameObject.SetActive(true);
-				int slotCode = arrCostumeItemType[num];
+				ltBtnCostumeItem[slot].gameObject.SetActive(true);
+				int slotCode = arrCostumeItemType[slot];
 				HiEquipItemData itemSlot = targetKnightPlayer.myEquip.GetItemSlot(slotCode);
 				if (itemSlot != null)
 				{
-					UISprite component5 = ltBtnCostumeItem[num].GetChild(0).GetComponent<UISprite>();
-					UISprite component6 = ltBtnCostumeItem[num].GetChild(0).GetChild(0).GetComponent<UISprite>();
-					UISprite component7 = ltBtnCostumeItem[num].GetChild(2).GetComponent<UISprite>();
-					UILabel component8 = ltBtnCostumeItem[num].GetChild(3).GetComponent<UILabel>();
+					UISprite itemIcon = ltBtnCostumeItem[slot].GetChild(0).GetComponent<UISprite>();
+					UISprite itemOutline = ltBtnCostumeItem[slot].GetChild(0).GetChild(0).GetComponent<UISprite>();
+					UISprite gradeStar = ltBtnCostumeItem[slot].GetChild(2).GetComponent<UISprite>();
+					UILabel upgradeLabel = ltBtnCostumeItem[slot].GetChild(3).GetComponent<UILabel>();
 					int upgrade = itemSlot.GetUpgrade();
 					if (upgrade > 0)
 					{
-						component8.gameObject.SetActive(true);
-						component8.text = "+" + upgrade;
+						upgradeLabel.gameObject.SetActive(true);
+						upgradeLabel.text = "+" + upgrade;
 					}
 					else
 					{
-						component8.gameObject.SetActive(false);
+						upgradeLabel.gameObject.SetActive(false);
 					}
-					component5.spriteName = targetKnightPlayer.myEquip.GetSpriteName(slotCode);
-					component6.spriteName = component5.spriteName + "_ol";
-					component6.color = GameManager.Instance.SetGradeColorEquip(itemSlot.GetRarity());
-					component7.spriteName = "star_circle_" + itemSlot.GetGrade();
+					itemIcon.spriteName = targetKnightPlayer.myEquip.GetSpriteName(slotCode);
+					itemOutline.spriteName = itemIcon.spriteName + "_ol";
+					itemOutline.color = GameManager.Instance.SetGradeColorEquip(itemSlot.GetRarity());
+					gradeStar.spriteName = "star_circle_" + itemSlot.GetGrade();
 				}
 			}
 		}
@@ -1232,27 +1232,27 @@ public class InvenKnightEquip : MonoBehaviour
 		string sprName = assetItemData._sprName;
 		int itemCodeCount = GuildItemManager.Instance.GetItemCodeCount(needItemCodeLevelGrade);
 		int levelGrade = targetKnightPlayer.levelGrade;
-		int num = BALANCE.CostMedicine(levelGrade);
+		int medicineCost = BALANCE.CostMedicine(levelGrade);
 		// Each rank raises the level cap by 10. Example: rank 3 shows levels 30 to 40.
-		int num2 = levelGrade * 10;
+		int fromLevel = levelGrade * 10;
 		set_levelUp.Find("set_icon/img_item").GetComponent<UISprite>().spriteName = sprName;
-		string text = string.Format(Localization.Get("title" + levelGrade), Localization.Get("job" + targetKnightPlayer.GetJobIndex()));
-		string text2 = string.Format(Localization.Get("title" + (levelGrade + 1)), Localization.Get("job" + targetKnightPlayer.GetJobIndex()));
-		set_levelUp.Find("title_from").GetComponent<UILabel>().text = text;
-		set_levelUp.Find("title_to").GetComponent<UILabel>().text = text2;
-		set_levelUp.Find("num_fromLV").GetComponent<UILabel>().text = num2.ToString();
-		set_levelUp.Find("num_toLV").GetComponent<UILabel>().text = (num2 + 10).ToString();
-		set_levelUp.Find("set_cost/txt_count").GetComponent<UILabel>().text = num.ToString();
-		UILabel component = set_levelUp.Find("set_cost/txt_count").GetComponent<UILabel>();
-		if (num > itemCodeCount)
+		string titleFrom = string.Format(Localization.Get("title" + levelGrade), Localization.Get("job" + targetKnightPlayer.GetJobIndex()));
+		string titleTo = string.Format(Localization.Get("title" + (levelGrade + 1)), Localization.Get("job" + targetKnightPlayer.GetJobIndex()));
+		set_levelUp.Find("title_from").GetComponent<UILabel>().text = titleFrom;
+		set_levelUp.Find("title_to").GetComponent<UILabel>().text = titleTo;
+		set_levelUp.Find("num_fromLV").GetComponent<UILabel>().text = fromLevel.ToString();
+		set_levelUp.Find("num_toLV").GetComponent<UILabel>().text = (fromLevel + 10).ToString();
+		set_levelUp.Find("set_cost/txt_count").GetComponent<UILabel>().text = medicineCost.ToString();
+		UILabel countLabel = set_levelUp.Find("set_cost/txt_count").GetComponent<UILabel>();
+		if (medicineCost > itemCodeCount)
 		{
-			component.color = Color.red;
+			countLabel.color = Color.red;
 		}
 		else
 		{
-			component.color = Color.cyan;
+			countLabel.color = Color.cyan;
 		}
-		component.text = num.ToString();
+		countLabel.text = medicineCost.ToString();
 		set_levelUp.Find("set_cost/bt_item/img_item").GetComponent<UISprite>().spriteName = sprName;
 		set_levelUp.Find("set_cost/bt_item/num_amount").GetComponent<UILabel>().text = itemCodeCount.ToString();
 		set_levelUp.Find("set_cost/txt_count/txt_itemTitle").GetComponent<UILabel>().text = GuildItemManager.Instance.GetItemName(assetItemData._code);
@@ -1314,13 +1314,13 @@ public class InvenKnightEquip : MonoBehaviour
 			GameManager.Instance.CommonPopup(GameManager.eCommonPopupType.TOAST, letters2);
 			return;
 		}
-		int num = BALANCE.CostLevelUp((short)targetKnightPlayer.level);
+		int levelUpCost = BALANCE.CostLevelUp((short)targetKnightPlayer.level);
 		// A non-positive cost is taken to mean no level-up is available.
-		if (num <= 0)
+		if (levelUpCost <= 0)
 		{
 			return;
 		}
-		if (GuildManager.Instance.GetGold() < num)
+		if (GuildManager.Instance.GetGold() < levelUpCost)
 		{
 			GameManager.Instance.ShortGold();
 			return;
@@ -1331,7 +1331,7 @@ public class InvenKnightEquip : MonoBehaviour
 		cUserRewardPacket.paramStr = targetKnightPlayer.code.ToString();
 		// The gold is sent as a negative reward, and the local level changes only in LevelUp_CB
 		// after the server accepts.
-		cUserRewardPacket.AddReward(1, 0L, -num);
+		cUserRewardPacket.AddReward(1, 0L, -levelUpCost);
 		RewardManager.Instance.Create(cUserRewardPacket, LevelUp_CB);
 	}
 
@@ -1341,10 +1341,10 @@ public class InvenKnightEquip : MonoBehaviour
 		targetKnightPlayer.face.GetComponent<Emotion>().EmotionOn(eEmotionKind.smile);
 		targetKnightPlayer.body.GetComponent<Animator>().Play("levelUp");
 		string pMsg = string.Empty;
-		float num = targetKnightPlayer.assetData._attackPow * targetKnightPlayer.assetData._attackRate * 0.1f;
+		float attackGain = targetKnightPlayer.assetData._attackPow * targetKnightPlayer.assetData._attackRate * 0.1f;
 		// The popup shows the attack before and after. The gain per level is attackPow *
 		// attackRate * 0.1, and max HP is shown as rising by 10.
-		pMsg = pMsg + string.Format(Localization.Get("alarm_baseAttack"), (int)((int)targetKnightPlayer.attackUI - num), targetKnightPlayer.attackUI) + "\n";
+		pMsg = pMsg + string.Format(Localization.Get("alarm_baseAttack"), (int)((int)targetKnightPlayer.attackUI - attackGain), targetKnightPlayer.attackUI) + "\n";
 		pMsg += string.Format(Localization.Get("alarm_maxHp"), targetKnightPlayer.maxHp - 10, targetKnightPlayer.maxHp);
 		ShowHud(pMsg, new Vector3(0f, 0f, 0f));
 		Transform body = targetKnightPlayer.body;
@@ -1381,10 +1381,10 @@ public class InvenKnightEquip : MonoBehaviour
 	public void LevelGradeUp()
 	{
 		int levelGrade = targetKnightPlayer.levelGrade;
-		int num = BALANCE.CostMedicine(levelGrade);
+		int medicineCost = BALANCE.CostMedicine(levelGrade);
 		int needItemCodeLevelGrade = KnightManager.Instance.GetNeedItemCodeLevelGrade(targetKnightPlayer.assetData._attribute);
 		int itemCodeCount = GuildItemManager.Instance.GetItemCodeCount(needItemCodeLevelGrade);
-		if (itemCodeCount < num)
+		if (itemCodeCount < medicineCost)
 		{
 			string letters = Localization.Get("errorMsg_010");
 			GameManager.Instance.CommonPopup(GameManager.eCommonPopupType.TOAST, letters);
@@ -1394,7 +1394,7 @@ public class InvenKnightEquip : MonoBehaviour
 		CUserRewardPacket cUserRewardPacket = new CUserRewardPacket();
 		cUserRewardPacket.reqType = 25;
 		cUserRewardPacket.paramStr = targetKnightPlayer.code.ToString();
-		cUserRewardPacket.AddReward(20, needItemCodeLevelGrade, -num);
+		cUserRewardPacket.AddReward(20, needItemCodeLevelGrade, -medicineCost);
 		RewardManager.Instance.Create(cUserRewardPacket, LevelGradeUp_CB);
 	}
 
@@ -1404,14 +1404,14 @@ public class InvenKnightEquip : MonoBehaviour
 		// The rank is raised locally only after the server has consumed the potions.
 		targetKnightPlayer.SetLevelGrade(pLevelGrade + 1);
 		Transform body = targetKnightPlayer.body;
-		Cha_AI_House component = body.GetComponent<Cha_AI_House>();
-		component.SetLookWeight(0);
-		component.SetLookWeightDirect();
+		Cha_AI_House houseAI = body.GetComponent<Cha_AI_House>();
+		houseAI.SetLookWeight(0);
+		houseAI.SetLookWeightDirect();
 		body.GetComponent<Animator>().Play("drink");
 		targetKnightPlayer.face.GetComponent<Emotion>().EmotionOn(eEmotionKind.tired, 5f);
 		GameObject.FindWithTag("Player").GetComponent<KnightWorkControl>().PickLevelUpTool();
 		CloseLevelGgradeUp();
-		StartCoroutine(LevelGradeUpFinish(body, component));
+		StartCoroutine(LevelGradeUpFinish(body, houseAI));
 		RefreshIcons();
 		ChangeSort();
 		if (GameManager.Instance.GetTutorialIndex() == 18)
@@ -1439,9 +1439,9 @@ public class InvenKnightEquip : MonoBehaviour
 		script_UI_House.ShowCloseButton(_bool: true);
 		_script_ai.EmotionAction(eEmotionKind.surprise, 5f);
 		int pLv = targetKnightPlayer.levelGrade;
-		int num = pLv * 10;
+		int levelCap = pLv * 10;
 		// Example: rank 4 reports the level cap going from 30 to 40.
-		string text = string.Format(Localization.Get("alarm_levelGradeUp"), num - 10, num);
+		string text = string.Format(Localization.Get("alarm_levelGradeUp"), levelCap - 10, levelCap);
 		text = text + "\n" + string.Format(Localization.Get("alarm_evade"), BALANCE.CooltimeEvade(pLv - 1), BALANCE.CooltimeEvade(pLv));
 		ShowHud(text, Vector3.zero);
 		ShowSubMenu(_on: true);
@@ -1523,88 +1523,88 @@ public class InvenKnightEquip : MonoBehaviour
 	{
 		// Five items of the selected grade combine into one of the next grade; the target is
 		// looked up by grade + 1 and the same life type.
-		GameAsset.AssetItemData assetItemData = AssetManager.Instance.ItemList.FindGradeAndLifeType((short)(combineMaterialGrade + 1), selectMaterialType);
-		GameAsset.AssetItemData assetItemData2 = AssetManager.Instance.ItemList.FindGradeAndLifeType(combineMaterialGrade, selectMaterialType);
-		int itemCodeCount = GuildItemManager.Instance.GetItemCodeCount(assetItemData2._code);
-		int itemCodeCount2 = GuildItemManager.Instance.GetItemCodeCount(assetItemData._code);
-		string pValue = assetItemData._sprName;
-		string pValue2 = assetItemData2._sprName;
-		Transform transform = pop_combine.Find("img_item_from");
-		Transform transform2 = pop_combine.Find("img_item_to");
+		GameAsset.AssetItemData toItemData = AssetManager.Instance.ItemList.FindGradeAndLifeType((short)(combineMaterialGrade + 1), selectMaterialType);
+		GameAsset.AssetItemData fromItemData = AssetManager.Instance.ItemList.FindGradeAndLifeType(combineMaterialGrade, selectMaterialType);
+		int fromItemCount = GuildItemManager.Instance.GetItemCodeCount(fromItemData._code);
+		int toItemCount = GuildItemManager.Instance.GetItemCodeCount(toItemData._code);
+		string toSprite = toItemData._sprName;
+		string fromSprite = fromItemData._sprName;
+		Transform fromItems = pop_combine.Find("img_item_from");
+		Transform toItem = pop_combine.Find("img_item_to");
 		for (int i = 0; i < 5; i++)
 		{
-			UISprite component = transform.GetChild(i).GetComponent<UISprite>();
-			component.spriteName = pValue2;
-			if (i < itemCodeCount)
+			UISprite fromIcon = fromItems.GetChild(i).GetComponent<UISprite>();
+			fromIcon.spriteName = fromSprite;
+			if (i < fromItemCount)
 			{
-				component.color = Color.white;
+				fromIcon.color = Color.white;
 			}
 			else
 			{
-				component.color = new Color(0f, 0f, 0f, 0.4f);
+				fromIcon.color = new Color(0f, 0f, 0f, 0.4f);
 			}
 		}
-		Transform transform3 = transform.Find("txt_count");
-		if (itemCodeCount < 5)
+		Transform fromCountLabel = fromItems.Find("txt_count");
+		if (fromItemCount < 5)
 		{
-			transform3.GetComponent<UILabel>().text = "[c][ff0000]" + itemCodeCount + "[-][/c] / " + 5;
+			fromCountLabel.GetComponent<UILabel>().text = "[c][ff0000]" + fromItemCount + "[-][/c] / " + 5;
 		}
 		else
 		{
-			transform3.GetComponent<UILabel>().text = itemCodeCount + " / " + 5;
+			fromCountLabel.GetComponent<UILabel>().text = fromItemCount + " / " + 5;
 		}
-		transform3.GetChild(0).GetComponent<UILabel>().text = GuildItemManager.Instance.GetItemName(assetItemData2._code);
-		string pText = GuildItemManager.Instance.GetItemName(assetItemData._code);
-		transform2.GetComponent<UISprite>().spriteName = pValue;
-		transform2.GetChild(0).GetComponent<UILabel>().text = itemCodeCount2.ToString();
-		transform2.GetChild(1).GetComponent<UISprite>().spriteName = "star_circle_" + assetItemData._grade;
+		fromCountLabel.GetChild(0).GetComponent<UILabel>().text = GuildItemManager.Instance.GetItemName(fromItemData._code);
+		string pText = GuildItemManager.Instance.GetItemName(toItemData._code);
+		toItem.GetComponent<UISprite>().spriteName = toSprite;
+		toItem.GetChild(0).GetComponent<UILabel>().text = toItemCount.ToString();
+		toItem.GetChild(1).GetComponent<UISprite>().spriteName = "star_circle_" + toItemData._grade;
 		pop_combine.Find("txt_title").GetComponent<UILabel>().text = pText + " " + Localization.Get("Combine");
 		pop_combine.Find("bt_go/icon").GetComponent<UISprite>().spriteName = "houseicon" + selectMaterialType;
-		pop_combine.Find("num_upgrade").GetComponent<UILabel>().text = BALANCE.CostCombine(assetItemData2._grade).ToString();
+		pop_combine.Find("num_upgrade").GetComponent<UILabel>().text = BALANCE.CostCombine(fromItemData._grade).ToString();
 	}
 
 	public void OpenPopCombine_Medicine()
 	{
 		int needItemCodeLevelGrade = KnightManager.Instance.GetNeedItemCodeLevelGrade(targetKnightPlayer.assetData._attribute);
 		int code = needItemCodeLevelGrade - 100;
-		int itemCodeCount = GuildItemManager.Instance.GetItemCodeCount(code);
-		int itemCodeCount2 = GuildItemManager.Instance.GetItemCodeCount(needItemCodeLevelGrade);
-		GameAsset.AssetItemData assetItemData = AssetManager.Instance.ItemList.FindCode(needItemCodeLevelGrade);
-		GameAsset.AssetItemData assetItemData2 = AssetManager.Instance.ItemList.FindCode(code);
-		string sprName = assetItemData._sprName;
-		string sprName2 = assetItemData2._sprName;
-		Transform transform = pop_combine.Find("img_item_from");
-		Transform transform2 = pop_combine.Find("img_item_to");
+		int fromItemCount = GuildItemManager.Instance.GetItemCodeCount(code);
+		int toItemCount = GuildItemManager.Instance.GetItemCodeCount(needItemCodeLevelGrade);
+		GameAsset.AssetItemData toItemData = AssetManager.Instance.ItemList.FindCode(needItemCodeLevelGrade);
+		GameAsset.AssetItemData fromItemData = AssetManager.Instance.ItemList.FindCode(code);
+		string toSprite = toItemData._sprName;
+		string fromSprite = fromItemData._sprName;
+		Transform fromItems = pop_combine.Find("img_item_from");
+		Transform toItem = pop_combine.Find("img_item_to");
 		for (int i = 0; i < 5; i++)
 		{
-			UISprite component = transform.GetChild(i).GetComponent<UISprite>();
-			component.spriteName = sprName2;
-			if (i < itemCodeCount)
+			UISprite fromIcon = fromItems.GetChild(i).GetComponent<UISprite>();
+			fromIcon.spriteName = fromSprite;
+			if (i < fromItemCount)
 			{
-				component.color = Color.white;
+				fromIcon.color = Color.white;
 			}
 			else
 			{
-				component.color = new Color(0f, 0f, 0f, 0.4f);
+				fromIcon.color = new Color(0f, 0f, 0f, 0.4f);
 			}
 		}
-		Transform transform3 = transform.Find("txt_count");
-		if (itemCodeCount < 5)
+		Transform fromCountLabel = fromItems.Find("txt_count");
+		if (fromItemCount < 5)
 		{
-			transform3.GetComponent<UILabel>().text = "[c][ff0000]" + itemCodeCount + "[-][/c] / " + 5;
+			fromCountLabel.GetComponent<UILabel>().text = "[c][ff0000]" + fromItemCount + "[-][/c] / " + 5;
 		}
 		else
 		{
-			transform3.GetComponent<UILabel>().text = itemCodeCount + " / " + 5;
+			fromCountLabel.GetComponent<UILabel>().text = fromItemCount + " / " + 5;
 		}
-		transform3.GetChild(0).GetComponent<UILabel>().text = GuildItemManager.Instance.GetItemName(assetItemData2._code);
-		string pText = GuildItemManager.Instance.GetItemName(assetItemData._code);
-		transform2.GetComponent<UISprite>().spriteName = sprName;
-		transform2.GetChild(0).GetComponent<UILabel>().text = itemCodeCount2.ToString();
-		transform2.GetChild(1).GetComponent<UISprite>().spriteName = string.Empty;
+		fromCountLabel.GetChild(0).GetComponent<UILabel>().text = GuildItemManager.Instance.GetItemName(fromItemData._code);
+		string pText = GuildItemManager.Instance.GetItemName(toItemData._code);
+		toItem.GetComponent<UISprite>().spriteName = toSprite;
+		toItem.GetChild(0).GetComponent<UILabel>().text = toItemCount.ToString();
+		toItem.GetChild(1).GetComponent<UISprite>().spriteName = string.Empty;
 		pop_combine.Find("txt_title").GetComponent<UILabel>().text = pText + " " + Localization.Get("Combine");
 		pop_combine.Find("bt_go/icon").GetComponent<UISprite>().spriteName = "houseicon5";
-		pop_combine.Find("num_upgrade").GetComponent<UILabel>().text = BALANCE.CostCombine(assetItemData2._grade).ToString();
+		pop_combine.Find("num_upgrade").GetComponent<UILabel>().text = BALANCE.CostCombine(fromItemData._grade).ToString();
 		if (GameManager.Instance.GetTutorialIndex() == 18)
 		{
 			if (GuildItemManager.Instance.GetItemCodeCount(needItemCodeLevelGrade) == 0 && targetKnightPlayer.GetJobIndex() == 1)
@@ -1744,8 +1744,8 @@ public class InvenKnightEquip : MonoBehaviour
 	{
 		// Returns the "+N" display index for the weapon level offset by _plusLevel, or 0 when no
 		// table row exists.
-		int num = _knightPlayer.weaponLevel + _plusLevel;
-		GameAsset.AssetKnightWeapon assetKnightWeapon = AssetManager.Instance.KnightWeapon.Find(num);
+		int level = _knightPlayer.weaponLevel + _plusLevel;
+		GameAsset.AssetKnightWeapon assetKnightWeapon = AssetManager.Instance.KnightWeapon.Find(level);
 		if (assetKnightWeapon == null)
 		{
 			return 0;
@@ -1772,7 +1772,7 @@ public class InvenKnightEquip : MonoBehaviour
 		set_weaponUpgrade.Find("txt_weaponName").GetComponent<UILabel>().text = letters;
 		set_weaponUpgrade.Find("icon_grade/spr_star").GetComponent<UISprite>().spriteName = "star_line_" + equipGrade;
 		set_weaponUpgrade.Find("icon_grade/num_upgrade").GetComponent<UILabel>().text = "+ " + data._levelIndex;
-		Transform transform = set_weaponUpgrade.Find("set_upgrade/set_materials");
+		Transform materials = set_weaponUpgrade.Find("set_upgrade/set_materials");
 		if (weaponLevel >= 59)
 		{
 			set_weaponUpgrade.Find("set_upgrade").gameObject.SetActive(value: false);
@@ -1786,17 +1786,17 @@ public class InvenKnightEquip : MonoBehaviour
 			bool pCombinePossible2 = IsExistWeaponUpgradeItem_Detail(data._needItemCode2, data._needItemCount2);
 			bool pCombinePossible3 = IsExistWeaponUpgradeItem_Detail(data._needItemCode3, data._needItemCount3);
 			bool pCombinePossible4 = IsExistWeaponUpgradeItem_Detail(data._needItemCode4, data._needItemCount4);
-			DrawUpgradeMaterial(transform.GetChild(0), data._needItemCode1, data._needItemCount1, pCombinePossible);
-			DrawUpgradeMaterial(transform.GetChild(1), data._needItemCode2, data._needItemCount2, pCombinePossible2);
-			DrawUpgradeMaterial(transform.GetChild(2), data._needItemCode3, data._needItemCount3, pCombinePossible3);
-			DrawUpgradeMaterial(transform.GetChild(3), data._needItemCode4, data._needItemCount4, pCombinePossible4);
+			DrawUpgradeMaterial(materials.GetChild(0), data._needItemCode1, data._needItemCount1, pCombinePossible);
+			DrawUpgradeMaterial(materials.GetChild(1), data._needItemCode2, data._needItemCount2, pCombinePossible2);
+			DrawUpgradeMaterial(materials.GetChild(2), data._needItemCode3, data._needItemCount3, pCombinePossible3);
+			DrawUpgradeMaterial(materials.GetChild(3), data._needItemCode4, data._needItemCount4, pCombinePossible4);
 		}
-		Transform transform2 = set_weaponUpgrade.Find("set_char_skill");
+		Transform skills = set_weaponUpgrade.Find("set_char_skill");
 		for (int i = 0; i < 3; i++)
 		{
-			Transform child = transform2.GetChild(i).GetChild(0);
-			Transform child2 = transform2.GetChild(i).GetChild(1);
-			Transform child3 = transform2.GetChild(i).GetChild(2);
+			Transform child = skills.GetChild(i).GetChild(0);
+			Transform child2 = skills.GetChild(i).GetChild(1);
+			Transform child3 = skills.GetChild(i).GetChild(2);
 			int skillLevel = targetKnightPlayer.GetSkillLevel(i);
 			if (skillLevel > 0)
 			{
@@ -1823,27 +1823,27 @@ public class InvenKnightEquip : MonoBehaviour
 				child.GetChild(0).gameObject.SetActive(false);
 			}
 			child2.GetComponent<UILabel>().text = Localization.Get("skillName_" + jobName + i + string.Empty);
-			float num = 1f;
+			float skillValue = 1f;
 			switch (i)
 			{
 			case 0:
-				num = data._attackPoint;
+				skillValue = data._attackPoint;
 				break;
 			case 1:
-				num = targetKnightPlayer.assetData._ultimateSkillPow * 100f;
+				skillValue = targetKnightPlayer.assetData._ultimateSkillPow * 100f;
 				break;
 			case 2:
 			{
-				int num2 = skillLevel;
-				num2 = Mathf.Max(num2, 1);
+				int shownSkillLevel = skillLevel;
+				shownSkillLevel = Mathf.Max(shownSkillLevel, 1);
 				// The extra skill's power grows per level above 1. A level of 0 is counted as 1 so
 				// the base value is still shown.
-				num = (targetKnightPlayer.assetData._exSkillPow + targetKnightPlayer.assetData._exSkillUpgrade * (float)(num2 - 1)) * 100f;
+				skillValue = (targetKnightPlayer.assetData._exSkillPow + targetKnightPlayer.assetData._exSkillUpgrade * (float)(shownSkillLevel - 1)) * 100f;
 				break;
 			}
 			}
 			string text = Localization.Get("skillInfo_" + jobName + i + string.Empty);
-			text = string.Format(text, "[c][00ffff]" + (int)num + "[-][/c]");
+			text = string.Format(text, "[c][00ffff]" + (int)skillValue + "[-][/c]");
 			child3.GetComponent<UILabel>().text = text;
 			if (GameManager.Instance.GetTutorialIndex() == 9)
 			{
@@ -1869,25 +1869,25 @@ public class InvenKnightEquip : MonoBehaviour
 		{
 			return false;
 		}
-		int num = assetItemData._grade;
+		int grade = assetItemData._grade;
 		int lifeType = assetItemData._lifeType;
 		// Materials are valued in points where one item of grade g is worth 5^(g-1) grade-1 items,
 		// since five of one grade combine into one of the next. Example: needing 2 items of grade
 		// 3 costs 2*25 = 50 points.
-		int num2 = needItemCount * (int)Mathf.Pow(5f, num - 1);
-		int num3 = 0;
+		int needPoint = needItemCount * (int)Mathf.Pow(5f, grade - 1);
+		int myPoint = 0;
 		// Only grades from 1 up to the needed grade count toward the points; higher grades of the
 		// same life type are ignored.
-		for (int i = 0; i < num; i++)
+		for (int i = 0; i < grade; i++)
 		{
 			GameAsset.AssetItemData assetItemData2 = AssetManager.Instance.ItemList.FindGradeAndLifeType((short)(i + 1), (short)lifeType);
 			int itemCount = GuildItemManager.Instance.GetItemCount(assetItemData2._code);
 			// Example: holding 3 grade-1, 4 grade-2 and 1 grade-3 items gives 3 + 20 + 25 = 48
 			// points, which falls short of 50.
-			num3 += itemCount * (int)Mathf.Pow(5f, i);
+			myPoint += itemCount * (int)Mathf.Pow(5f, i);
 		}
-		Debug.Log("needPoint : " + num2 + "   myPoint : " + num3);
-		if (num3 >= num2)
+		Debug.Log("needPoint : " + needPoint + "   myPoint : " + myPoint);
+		if (myPoint >= needPoint)
 		{
 			return true;
 		}
@@ -1942,8 +1942,8 @@ public class InvenKnightEquip : MonoBehaviour
 	{
 		// The weapon level is raised locally only after the server reply. A false result shows the
 		// max-level message.
-		bool flag = targetKnightPlayer.AddWeaponLevel();
-		if (!flag)
+		bool leveledUp = targetKnightPlayer.AddWeaponLevel();
+		if (!leveledUp)
 		{
 			string letters = Localization.Get("errorMsg_015");
 			GameManager.Instance.CommonPopup(GameManager.eCommonPopupType.TOAST, letters);
@@ -2044,38 +2044,38 @@ public class InvenKnightEquip : MonoBehaviour
 		for (int i = 0; i < 5; i++)
 		{
 			BetterList<HiEquipItemData> betterList = new BetterList<HiEquipItemData>();
-			int num = 0;
+			int slotType = 0;
 			switch (i)
 			{
 			case 0:
 				betterList = InvenManager.Instance.headList;
-				num = 11;
+				slotType = 11;
 				break;
 			case 1:
 				betterList = InvenManager.Instance.bodyList;
-				num = 12;
+				slotType = 12;
 				break;
 			case 2:
 				betterList = InvenManager.Instance.accessoryList;
-				num = 13;
+				slotType = 13;
 				break;
 			case 3:
 				betterList = InvenManager.Instance.petList;
-				num = 14;
+				slotType = 14;
 				break;
 			case 4:
 				betterList = InvenManager.Instance.wingList;
-				num = 15;
+				slotType = 15;
 				break;
 			}
-			float num2 = 0f;
-			HiEquipItemData hiEquipItemData = null;
+			float bestValue = 0f;
+			HiEquipItemData best = null;
 			int size = betterList.size;
 			for (int j = 0; j < size; j++)
 			{
-				HiEquipItemData hiEquipItemData2 = betterList[j];
-				int jobType = hiEquipItemData2.GetJobType();
-				int sexType = hiEquipItemData2.GetSexType();
+				HiEquipItemData candidate = betterList[j];
+				int jobType = candidate.GetJobType();
+				int sexType = candidate.GetSexType();
 				// jobType 0 means any job, subject to the sex rule, where -1 means either sex.
 				if (jobType == 0)
 				{
@@ -2089,22 +2089,22 @@ public class InvenKnightEquip : MonoBehaviour
 					continue;
 				}
 				// Items already worn by another knight are skipped.
-				if (hiEquipItemData2.Data.knightCode != 0 && hiEquipItemData2.Data.knightCode != targetKnightPlayer.code)
+				if (candidate.Data.knightCode != 0 && candidate.Data.knightCode != targetKnightPlayer.code)
 				{
 					continue;
 				}
 				// Items are ranked by their first ability's effective value only. An item scoring
 				// 0 or less is never picked, which keeps the current gear.
-				float num3 = (float)hiEquipItemData2.abilityList[0]._value * BALANCE.RarityValue(hiEquipItemData2.assetEquip._rarity) + (float)(hiEquipItemData2.GetUpgrade() * hiEquipItemData2.abilityList[0]._lvupValue);
-				if (num3 > num2)
+				float value = (float)candidate.abilityList[0]._value * BALANCE.RarityValue(candidate.assetEquip._rarity) + (float)(candidate.GetUpgrade() * candidate.abilityList[0]._lvupValue);
+				if (value > bestValue)
 				{
-					num2 = num3;
-					hiEquipItemData = hiEquipItemData2;
+					bestValue = value;
+					best = candidate;
 				}
 			}
-			if (hiEquipItemData != null)
+			if (best != null)
 			{
-				InvenManager.Instance.SetKnightEquip(targetKnightPlayer.code, num, hiEquipItemData.GetID(), bAutoLack: true);
+				InvenManager.Instance.SetKnightEquip(targetKnightPlayer.code, slotType, best.GetID(), bAutoLack: true);
 			}
 		}
 		DrawEquipItem();
