@@ -1258,7 +1258,7 @@ public class InvenKnightEquip : MonoBehaviour
 		set_levelUp.Find("set_cost/txt_count/txt_itemTitle").GetComponent<UILabel>().text = GuildItemManager.Instance.GetItemName(assetItemData._code);
 		// Tutorial step 18 is the rank-up tutorial. It is completed at once if the knight is
 		// already past rank 1, and otherwise guided only for job index 1.
-		if (GameManager.Instance.GetTutorialIndex() == 18)
+		if (GameManager.Instance.GetTutorialIndex() == (int)eTutorial.drink)
 		{
 			if (levelGrade > 1)
 			{
@@ -1283,7 +1283,7 @@ public class InvenKnightEquip : MonoBehaviour
 		ShowSubMenu(_on: true);
 		SetActiveCostume(_on: true);
 		SetActiveStatus(_on: true);
-		if (GameManager.Instance.GetTutorialIndex() == 18 && targetKnightPlayer.GetJobIndex() == 1)
+		if (GameManager.Instance.GetTutorialIndex() == (int)eTutorial.drink && targetKnightPlayer.GetJobIndex() == 1)
 		{
 			script_UI_House.Mark_Tutorial(isVisible: true, subMenu.Find("bt_levelGrade"), Vector3.zero);
 		}
@@ -1297,7 +1297,7 @@ public class InvenKnightEquip : MonoBehaviour
 		// every other step is blocked.
 		if (tutorialIndex >= 0)
 		{
-			if (tutorialIndex == 4)
+			if (tutorialIndex == (int)eTutorial.knightLevelup)
 			{
 				GameManager.Instance.CompleteTutorialIndex();
 			}
@@ -1362,7 +1362,7 @@ public class InvenKnightEquip : MonoBehaviour
 		{
 			string letters = Localization.Get("errorMsg_015");
 			GameManager.Instance.CommonPopup(GameManager.eCommonPopupType.TOAST, letters);
-			if (GameManager.Instance.GetTutorialIndex() == 18)
+			if (GameManager.Instance.GetTutorialIndex() == (int)eTutorial.drink)
 			{
 				GameManager.Instance.CompleteTutorialIndex();
 			}
@@ -1414,7 +1414,7 @@ public class InvenKnightEquip : MonoBehaviour
 		StartCoroutine(LevelGradeUpFinish(body, houseAI));
 		RefreshIcons();
 		ChangeSort();
-		if (GameManager.Instance.GetTutorialIndex() == 18)
+		if (GameManager.Instance.GetTutorialIndex() == (int)eTutorial.drink)
 		{
 			GameManager.Instance.CompleteTutorialIndex();
 		}
@@ -1605,7 +1605,7 @@ public class InvenKnightEquip : MonoBehaviour
 		pop_combine.Find("txt_title").GetComponent<UILabel>().text = pText + " " + Localization.Get("Combine");
 		pop_combine.Find("bt_go/icon").GetComponent<UISprite>().spriteName = "houseicon5";
 		pop_combine.Find("num_upgrade").GetComponent<UILabel>().text = BALANCE.CostCombine(fromItemData._grade).ToString();
-		if (GameManager.Instance.GetTutorialIndex() == 18)
+		if (GameManager.Instance.GetTutorialIndex() == (int)eTutorial.drink)
 		{
 			if (GuildItemManager.Instance.GetItemCodeCount(needItemCodeLevelGrade) == 0 && targetKnightPlayer.GetJobIndex() == 1)
 			{
@@ -1620,7 +1620,7 @@ public class InvenKnightEquip : MonoBehaviour
 
 	private void OnClosePopCombine()
 	{
-		if (GameManager.Instance.GetTutorialIndex() == 18 && targetKnightPlayer.GetJobIndex() == 1)
+		if (GameManager.Instance.GetTutorialIndex() == (int)eTutorial.drink && targetKnightPlayer.GetJobIndex() == 1)
 		{
 			int needItemCodeLevelGrade = KnightManager.Instance.GetNeedItemCodeLevelGrade(targetKnightPlayer.assetData._attribute);
 			int itemCodeCount = GuildItemManager.Instance.GetItemCodeCount(needItemCodeLevelGrade);
@@ -1734,7 +1734,7 @@ public class InvenKnightEquip : MonoBehaviour
 		weaponParent.gameObject.SetActive(false);
 		CharacterManager.Instance.ShowWeaponOnly(targetKnightPlayer, weaponParent.GetChild(0), _bool: false, _itemCheck: false);
 		targetKnightPlayer.body.GetComponent<Cha_AI_House>().SetLookObj(script_UI_House.cam_extra);
-		if (GameManager.Instance.GetTutorialIndex() == 9)
+		if (GameManager.Instance.GetTutorialIndex() == (int)eTutorial.weaponUpgrade)
 		{
 			script_UI_House.Mark_Tutorial(isVisible: true, subMenu.Find("bt_craft"), Vector3.zero);
 		}
@@ -1845,7 +1845,7 @@ public class InvenKnightEquip : MonoBehaviour
 			string text = Localization.Get("skillInfo_" + jobName + i + string.Empty);
 			text = string.Format(text, "[c][00ffff]" + (int)skillValue + "[-][/c]");
 			child3.GetComponent<UILabel>().text = text;
-			if (GameManager.Instance.GetTutorialIndex() == 9)
+			if (GameManager.Instance.GetTutorialIndex() == (int)eTutorial.weaponUpgrade)
 			{
 				script_UI_House.Mark_Tutorial(isVisible: true, set_weaponUpgrade.Find("set_upgrade/bt_upgrade"), Vector3.zero);
 			}
@@ -1901,7 +1901,7 @@ public class InvenKnightEquip : MonoBehaviour
 		// every other step is blocked.
 		if (tutorialIndex >= 0)
 		{
-			if (tutorialIndex == 9)
+			if (tutorialIndex == (int)eTutorial.weaponUpgrade)
 			{
 				GameManager.Instance.CompleteTutorialIndex();
 			}
