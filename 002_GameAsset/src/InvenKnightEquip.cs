@@ -1116,7 +1116,7 @@ public class InvenKnightEquip : MonoBehaviour
 			{
 				set_lookCostume.GetChild(0).gameObject.SetActive(true);
 				// Hidden costumes (negative codes) are drawn dimmed; empty slots show a plus icon.
-				string spriteName2 = (lookIcon1.spriteName = AssetManager.Instance.EquipList.FindCode(Mathf.Abs(targetKnightPlayer.equipCode1))._resName);
+				lookIcon1.spriteName = AssetManager.Instance.EquipList.FindCode(Mathf.Abs(targetKnightPlayer.equipCode1))._resName;
 				if (targetKnightPlayer.equipCode1 > 0)
 				{
 					lookIcon1.color = Color.white;
@@ -1134,7 +1134,7 @@ public class InvenKnightEquip : MonoBehaviour
 			if (targetKnightPlayer.equipCode2 != 0)
 			{
 				set_lookCostume.GetChild(1).gameObject.SetActive(true);
-				string spriteName3 = (lookIcon2.spriteName = AssetManager.Instance.EquipList.FindCode(Mathf.Abs(targetKnightPlayer.equipCode2))._resName);
+				lookIcon2.spriteName = AssetManager.Instance.EquipList.FindCode(Mathf.Abs(targetKnightPlayer.equipCode2))._resName;
 				if (targetKnightPlayer.equipCode2 > 0)
 				{
 					lookIcon2.color = Color.white;
@@ -1152,7 +1152,7 @@ public class InvenKnightEquip : MonoBehaviour
 			if (targetKnightPlayer.equipCode3 != 0)
 			{
 				set_lookCostume.GetChild(2).gameObject.SetActive(true);
-				string spriteName4 = (lookIcon3.spriteName = AssetManager.Instance.EquipList.FindCode(Mathf.Abs(targetKnightPlayer.equipCode3))._resName);
+				lookIcon3.spriteName = AssetManager.Instance.EquipList.FindCode(Mathf.Abs(targetKnightPlayer.equipCode3))._resName;
 				if (targetKnightPlayer.equipCode3 > 0)
 				{
 					lookIcon3.color = Color.white;
@@ -1170,7 +1170,7 @@ public class InvenKnightEquip : MonoBehaviour
 			if (targetKnightPlayer.equipCode4 != 0)
 			{
 				set_lookCostume.GetChild(3).gameObject.SetActive(true);
-				string spriteName5 = (lookIcon4.spriteName = AssetManager.Instance.EquipList.FindCode(Mathf.Abs(targetKnightPlayer.equipCode4))._resName);
+				lookIcon4.spriteName = AssetManager.Instance.EquipList.FindCode(Mathf.Abs(targetKnightPlayer.equipCode4))._resName;
 				if (targetKnightPlayer.equipCode4 > 0)
 				{
 					lookIcon4.color = Color.white;
