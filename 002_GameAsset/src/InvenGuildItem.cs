@@ -68,10 +68,10 @@ public class InvenGuildItem : MonoBehaviour
 
 	private void SendMessageClick()
 	{
-		Transform transform = UIButton.current.transform;
+		Transform clicked = UIButton.current.transform;
 		for (int i = 0; i < MAX.INVEN_GUILD; i++)
 		{
-			if (transform == this.c_item[i])
+			if (clicked == this.c_item[i])
 			{
 				this.select_itemSlot = i;
 				this.selectItemData = DordeRex.Singleton<TalvoLio.GuildItemManager>.Instance.FindIndex(this.select_itemSlot);
@@ -87,33 +87,33 @@ public class InvenGuildItem : MonoBehaviour
 
 	public void ShowItem()
 	{
-		float num = (float)(this.spacing * this.maxColumns) * 0.5f;
-		float num2 = (float)(MAX.INVEN_GUILD / this.maxColumns * this.spacing) * 0.5f;
-		GameObject gameObject = base.transform.GetChild(0).gameObject;
+		float halfWidth = (float)(this.spacing * this.maxColumns) * 0.5f;
+		float halfHeight = (float)(MAX.INVEN_GUILD / this.maxColumns * this.spacing) * 0.5f;
+		GameObject grid = base.transform.GetChild(0).gameObject;
 		for (int i = 0; i < MAX.INVEN_GUILD; i++)
 		{
 			if (!this.slotExist)
 			{
-				GameObject gameObject2 = NGUITools.AddChild(gameObject, this.bt_item);
-				this.c_item[i] = gameObject2.transform;
-				this.c_item[i].localPosition = new Vector3(-num + ((float)(i % this.maxColumns) + 0.5f) * (float)this.spacing, num2 - ((float)(i / this.maxColumns) + 0.5f) * (float)this.spacing, 0f);
+				GameObject slot = NGUITools.AddChild(grid, this.bt_item);
+				this.c_item[i] = slot.transform;
+				this.c_item[i].localPosition = new Vector3(-halfWidth + ((float)(i % this.maxColumns) + 0.5f) * (float)this.spacing, halfHeight - ((float)(i / this.maxColumns) + 0.5f) * (float)this.spacing, 0f);
 				EventDelegate.Add(this.c_item[i].GetComponent<UIButton>().onClick, new EventDelegate.Callback(this.SendMessageClick));
 			}
 			TalvoLio.HiGuildItem hiGuildItem = DordeRex.Singleton<TalvoLio.GuildItemManager>.Instance.FindIndex(i);
-			UISprite component = this.c_item[i].GetChild(0).GetComponent<UISprite>();
-			UILabel component2 = this.c_item[i].GetChild(1).GetComponent<UILabel>();
-			UISprite component3 = this.c_item[i].GetChild(2).GetComponent<UISprite>();
+			UISprite icon = this.c_item[i].GetChild(0).GetComponent<UISprite>();
+			UILabel countLabel = this.c_item[i].GetChild(1).GetComponent<UILabel>();
+			UISprite gradeStar = this.c_item[i].GetChild(2).GetComponent<UISprite>();
 			if (hiGuildItem != null)
 			{
-				component.spriteName = hiGuildItem.assetData._sprName;
-				component2.text = hiGuildItem.GetCount().ToString();
-				component3.spriteName = "star_circle_" + hiGuildItem.assetData._grade.ToString();
+				icon.spriteName = hiGuildItem.assetData._sprName;
+				countLabel.text = hiGuildItem.GetCount().ToString();
+				gradeStar.spriteName = "star_circle_" + hiGuildItem.assetData._grade.ToString();
 			}
 			else
 			{
-				component.spriteName = string.Empty;
-				component2.text = string.Empty;
-				component3.spriteName = string.Empty;
+				icon.spriteName = string.Empty;
+				countLabel.text = string.Empty;
+				gradeStar.spriteName = string.Empty;
 			}
 		}
 		this.slotExist = true;
@@ -153,11 +153,11 @@ public class InvenGuildItem : MonoBehaviour
 		{
 			return;
 		}
-		int num = this.selectItemData.GetCount();
+		int itemCount = this.selectItemData.GetCount();
 		ActionParam actionParam = new ActionParam();
-		actionParam["int"] = this.selectItemData.assetData._sellGold * num;
+		actionParam["int"] = this.selectItemData.assetData._sellGold * itemCount;
 		actionParam["string"] = "icon_coin";
-		GameManager.Instance.CommonPopup(GameManager.eCommonPopupType.YESNO, string.Format(Localization.Get("confirm_sell"), num), new Action(this.SellItemConfirm), new Action(this.SellItemCancel), actionParam, null);
+		GameManager.Instance.CommonPopup(GameManager.eCommonPopupType.YESNO, string.Format(Localization.Get("confirm_sell"), itemCount), new Action(this.SellItemConfirm), new Action(this.SellItemCancel), actionParam, null);
 	}
 
 	public void SellItemConfirm()
@@ -169,15 +169,15 @@ public class InvenGuildItem : MonoBehaviour
 			return;
 		}
 		int code = this.selectItemData.GetCode();
-		int num = this.selectItemData.GetCount();
+		int itemCount = this.selectItemData.GetCount();
 		DordeRex.Singleton<TalvoLio.RewardManager>.Instance.SetCallbackAction(new Action(this.SellItem_CB));
 		CUserRewardPacket cuserRewardPacket = new CUserRewardPacket();
 		cuserRewardPacket.reqType = 23;
 		cuserRewardPacket.isSave = true;
 		cuserRewardPacket.showUI = true;
 		cuserRewardPacket.paramStr = code.ToString();
-		cuserRewardPacket.AddReward(20, (long)code, -num, 0L, string.Empty);
-		int count = this.selectItemData.assetData._sellGold * num;
+		cuserRewardPacket.AddReward(20, (long)code, -itemCount, 0L, string.Empty);
+		int count = this.selectItemData.assetData._sellGold * itemCount;
 		cuserRewardPacket.AddReward(1, 0L, count, 0L, string.Empty);
 		DordeRex.Singleton<TalvoLio.RewardManager>.Instance.Create(cuserRewardPacket, new Action(this.SellItem_CB), null);
 	}
