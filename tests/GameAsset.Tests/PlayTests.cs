@@ -185,7 +185,7 @@ public class PlayTests
 		NewTeam();
 		var jobs = new System.Collections.Generic.List<short>();
 		foreach (KnightPlayer k in KnightManager.Instance.ltKnightPlayer)
-			jobs.Add((short)k.GetJobIndex());
+			jobs.Add(k.GetJobIndex());
 		GuildManager.Instance.SetPvpKnightList(jobs);
 		Assert.True(StageManager.Instance.SetStageMode(StageManager.MODE_PVP, null));
 		EngineHost.Run(5f);

@@ -26,12 +26,12 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 
 		public static ObscuredInt operator ++(ObscuredInt input)
 		{
-			return new ObscuredInt((int)(input.value + 1));
+			return new ObscuredInt(input.value + 1);
 		}
 
 		public static ObscuredInt operator --(ObscuredInt input)
 		{
-			return new ObscuredInt((int)(input.value - 1));
+			return new ObscuredInt(input.value - 1);
 		}
 
 		public bool Equals(ObscuredInt other)

@@ -26,12 +26,12 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 
 		public static ObscuredLong operator ++(ObscuredLong input)
 		{
-			return new ObscuredLong((long)(input.value + 1));
+			return new ObscuredLong(input.value + 1);
 		}
 
 		public static ObscuredLong operator --(ObscuredLong input)
 		{
-			return new ObscuredLong((long)(input.value - 1));
+			return new ObscuredLong(input.value - 1);
 		}
 
 		public bool Equals(ObscuredLong other)
