@@ -35,7 +35,7 @@ public class InvenGuildItem : MonoBehaviour
 		short grade = this.selectItemData.assetData._grade;
 		component.SetTitle(true, itemNameString);
 		component.SetInfo(true, itemInfoString, new Vector3(32f, 20f, 0f));
-		component.SetIconImg(true, sprName, (int)grade, 0, 0);
+		component.SetIconImg(true, sprName, grade, 0, 0);
 		component.SetSellBtn(true, new OnButtonDelegate(this.SellItem));
 		if (this.selectItemData.assetData._combine > 0)
 		{
@@ -45,7 +45,7 @@ public class InvenGuildItem : MonoBehaviour
 			}
 			else
 			{
-				component.SetCombineBtn(true, new OnButtonDelegate(this.CombineItem), new OnButtonDelegate(this.CombineItem10), BALANCE.CostCombine((int)grade));
+				component.SetCombineBtn(true, new OnButtonDelegate(this.CombineItem), new OnButtonDelegate(this.CombineItem10), BALANCE.CostCombine(grade));
 			}
 		}
 	}
@@ -87,8 +87,8 @@ public class InvenGuildItem : MonoBehaviour
 
 	public void ShowItem()
 	{
-		float halfWidth = (float)(this.spacing * this.maxColumns) * 0.5f;
-		float halfHeight = (float)(MAX.INVEN_GUILD / this.maxColumns * this.spacing) * 0.5f;
+		float halfWidth = this.spacing * this.maxColumns * 0.5f;
+		float halfHeight = MAX.INVEN_GUILD / this.maxColumns * this.spacing * 0.5f;
 		GameObject grid = base.transform.GetChild(0).gameObject;
 		for (int i = 0; i < MAX.INVEN_GUILD; i++)
 		{
@@ -96,7 +96,7 @@ public class InvenGuildItem : MonoBehaviour
 			{
 				GameObject slot = NGUITools.AddChild(grid, this.bt_item);
 				this.c_item[i] = slot.transform;
-				this.c_item[i].localPosition = new Vector3(-halfWidth + ((float)(i % this.maxColumns) + 0.5f) * (float)this.spacing, halfHeight - ((float)(i / this.maxColumns) + 0.5f) * (float)this.spacing, 0f);
+				this.c_item[i].localPosition = new Vector3(-halfWidth + (i % this.maxColumns + 0.5f) * this.spacing, halfHeight - (i / this.maxColumns + 0.5f) * this.spacing, 0f);
 				EventDelegate.Add(this.c_item[i].GetComponent<UIButton>().onClick, new EventDelegate.Callback(this.SendMessageClick));
 			}
 			TalvoLio.HiGuildItem hiGuildItem = DordeRex.Singleton<TalvoLio.GuildItemManager>.Instance.FindIndex(i);
@@ -176,7 +176,7 @@ public class InvenGuildItem : MonoBehaviour
 		cuserRewardPacket.isSave = true;
 		cuserRewardPacket.showUI = true;
 		cuserRewardPacket.paramStr = code.ToString();
-		cuserRewardPacket.AddReward(20, (long)code, -itemCount, 0L, string.Empty);
+		cuserRewardPacket.AddReward(20, code, -itemCount, 0L, string.Empty);
 		int count = this.selectItemData.assetData._sellGold * itemCount;
 		cuserRewardPacket.AddReward(1, 0L, count, 0L, string.Empty);
 		DordeRex.Singleton<TalvoLio.RewardManager>.Instance.Create(cuserRewardPacket, new Action(this.SellItem_CB), null);

@@ -193,7 +193,7 @@ public class InvenKnightEquip : MonoBehaviour
 			for (int i = 0; i < abilityList.Count; i++)
 			{
 				// Displayed ability values are scaled by rarity and rounded to one decimal place.
-				float pValue = (float)abilityList[i]._value * BALANCE.RarityValue(assetEquip._rarity);
+				float pValue = abilityList[i]._value * BALANCE.RarityValue(assetEquip._rarity);
 				string pText = abilityList[i]._name;
 				pText = "[c][ddbbaa]" + string.Format(Localization.Get(pText), System.Math.Round(pValue, 1)) + "[-][/c]";
 				popup.SetAbilityText(abilityLine, true, pText);
@@ -904,7 +904,7 @@ public class InvenKnightEquip : MonoBehaviour
 				{
 					tempAbility wornDelta = default(tempAbility);
 					// One item's ability value = base * rarity factor + upgrade * per-level gain.
-					wornDelta._value = ((float)wornAbilities[i]._value * BALANCE.RarityValue(itemSlot.assetEquip._rarity) + (float)(itemSlot.GetUpgrade() * wornAbilities[i]._lvupValue)) * -1f;
+					wornDelta._value = (wornAbilities[i]._value * BALANCE.RarityValue(itemSlot.assetEquip._rarity) + (float)(itemSlot.GetUpgrade() * wornAbilities[i]._lvupValue)) * -1f;
 					wornDelta._type = wornAbilities[i]._type;
 					deltas.Add(wornDelta);
 				}
@@ -912,7 +912,7 @@ public class InvenKnightEquip : MonoBehaviour
 			for (int j = 0; j < newAbilities.Count; j++)
 			{
 				bool merged = false;
-				float newValue = (float)newAbilities[j]._value * BALANCE.RarityValue(_newEquipItem.assetEquip._rarity) + (float)(_newEquipItem.GetUpgrade() * newAbilities[j]._lvupValue);
+				float newValue = newAbilities[j]._value * BALANCE.RarityValue(_newEquipItem.assetEquip._rarity) + (float)(_newEquipItem.GetUpgrade() * newAbilities[j]._lvupValue);
 				for (int k = 0; k < deltas.Count; k++)
 				{
 					if (deltas[k]._type == newAbilities[j]._type)
@@ -1838,7 +1838,7 @@ public class InvenKnightEquip : MonoBehaviour
 				shownSkillLevel = Mathf.Max(shownSkillLevel, 1);
 				// The extra skill's power grows per level above 1. A level of 0 is counted as 1 so
 				// the base value is still shown.
-				skillValue = (targetKnightPlayer.assetData._exSkillPow + targetKnightPlayer.assetData._exSkillUpgrade * (float)(shownSkillLevel - 1)) * 100f;
+				skillValue = (targetKnightPlayer.assetData._exSkillPow + targetKnightPlayer.assetData._exSkillUpgrade * (shownSkillLevel - 1)) * 100f;
 				break;
 			}
 			}
@@ -2095,7 +2095,7 @@ public class InvenKnightEquip : MonoBehaviour
 				}
 				// Items are ranked by their first ability's effective value only. An item scoring
 				// 0 or less is never picked, which keeps the current gear.
-				float value = (float)candidate.abilityList[0]._value * BALANCE.RarityValue(candidate.assetEquip._rarity) + (float)(candidate.GetUpgrade() * candidate.abilityList[0]._lvupValue);
+				float value = candidate.abilityList[0]._value * BALANCE.RarityValue(candidate.assetEquip._rarity) + (float)(candidate.GetUpgrade() * candidate.abilityList[0]._lvupValue);
 				if (value > bestValue)
 				{
 					bestValue = value;
