@@ -881,14 +881,11 @@ public class InvenKnightEquip : MonoBehaviour
 	public void SetTxtTotalAbility(HiEquipItemData _newEquipItem)
 	{
 		UILabel maxHpLabel = pop_char_status.Find("set_stat/stat_maxhp/txt_maxhp").GetComponent<UILabel>();
-		ObscuredInt maxHp = targetKnightPlayer.maxHp;
-		maxHpLabel.text = maxHp.ToString();
+		maxHpLabel.text = targetKnightPlayer.maxHp.ToString();
 		UILabel attackLabel = pop_char_status.Find("set_stat/stat_attack/txt_atk").GetComponent<UILabel>();
-		ObscuredInt attackUI = targetKnightPlayer.attackUI;
-		attackLabel.text = attackUI.ToString();
+		attackLabel.text = targetKnightPlayer.attackUI.ToString();
 		UILabel defenceLabel = pop_char_status.Find("set_stat/stat_defence/txt_def").GetComponent<UILabel>();
-		ObscuredInt defence = targetKnightPlayer.defence;
-		defenceLabel.text = defence.ToString();
+		defenceLabel.text = targetKnightPlayer.defence.ToString();
 		List<tempAbility> deltas = new List<tempAbility>();
 		if (_newEquipItem != null)
 		{
