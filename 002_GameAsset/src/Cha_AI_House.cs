@@ -115,8 +115,8 @@ public class Cha_AI_House : MonoBehaviour {
             this.lookWeight = 1f;
           }
           if (this.autoAction) {
-            int num = (int)this.pKnightPlayer.actionType;
-            TalvoLio.HiBuildData hiBuildData = DordeRex.Singleton<TalvoLio.BuildManager>.Instance.FindActionType(num);
+            int actionType = (int)this.pKnightPlayer.actionType;
+            TalvoLio.HiBuildData hiBuildData = DordeRex.Singleton<TalvoLio.BuildManager>.Instance.FindActionType(actionType);
             if (hiBuildData != null) {
 			  GameObject.FindWithTag("Player").GetComponent<KnightWorkControl>().PickWorkTool(this.myTransform, hiBuildData.m_Assset._toolName);
             }
@@ -172,9 +172,9 @@ public class Cha_AI_House : MonoBehaviour {
   }
 
   public void SetColliderRadius(float _value) {
-    CapsuleCollider component = base.GetComponent<CapsuleCollider>();
-    component.radius = _value;
-    component.height = 5f;
+    CapsuleCollider capsule = base.GetComponent<CapsuleCollider>();
+    capsule.radius = _value;
+    capsule.height = 5f;
   }
 
   /// <summary>
