@@ -84,13 +84,17 @@ public class Net : MonoBehaviour
 		var package = new HttpPackage { Action = action, ContentType = NetWriter.ContentType };
 		byte[] request = Codec.EncodeRequest(action, writer, NetWriter.JsonRequest);
 		string mediaType = NetWriter.JsonRequest ? "application/json" : "application/octet-stream";
-		inFlight.Add(Exchange(NetWriter.Url, request, mediaType, package));
+		// Each request waits for the one before, so the server takes them in the order they were sent.
+		Task<HttpPackage> previous = inFlight.Count > 0 ? inFlight[inFlight.Count - 1] : null;
+		inFlight.Add(Exchange(NetWriter.Url, request, mediaType, package, previous));
 	}
 
-	private async Task<HttpPackage> Exchange(string url, byte[] request, string mediaType, HttpPackage package)
+	private async Task<HttpPackage> Exchange(string url, byte[] request, string mediaType, HttpPackage package, Task<HttpPackage> previous)
 	{
 		try
 		{
+			if (previous != null)
+				await previous.ConfigureAwait(false);
 			var content = new ByteArrayContent(request);
 			content.Headers.ContentType = new MediaTypeHeaderValue(mediaType);
 			using var response = await client.PostAsync(url, content).ConfigureAwait(false);
