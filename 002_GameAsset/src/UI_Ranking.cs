@@ -135,7 +135,7 @@ public class UI_Ranking : MonoBehaviour
 		}	
 		
 		string titleText = string.Empty;
-		int pvpPoint = (int)DordeRex.Singleton<GuildManager>.Instance.GetData().GetPvpPoint();
+		int pvpPoint = DordeRex.Singleton<GuildManager>.Instance.GetData().GetPvpPoint();
 		int myLeague = BALANCE.GetPvpLeague(pvpPoint);
 		
 		// The own-rank panel is reset to visible on every tab switch, because GetMyClanRank may
@@ -237,7 +237,7 @@ public class UI_Ranking : MonoBehaviour
 		transform.Find( "bt_rankGuide" ).gameObject.SetActive( true );
 		Transform myRank = transform.Find( "myRank" );
 		
-		int pvpPoint = (int)DordeRex.Singleton<GuildManager>.Instance.GetData().GetPvpPoint();
+		int pvpPoint = DordeRex.Singleton<GuildManager>.Instance.GetData().GetPvpPoint();
 		int myLeague = BALANCE.GetPvpLeague(pvpPoint);
 		// Called every time a PvP tab is filled, so the league-up check runs on each visit,
 		// including cached ones.

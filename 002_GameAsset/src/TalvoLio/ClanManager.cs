@@ -176,20 +176,20 @@ namespace TalvoLio
             if (GetID() != m_clanData.ClanID)
             {
                 // 클랜정보가 변경됨
-                Singleton<GuildManager>.Instance.GetData().SetClanID((int)m_clanData.ClanID);
-                Singleton<GuildManager>.Instance.GetData().SetClanName((string)m_clanData.ClanName);
+                Singleton<GuildManager>.Instance.GetData().SetClanID(m_clanData.ClanID);
+                Singleton<GuildManager>.Instance.GetData().SetClanName(m_clanData.ClanName);
                 // The join date stored here is the clan's registration tick from this response.
-                Singleton<GuildManager>.Instance.GetData().SetClanJoinDate((long)m_clanData.RegistDateTick);
+                Singleton<GuildManager>.Instance.GetData().SetClanJoinDate(m_clanData.RegistDateTick);
 
                 // A ClanID of 0 means the player belongs to no clan, so the player leaves guild
                 // chat instead of joining one.
-                if ((int)m_clanData.ClanID == 0)
+                if (m_clanData.ClanID == 0)
                 {
                     TNetPacket<NetChat>.Instance.GuildLogout();
                 }
                 else
                 {
-                    TNetPacket<NetChat>.Instance.GuildLogin((int)m_clanData.ClanID);
+                    TNetPacket<NetChat>.Instance.GuildLogin(m_clanData.ClanID);
                 }
             }
             if (Singleton<UI_Control>.Instance.IsOpenUI(eGUISetID.Clan))

@@ -542,7 +542,7 @@ namespace TalvoLio
 
         public void SetPvpPoint(int _point, bool _save)
         {
-            pvpPoint = (int)_point;
+            pvpPoint = _point;
             if (_save)
             {
                 // Passing true writes the whole GUILD_DATA block immediately; pass false when
@@ -570,7 +570,7 @@ namespace TalvoLio
 
         public void SetRideLevel(int _level, bool _save)
         {
-            rideLevel = (int)_level;
+            rideLevel = _level;
             if (_save)
             {
                 DordeRex.Singleton<GuildManager>.Instance.SaveGameData((int)GuildManager.SaveData.GUILD_DATA);
@@ -584,7 +584,7 @@ namespace TalvoLio
 
         public void SetRideExp(int _exp, bool _save)
         {
-            rideExp = (int)_exp;
+            rideExp = _exp;
             if (_save)
             {
                 DordeRex.Singleton<GuildManager>.Instance.SaveGameData((int)GuildManager.SaveData.GUILD_DATA);
@@ -629,7 +629,7 @@ namespace TalvoLio
 
         public void SetExploreType(int _type)
         {
-            exploreType = (int)_type;
+            exploreType = _type;
         }
 
 
@@ -640,22 +640,22 @@ namespace TalvoLio
 
         public void SetQuestClearCount(int _count)
         {
-            questClearCount = (int)_count;
+            questClearCount = _count;
         }
 
         public void SetIconIndex(int _index)
         {
-            iconIndex = (int)_index;
+            iconIndex = _index;
         }
 
         public void SetGuildFlag(long _flag)
         {
-            guildFlag = (long)_flag;
+            guildFlag = _flag;
         }
 
         public void SetRecommendName(string _name)
         {
-            recommendName = (string)_name;
+            recommendName = _name;
         }
 
         public int GetPvpRemainSecond()
@@ -687,12 +687,12 @@ namespace TalvoLio
         }
         public void SetWeeklyCount(int _count)
         {
-            weeklyCount = (int)_count;
+            weeklyCount = _count;
         }
 
         public void SetPvpMatchPoint(int _point)
         {
-            pvpMatchPoint = (int)_point;
+            pvpMatchPoint = _point;
         }
 
         public int GetChapterClearCount(int _chapterNum)
@@ -784,12 +784,12 @@ namespace TalvoLio
 
         public void SetWeeklyClearCount(int _count)
         {
-            weeklyClearCount = (int)_count;
+            weeklyClearCount = _count;
         }
 
         public void AddWeeklyClearCount(int _count)
         {
-            weeklyClearCount += (int)_count;
+            weeklyClearCount += _count;
             // Weekly clears never go negative, so a negative amount can reduce but not underflow
             // the count.
             if(weeklyClearCount <= 0)
@@ -798,21 +798,21 @@ namespace TalvoLio
 
         public void SetClanID(int _clanID)
         {
-            clanID = (int)_clanID;
+            clanID = _clanID;
         }
         public void SetClanName(string _name)
         {
-            clanName = (string)_name;
+            clanName = _name;
         }
         public void SetClanJoinDate(long _joinTick)
         {
-            clanJoinDate = (long)_joinTick;
+            clanJoinDate = _joinTick;
         }
 
 
         public void SetGachaPoint(int _point)
         {
-            gachaPoint = (int)_point;
+            gachaPoint = _point;
         }
         public void ChangeGachaPoint(int _point)
         {
@@ -826,15 +826,15 @@ namespace TalvoLio
             // with nothing changed.
             if (_boxType == (int)GameDefine.BoxType.BRONZE_BOX)
             {
-                bronzeKeyTick = (long)_tick;
+                bronzeKeyTick = _tick;
             }
             else if(_boxType == (int)GameDefine.BoxType.SILVER_BOX)
             {
-                silverKeyTick = (long)_tick;
+                silverKeyTick = _tick;
             }
             else if (_boxType == (int)GameDefine.BoxType.GOLD_BOX)
             {
-                goldKeyTick = (long)_tick;
+                goldKeyTick = _tick;
             }
             else
             {
@@ -844,7 +844,7 @@ namespace TalvoLio
         }
         public void SetRelayIndex(int _index)
         {
-            relayIndex = (int)_index;
+            relayIndex = _index;
         }
         public System.DateTime GetRelayRecvDate()
         {
@@ -853,19 +853,19 @@ namespace TalvoLio
 
         public void SetRelayRecvTick(long _tick)
         {
-            relayRecvTick = (long)_tick;
+            relayRecvTick = _tick;
         }
         public void SetLevelupIndex1(int _index)
         {
-            levelupIndex1 = (int)_index;
+            levelupIndex1 = _index;
         }
         public void SetLevelupIndex2(int _index)
         {
-            levelupIndex2 = (int)_index;
+            levelupIndex2 = _index;
         }
         public void SetLevelupIndex3(int _index)
         {
-            levelupIndex3 = (int)_index;
+            levelupIndex3 = _index;
         }
     }
 
