@@ -38,7 +38,7 @@ namespace PrinoNia
     {
       var param = new ActionParam();
 
-      param["ReqType"] = (int)reqType;  // 요청 타입
+      param["ReqType"] = reqType;  // 요청 타입
       param["EquipID"] = equipId;
       param["IntParam"] = param1; // ref data to send
       param["LongParam"] = param2;

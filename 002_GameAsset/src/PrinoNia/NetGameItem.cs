@@ -38,8 +38,8 @@ namespace PrinoNia
     {
       var param = new ActionParam();
 
-      param["ReqType"] = (int)reqType;  // 요청 타입
-      param["ItemCode"] = (int)itemCode;
+      param["ReqType"] = reqType;  // 요청 타입
+      param["ItemCode"] = itemCode;
       param["IntParam"] = param1; // ref data to send
       param["LongParam"] = param2;
       param["StrParam"] = param3;

@@ -342,24 +342,24 @@ namespace PrinoNia
             {
                 switch (nParam1)
                 {
-                    case (int)eAssetType.Coin1:
+                    case eAssetType.Coin1:
                         // LongParam is narrowed to int. Values above int range would wrap rather
                         // than fail.
                         Singleton<GuildManager>.Instance.SetGold((int)nParam2, 0);
                         break;
-                    case (int)eAssetType.Coin2:
+                    case eAssetType.Coin2:
                         Singleton<GuildManager>.Instance.SetCash((int)nParam2, 0);
                         break;
-                    case (int)eAssetType.Coin3:
+                    case eAssetType.Coin3:
                         Singleton<GuildManager>.Instance.SetCoin((int)nParam2, 0);
                         break;
-                    case (int)eAssetType.Coin4:
+                    case eAssetType.Coin4:
                         Singleton<GuildManager>.Instance.SetRedCube((int)nParam2, 0);
                         break;
-                    case (int)eAssetType.Coin5:
+                    case eAssetType.Coin5:
                         Singleton<GuildManager>.Instance.SetDiamond((int)nParam2, 0);
                         break;
-                    case (int)eAssetType.StageHeart1:
+                    case eAssetType.StageHeart1:
                         {
                             HiHeartData heartData = Singleton<GuildManager>.Instance.GetData().GetHeartData((int)eHeartType.StageHeart);
                             if (heartData != null)
@@ -375,7 +375,7 @@ namespace PrinoNia
                             }
                         }
                         break;
-                    case (int)eAssetType.StageHeart2:
+                    case eAssetType.StageHeart2:
                         {
                             HiHeartData heartData = Singleton<GuildManager>.Instance.GetData().GetHeartData((int)eHeartType.EventHeart);
                             if (heartData != null)
@@ -388,22 +388,22 @@ namespace PrinoNia
                             }
                         }
                         break;
-                    case (int)eAssetType.GachaPoint:
+                    case eAssetType.GachaPoint:
                         Singleton<GuildManager>.Instance.GetData().SetGachaPoint((int)nParam2);
                         break;
-                    case (int)eAssetType.ArenaPoint:
+                    case eAssetType.ArenaPoint:
                         // The ArenaPoint asset is stored through SetArenaIndex.
                         Singleton<GuildManager>.Instance.GetData().SetArenaIndex((int)nParam2);
                         break;
-                    case (int)eAssetType.EventTokenCount:
+                    case eAssetType.EventTokenCount:
                         // The three event asset types each map to a box type A, B or C, and keep
                         // the full long value as a tick.
                         Singleton<GuildManager>.Instance.GetData().SetBoxKeyTick((int)eEpicBoxType.A, nParam2);
                         break;
-                    case (int)eAssetType.EventBoxCount:
+                    case eAssetType.EventBoxCount:
                         Singleton<GuildManager>.Instance.GetData().SetBoxKeyTick((int)eEpicBoxType.B, nParam2);
                         break;
-                    case (int)eAssetType.EventKeyCount:
+                    case eAssetType.EventKeyCount:
                         Singleton<GuildManager>.Instance.GetData().SetBoxKeyTick((int)eEpicBoxType.C, nParam2);
                         break;
                     default:
