@@ -264,7 +264,7 @@ public class InvenEquip : MonoBehaviour
 
 		// The preview looks up the same type and unique ID at one grade higher. If no such asset
 		// exists, the "To" sprite keeps its earlier content.
-		AssetEquipData newAsset = AssetManager.Instance.EquipList.FindEquipUniqueID((int)pEquipItem.assetEquip._type, (int)pEquipItem.assetEquip._uniqueID, pEquipItem.GetGrade()+1 );
+		AssetEquipData newAsset = AssetManager.Instance.EquipList.FindEquipUniqueID(pEquipItem.assetEquip._type, pEquipItem.assetEquip._uniqueID, pEquipItem.GetGrade()+1 );
 		if(newAsset != null){
 			to_bg.spriteName = newAsset._resName;
 			to_light.color = GameManager.Instance.SetGradeColorEquip( pEquipItem.GetRarity() );
@@ -338,7 +338,7 @@ public class InvenEquip : MonoBehaviour
 			return;
 		}
 		
-		int main = (int)pEquipItem.Data.knightCode;
+		int main = pEquipItem.Data.knightCode;
 		// The base item may be equipped, but not on a knight that has entered a raid.
 		if(main > 0 && KnightManager.Instance.Find(main).GetEnterRaid()){
 			
@@ -353,11 +353,11 @@ public class InvenEquip : MonoBehaviour
 		subEquipKnightCode2 = 0;
 		
 		if( pEquipItem.IsEquiped() )
-			mainEquipKnightCode = (int)pEquipItem.Data.knightCode;
+			mainEquipKnightCode = pEquipItem.Data.knightCode;
 		if( pEquipItem_compose.IsEquiped() )
-			subEquipKnightCode = (int)pEquipItem_compose.Data.knightCode;
+			subEquipKnightCode = pEquipItem_compose.Data.knightCode;
 		if( pEquipItem_compose2.IsEquiped() )
-			subEquipKnightCode2 = (int)pEquipItem_compose2.Data.knightCode;
+			subEquipKnightCode2 = pEquipItem_compose2.Data.knightCode;
 		
 		RewardManager.Instance.SetCallbackAction(Transcend_CB);
 		
@@ -390,7 +390,7 @@ public class InvenEquip : MonoBehaviour
 			return;
 		}
 		
-		int main = (int)pEquipItem.Data.knightCode;
+		int main = pEquipItem.Data.knightCode;
 		if(main > 0 && KnightManager.Instance.Find(main).GetEnterRaid()){
 			
 			GameManager.Instance.SimpleError("errorMsg_031");
@@ -402,11 +402,11 @@ public class InvenEquip : MonoBehaviour
 		subEquipKnightCode2 = 0;
 		
 		if( pEquipItem.IsEquiped() )
-			mainEquipKnightCode = (int)pEquipItem.Data.knightCode;
+			mainEquipKnightCode = pEquipItem.Data.knightCode;
 		if( pEquipItem_compose.IsEquiped() )
-			subEquipKnightCode = (int)pEquipItem_compose.Data.knightCode;
+			subEquipKnightCode = pEquipItem_compose.Data.knightCode;
 		if( pEquipItem_compose2.IsEquiped() )
-			subEquipKnightCode2 = (int)pEquipItem_compose2.Data.knightCode;
+			subEquipKnightCode2 = pEquipItem_compose2.Data.knightCode;
 		
 		RewardManager.Instance.SetCallbackAction(Transcend_CB);
 		
@@ -578,7 +578,7 @@ public class InvenEquip : MonoBehaviour
 			return;
 		}
 
-		if((int)pEquipItem.Data.upgrade < 9 || (int)pEquipItem_compose.Data.upgrade < 9)
+		if(pEquipItem.Data.upgrade < 9 || pEquipItem_compose.Data.upgrade < 9)
 		{
 			return;
 		}
@@ -588,7 +588,7 @@ public class InvenEquip : MonoBehaviour
 			return;
 		}
 
-		int main = (int)pEquipItem.Data.knightCode;
+		int main = pEquipItem.Data.knightCode;
 		// The base item may stay equipped, but not on a knight in a raid.
 		if(main > 0 && KnightManager.Instance.Find(main).GetEnterRaid()){
 
@@ -620,9 +620,9 @@ public class InvenEquip : MonoBehaviour
 		{
 			option.sexType = pEquipItem.GetSexType();
 		}
-		else if( (int)pEquipItem.Data.knightCode > 0 )
+		else if( pEquipItem.Data.knightCode > 0 )
 		{
-			option.sexType = KnightManager.Instance.Find((int)pEquipItem.Data.knightCode).assetData._sex;
+			option.sexType = KnightManager.Instance.Find(pEquipItem.Data.knightCode).assetData._sex;
 		}
 
 
@@ -655,9 +655,9 @@ public class InvenEquip : MonoBehaviour
 			subEquipKnightCode = 0;
 			
 			if( pEquipItem.IsEquiped() )
-				mainEquipKnightCode = (int)pEquipItem.Data.knightCode;
+				mainEquipKnightCode = pEquipItem.Data.knightCode;
 			if( pEquipItem_compose.IsEquiped() )
-				subEquipKnightCode = (int)pEquipItem_compose.Data.knightCode;
+				subEquipKnightCode = pEquipItem_compose.Data.knightCode;
 			
 			RewardManager.Instance.SetCallbackAction(Compose_CB);
 			
@@ -668,7 +668,7 @@ public class InvenEquip : MonoBehaviour
 			package.AddReward((int)eRewardType.GOLD, 0, -BALANCE.CostCompose( pEquipItem.GetGrade() ) ,0);
 			package.AddReward((int)eRewardType.EQUIP, pEquipItem.GetID(), -1, 0, string.Empty);
 			package.AddReward((int)eRewardType.EQUIP, pEquipItem_compose.GetID(), -1, 0, string.Empty);
-			package.AddReward(confirm.rewardType, confirm.itemCode, (int)confirm.count ,0);
+			package.AddReward(confirm.rewardType, confirm.itemCode, confirm.count ,0);
 
 			RewardManager.Instance.Create(package, Compose_CB);
 		}
@@ -704,7 +704,7 @@ public class InvenEquip : MonoBehaviour
 	
 		ActionParam param = new ActionParam();
 
-		param["int"] = (object)BALANCE.CostUpgradeEquip( pEquipItem.GetGrade(), (int)pEquipItem.Data.upgrade );
+		param["int"] = (object)BALANCE.CostUpgradeEquip( pEquipItem.GetGrade(), pEquipItem.Data.upgrade );
 		param["string"] = "magicstone" + (select_equipType_slot+1).ToString();
 
 		GameManager.Instance.CommonPopup(
@@ -727,7 +727,7 @@ public class InvenEquip : MonoBehaviour
 
 		// The upgrade cap is checked again at confirm time. The popup only offers the button below
 		// the cap.
-		if((int)pEquipItem.Data.upgrade >= GetMaxEquipUpgrade(pEquipItem.GetGrade())){
+		if(pEquipItem.Data.upgrade >= GetMaxEquipUpgrade(pEquipItem.GetGrade())){
 			GameManager.Instance.SimpleError("errorMsg_019");
 			return;
 		}
@@ -737,7 +737,7 @@ public class InvenEquip : MonoBehaviour
 		if(GameManager.Instance.GetTutorialIndex() == (int)eTutorial.forge)
 			GameManager.Instance.CompleteTutorialIndex();
 
-		int costMagicStone = BALANCE.CostUpgradeEquip(pEquipItem.GetGrade(),(int)pEquipItem.Data.upgrade);
+		int costMagicStone = BALANCE.CostUpgradeEquip(pEquipItem.GetGrade(),pEquipItem.Data.upgrade);
 		// Magic stones are kept per equipment slot order. Slot 0 uses "magicstone1", and so on.
 		int curMagicStone = GuildItemManager.Instance.GetMagicStoneCount(select_equipType_slot);
 		if(curMagicStone < costMagicStone){
@@ -759,7 +759,7 @@ public class InvenEquip : MonoBehaviour
 		package.paramStr = pEquipItem.GetID().ToString();
 		// The server is told the target level, which is the current level + 1. Upgrade_CB then
 		// shows the new level as "+N".
-		int upgradeValue = (int)pEquipItem.Data.upgrade + 1;
+		int upgradeValue = pEquipItem.Data.upgrade + 1;
 		package.resultStr1 = upgradeValue.ToString();
 	
 		
@@ -1182,7 +1182,7 @@ public class InvenEquip : MonoBehaviour
 		
 		// Below the cap, the popup offers an upgrade. At the cap, it offers compose for grades
 		// under 5 or transcend for grade 5. Event items get neither.
-		if((int)pEquipItem.Data.upgrade < GetMaxEquipUpgrade(pEquipItem.GetGrade()) ){
+		if(pEquipItem.Data.upgrade < GetMaxEquipUpgrade(pEquipItem.GetGrade()) ){
 
 			if(pEquipItem.assetEquip._eventType == 0){
 				SetUpgradeBtn();
@@ -1233,7 +1233,7 @@ public class InvenEquip : MonoBehaviour
 		{
 			script_pop.SetUnEquipBtn(true, UnEquipItem);
 			
-			int _knightCode = (int)pEquipItem.Data.knightCode;
+			int _knightCode = pEquipItem.Data.knightCode;
 			KnightPlayer cha = KnightManager.Instance.Find(_knightCode);
 			
 			// A portrait is shown only when another knight wears the item.
@@ -1319,7 +1319,7 @@ public class InvenEquip : MonoBehaviour
 	void SetUpgradeBtn(){
 
 		int curMagicStone = GuildItemManager.Instance.GetMagicStoneCount(select_equipType_slot);
-		int cost = BALANCE.CostUpgradeEquip(pEquipItem.GetGrade(),(int)pEquipItem.Data.upgrade);
+		int cost = BALANCE.CostUpgradeEquip(pEquipItem.GetGrade(),pEquipItem.Data.upgrade);
 		
 		if(cost > curMagicStone)
 		{
@@ -1373,7 +1373,7 @@ public class InvenEquip : MonoBehaviour
 	
 	public void SelectEquipKnight(){
 		
-		int _knightCode = (int)pEquipItem.Data.knightCode;
+		int _knightCode = pEquipItem.Data.knightCode;
 		KnightPlayer cha = KnightManager.Instance.Find(_knightCode);
 		
 		if(cha.body != null)
@@ -1951,7 +1951,7 @@ public class InvenEquip : MonoBehaviour
 			
 			Transform slot = ltEquipItemObj[drawCount];
 
-			int upgrade = (int)_equipItem.Data.upgrade;
+			int upgrade = _equipItem.Data.upgrade;
 
 			if(upgrade >= 9){
 				UILabel txt_upgrade = slot.GetChild(3).GetComponent<UILabel>();
@@ -2065,7 +2065,7 @@ public class InvenEquip : MonoBehaviour
 			return;
 		}
 		
-		int _knightIndex = (int)pEquipItem.Data.knightCode;
+		int _knightIndex = pEquipItem.Data.knightCode;
 		if(_knightIndex == 0){
 			return;
 		}
