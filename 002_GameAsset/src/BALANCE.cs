@@ -316,7 +316,7 @@ public static partial class BALANCE
 
         // One league step per LeaguePoint (200) points, clamped to 1..10; 450 points is league 3,
         // anything from 1800 up is league 10.
-        int _result = (int)(_pvpPoint / BALANCE.LeaguePoint) + 1;
+        int _result = (_pvpPoint / BALANCE.LeaguePoint) + 1;
         _result = Math.Max(_result, 1);
         _result = Math.Min(_result, 10);
 

@@ -1610,21 +1610,21 @@ public class Cha_Control : MonoBehaviour
 		{
 			case (int)eBulletKind.magic :
 				// With side 0..3 this fans the magic bullet at -120, -40, 40 and 120 degrees.
-				shootBullet.GetChild(0).localRotation = Quaternion.Euler(0f, 0f, ((int)_sideDir-1.5f)*80);
+				shootBullet.GetChild(0).localRotation = Quaternion.Euler(0f, 0f, (_sideDir-1.5f)*80);
 				break;
 			case (int)eBulletKind.machineGun :
 				pt_shell.position = cha[_chaIndex]._weaponR.position;
 				pt_shell.particleEmitter.Emit();
 				break;
 			case (int)eBulletKind.mine :
-				firePos += Vector3.right*(int)_sideDir*0.8f;
+				firePos += Vector3.right*_sideDir*0.8f;
 				break;
 			case (int)eBulletKind.gun :
 				// The centre gun shot (side 0) is scaled 1.6 and side shots 1.0; side shots are
 				// also offset 1.6 out and angled back in.
 				shootBullet.localScale = Vector3.one*(1.6f-((float)Mathf.Abs(_sideDir)*0.6f));
-				firePos += Vector3.right*(int)_sideDir*1.6f;
-				shootDir -= Vector3.right*(int)_sideDir*1f;
+				firePos += Vector3.right*_sideDir*1.6f;
+				shootDir -= Vector3.right*_sideDir*1f;
 				break;
 			case (int)eBulletKind.dagger :
 				if (_sideDir == 0)
@@ -2390,10 +2390,10 @@ public class Cha_Control : MonoBehaviour
 		script_ui.ReviveComplete();
 		RewardManager.Instance.SetCallbackAction(Revive_CB);
 		PacketModel.CUserRewardPacket rewardData = new PacketModel.CUserRewardPacket();
-		rewardData.reqType = (int)eItemKind.FREE_REWARD_REQ;
+		rewardData.reqType = eItemKind.FREE_REWARD_REQ;
 		rewardData.isSave = true;
 		rewardData.showUI = false;
-		rewardData.AddReward((int)eItemKind.Cash, 0, -5);
+		rewardData.AddReward(eItemKind.Cash, 0, -5);
 		RewardManager.Instance.Create(rewardData, Revive_CB, null);
 	}
 
@@ -3542,7 +3542,7 @@ public class Cha_Control : MonoBehaviour
 			bool otherIng = false;
 			for (int i=0; i<allyChaCount; ++i)
 			{
-				if (i == (int)_chaIndex)
+				if (i == _chaIndex)
 				{
 					continue;
 				}
@@ -3662,7 +3662,7 @@ public class Cha_Control : MonoBehaviour
 			bool otherIng = false;
 			for (int i=0; i<allyChaCount; ++i)
 			{
-				if (i == (int)_chaIndex)
+				if (i == _chaIndex)
 				{
 					continue;
 				}

@@ -472,7 +472,7 @@ public class Cha_Control_Clan : MonoBehaviour
                 resultRewardId = rewardIdList[randValue];
 
                 AssetChapterReward rewardAsset = AssetManager.Instance.ChapterReward[resultRewardId];
-                _rewardPacket.AddReward((int)rewardAsset._rewardType, (long)rewardAsset._rewardCode, rewardAsset._rewardValue, 0, string.Empty);
+                _rewardPacket.AddReward(rewardAsset._rewardType, rewardAsset._rewardCode, rewardAsset._rewardValue, 0, string.Empty);
             }
 
             RewardManager.Instance.Create(_rewardPacket, GetKnightReward_CB, null);
@@ -1228,7 +1228,7 @@ public class Cha_Control_Clan : MonoBehaviour
             _rewardPacket.resultStr1 = mainKnightPlayer.actionEnergy.ToString();
             _rewardPacket.resultStr2 = mainKnightPlayer.actionChargeTime.ToString();
 
-            _rewardPacket.AddReward(20, (long)itemCode, 1, 0, string.Empty);
+            _rewardPacket.AddReward(20, itemCode, 1, 0, string.Empty);
             RewardManager.Instance.Create(_rewardPacket, GetTreasure_CB, null);
         }
         else

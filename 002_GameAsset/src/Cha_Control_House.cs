@@ -914,7 +914,7 @@ public class Cha_Control_House : MonoBehaviour
 		        resultRewardId = rewardIdList[randValue];
 		
 		        AssetChapterReward rewardAsset = DordeRex.Singleton<GameAsset.AssetManager>.Instance.ChapterReward[resultRewardId];
-		        _rewardPacket.AddReward((int)rewardAsset._rewardType, (long)rewardAsset._rewardCode, rewardAsset._rewardValue, 0L, string.Empty);
+		        _rewardPacket.AddReward(rewardAsset._rewardType, rewardAsset._rewardCode, rewardAsset._rewardValue, 0L, string.Empty);
 			}
 			
 			DordeRex.Singleton<RewardManager>.Instance.Create(_rewardPacket, GetKnightReward_CB, null);
@@ -2214,7 +2214,7 @@ public class Cha_Control_House : MonoBehaviour
 			return;
 		}
 		// The cash cost depends on the building level and on how many charges were already used.
-		int cashValue = BALANCE.CostBonusAction((int)pBuildData.m_Data.m_level, pBuildData.m_Data.m_chargeCount);
+		int cashValue = BALANCE.CostBonusAction(pBuildData.m_Data.m_level, pBuildData.m_Data.m_chargeCount);
 		if(DordeRex.Singleton<GuildManager>.Instance.IsCheckMoney((int)eCurrencyType.CASH, -cashValue) == false)	
 		{
 			return;
@@ -2316,7 +2316,7 @@ public class Cha_Control_House : MonoBehaviour
 				case 4:
 				case 5:
 					string name = Localization.Get("info_charge");
-					int value = BALANCE.CostBonusAction((int)pBuildData.m_Data.m_level, pBuildData.m_Data.m_chargeCount);
+					int value = BALANCE.CostBonusAction(pBuildData.m_Data.m_level, pBuildData.m_Data.m_chargeCount);
 					if(pBuildData.m_Data.m_chargeCount >= 5L)
 					{
 						GameManager.Instance.SimpleError("errorMsg_018");
