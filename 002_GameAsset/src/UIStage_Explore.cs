@@ -274,7 +274,7 @@ public class UIStage_Explore : MonoBehaviour
 		// Recommended attack is 1.6 times the required attack at level 50 for this stage's level,
 		// truncated to int. The colour is green above 110 percent of it, red below 90 percent,
 		// yellow in between: with 1000 recommended, 1101 is green, 899 red, 900 to 1100 yellow.
-		int	recAtkTemp = (int)(StageManager.Instance.GetRequireAttackPoint((int)stageAssetData._level, 50) * 1.6f);
+		int	recAtkTemp = (int)(StageManager.Instance.GetRequireAttackPoint(stageAssetData._level, 50) * 1.6f);
 
 		int myAtkValue = script_UI_House.GetTotalAtkPoint();
 		UILabel txtRecommendAtk = set_stageInfo.Find("requireAtkLevel").GetChild(0).GetComponent<UILabel>();
@@ -527,7 +527,7 @@ public class UIStage_Explore : MonoBehaviour
 			foreach(int index in rewardIndexList)
 			{
 				AssetChapterReward _assetData = AssetManager.Instance.ChapterReward[index];
-				packet.AddReward((int)_assetData._rewardType, (long)_assetData._rewardCode, _assetData._rewardValue, 0);
+				packet.AddReward(_assetData._rewardType, _assetData._rewardCode, _assetData._rewardValue, 0);
 			}
 		}		
 
@@ -591,7 +591,7 @@ public class UIStage_Explore : MonoBehaviour
 		{
 			foreach(AssetChapterReward _assetData in rewardList)
 			{						
-				packet.AddReward((int)_assetData._rewardType, (long)_assetData._rewardCode, _assetData._rewardValue, 0);		
+				packet.AddReward(_assetData._rewardType, _assetData._rewardCode, _assetData._rewardValue, 0);		
 			}
 		}
 

@@ -244,7 +244,7 @@ public class UIStage_Undead : MonoBehaviour {
 		set_stageInfo.GetChild(1).GetComponent<UILabel>().text = stageAssetData._stageNum + ". " + Localization.Get(mapNameText);
 
 		// Knight
-		int teamCode = (int)(Singleton<StageManager>.Instance.GetRequireAttackPoint((int)stageAssetData._level, 50) * 1.6f);
+		int teamCode = (int)(Singleton<StageManager>.Instance.GetRequireAttackPoint(stageAssetData._level, 50) * 1.6f);
 
 		int currentAttack = script_UI_House.GetTotalAtkPoint();
 

@@ -284,7 +284,7 @@ public class UI_Roulette : MonoBehaviour {
 		                           string.Empty);
 		
 		// 받을 아이템
-		pGotRewardPacket.AddReward((int)pCasinoData._rewardType,
+		pGotRewardPacket.AddReward(pCasinoData._rewardType,
 		                           pCasinoData._rewardCode,
 		                           pCasinoData._rewardCount*costCount,
 		                           0,
@@ -331,7 +331,7 @@ public class UI_Roulette : MonoBehaviour {
 		                           0,
 		                           string.Empty);
 		
-		pGotRewardPacket.AddReward((int)pCasinoData._rewardType,
+		pGotRewardPacket.AddReward(pCasinoData._rewardType,
 		                           pCasinoData._rewardCode,
 		                           pCasinoData._rewardCount,
 		                           0,

@@ -153,7 +153,7 @@ public class UI_Shop_Material : MonoBehaviour
 
 			// The total is sale gold times count for each item. For example, 50 gold × 3 items
 			// adds 150.
-			sum += etcItems[loop].assetData._sellGold * (int) etcItems[loop].Data.count;
+			sum += etcItems[loop].assetData._sellGold * etcItems[loop].Data.count;
         }   
 
 		transform.GetChild(1).Find( "num_value" ).GetComponent<UILabel>().text = sum.ToString();
@@ -171,12 +171,12 @@ public class UI_Shop_Material : MonoBehaviour
         for ( int loop = etcItems.Count, i = 0; i < loop; ++i )
         {
             // A negative count removes the whole stack of that item code.
-            p.AddReward(20, etcItems[i].assetData._code, -(int)etcItems[i].Data.count, 0, string.Empty);
+            p.AddReward(20, etcItems[i].assetData._code, -etcItems[i].Data.count, 0, string.Empty);
             // The gold for the sale is added to the packet only when IsNetworkPlay is false.
             // Otherwise the packet carries only the item removals.
             if(!DordeRex.Singleton<PrinoNia.NetManager>.Instance.IsNetworkPlay())
             {
-                int sum = etcItems[i].assetData._sellGold * (int)etcItems[i].Data.count;
+                int sum = etcItems[i].assetData._sellGold * etcItems[i].Data.count;
                 p.AddReward(1, 0, sum, 0, string.Empty);
             }
         }
@@ -499,7 +499,7 @@ public class UI_Shop_Material : MonoBehaviour
             Transform bg = tab.GetChild(0);
 
             // 선택한 것만 앞으로 보이도록하고, 색상도 변경함
-            if ((int)curTab == i)
+            if (curTab == i)
             {
                 bg.GetComponent<UISprite>().spriteName = "bg_tab2";
                 bg.GetComponent<UISprite>().height = 60;

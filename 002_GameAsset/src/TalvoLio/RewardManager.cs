@@ -211,7 +211,7 @@ namespace TalvoLio
 					}
 					_rewardList[i].itemCode = itemCode;
 				}
-				rewardOption.AddReward((int)_rewardList[i].rewardType, _rewardList[i].itemCode, _rewardList[i].count, 0L, string.Empty);
+				rewardOption.AddReward(_rewardList[i].rewardType, _rewardList[i].itemCode, _rewardList[i].count, 0L, string.Empty);
 			}
 			return Create(rewardOption, _successCB, _failCB);
 		}
@@ -463,7 +463,7 @@ namespace TalvoLio
 						return false;
 					}
 					_rewardData.type = eAssetType.EQUIP_ITEM;
-					_rewardData.assetCode = ((long)itemCode);
+					_rewardData.assetCode = itemCode;
 					_rewardData.count = 1;
 					return ExcuteData(_rewardData, showUI, isSave);
 				default:
