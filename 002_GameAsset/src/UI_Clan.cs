@@ -899,8 +899,8 @@ public class UI_Clan : MonoBehaviour {
         ActionParam actionParam = new ActionParam();
         actionParam["friendUserId"] = 0;
         actionParam["friendNickName"] = nick;
-        actionParam["RequestType"] = (int)2;
-        actionParam["KnightDataType"] = (int)0;
+        actionParam["RequestType"] = 2;
+        actionParam["KnightDataType"] = 0;
         // A player is looked up by nickname, with friendUserId left at 0, and the returned ID
         // becomes the transfer target.
         GameAction.Send(2101, actionParam, false, Search_CB);

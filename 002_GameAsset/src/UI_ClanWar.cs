@@ -150,8 +150,8 @@ public class UI_ClanWar : MonoBehaviour
         ActionParam param = new ActionParam();
         param["friendUserId"] = friendUserId;
         param["friendNickName"] = string.Empty;
-        param["RequestType"] = (int)1;
-        param["KnightDataType"] = (int)0;
+        param["RequestType"] = 1;
+        param["KnightDataType"] = 0;
 
         GameAction.Send(ActionCode.ClanWar_CheckUserInfo, param, false, UIOn_pvp);
     }

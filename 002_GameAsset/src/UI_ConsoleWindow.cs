@@ -197,10 +197,10 @@ public partial class UI_ConsoleWindow : MonoBehaviour
 		const ushort PROTOCOL_VISIT = 2101;
 
 		ActionParam actParam = new ActionParam();
-		actParam["friendUserId"] = (int)0;
+		actParam["friendUserId"] = 0;
 		actParam["friendNickName"] = nickName;
-		actParam["RequestType"] = (int)2;
-		actParam["KnightDataType"] = (int)0;
+		actParam["RequestType"] = 2;
+		actParam["KnightDataType"] = 0;
 		GameAction.Send( PROTOCOL_VISIT, actParam, false, Search_CB );
 	}
 
@@ -414,10 +414,10 @@ public partial class UI_ConsoleWindow : MonoBehaviour
 		const ushort PROTOCOL_VISIT = 2101;
 
 		ActionParam actParam = new ActionParam();
-		actParam["friendUserId"] = (int)0;
+		actParam["friendUserId"] = 0;
 		actParam["friendNickName"] = whisperNick;
-		actParam["RequestType"] = (int)2;
-		actParam["KnightDataType"] = (int)0;
+		actParam["RequestType"] = 2;
+		actParam["KnightDataType"] = 0;
 		GameAction.Send( PROTOCOL_VISIT, actParam, false, RequestFriend );
 
 		set_otherMenu.gameObject.SetActive( false );

@@ -108,10 +108,10 @@ public class UI_Shop : MonoBehaviour {
 			return;
 		
 		ActionParam param = new ActionParam();
-		param[ eKeyParam.FriendUserId ] = (int)0;
+		param[ eKeyParam.FriendUserId ] = 0;
 		param[ eKeyParam.FriendNickName ] = searchName;
 		param[ eKeyParam.RequestType ] = (int)eFRIENDREQUEST.REQ_NAME;
-		param[ eKeyParam.KnightDataType ] = (int)0;
+		param[ eKeyParam.KnightDataType ] = 0;
 		GameAction.Send(eSendType.FRIEND_DATA,  param, false, SearchUser_CB);
 	}
 	
