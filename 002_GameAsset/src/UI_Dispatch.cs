@@ -535,7 +535,7 @@ private	Cha_Control_House	script_HouseControl;
 
 		DordeRex.Singleton<GuildManager>.Instance.GetData().SetExploreType( selectArea );
 
-		DordeRex.Singleton<GuildManager>.Instance.SaveGameData( (long)eAssetType.GuildType );
+		DordeRex.Singleton<GuildManager>.Instance.SaveGameData( eAssetType.GuildType );
 
 
 		if(teamKnightPlayer.Count > 0)

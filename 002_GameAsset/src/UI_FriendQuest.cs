@@ -14,7 +14,7 @@ public class UI_FriendQuest : MonoBehaviour {
 	{
 		Transform tsk_ui = transform;
 
-		BaseFriendData selectData = DordeRex.Singleton<FriendManager>.Instance.GetSelectFriendData() as BaseFriendData;
+		BaseFriendData selectData = DordeRex.Singleton<FriendManager>.Instance.GetSelectFriendData();
 
 		// With no selected friend the labels keep their previous text.
 		if(selectData != null)
@@ -26,7 +26,7 @@ public class UI_FriendQuest : MonoBehaviour {
 			tsk_ui.GetChild(1).GetChild(0).GetComponent< UILabel >().text = selectData.knightLevel.ToString();
 
 
-			KnightPlayer selectKnight = DordeRex.Singleton<FriendManager>.Instance.GetSelectFriendPlayer() as KnightPlayer;
+			KnightPlayer selectKnight = DordeRex.Singleton<FriendManager>.Instance.GetSelectFriendPlayer();
 
 			if(selectKnight != null)
 			{
@@ -67,7 +67,7 @@ public class UI_FriendQuest : MonoBehaviour {
 	public void StageStart()
 	{
 		// Stops with a toast when explore count is zero or below.
-		if(DordeRex.Singleton<GuildManager>.Instance.GetParam( (int)eAssetType.GuildExploreCountType ) <= 0)
+		if(DordeRex.Singleton<GuildManager>.Instance.GetParam( eAssetType.GuildExploreCountType ) <= 0)
 		{
 			string	_info = Localization.Get("errorMsg_102");
 

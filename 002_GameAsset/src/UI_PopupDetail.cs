@@ -228,11 +228,11 @@ public class UI_PopupDetail : MonoBehaviour
 	
 	public void ChattingShare()
 	{
-		GameAsset.AssetEquipData aci = GameAsset.AssetManager.Instance.EquipList.FindCode((int)equipCode);
+		GameAsset.AssetEquipData aci = GameAsset.AssetManager.Instance.EquipList.FindCode(equipCode);
 		int _rarity = aci._rarity;
 		
 		string name_start 	= "[c][ffcc00]";
-		string _name 		= RewardManager.Instance.GetName((int)eAssetParameter.Equip, (int)equipCode);
+		string _name 		= RewardManager.Instance.GetName((int)eAssetParameter.Equip, equipCode);
 		
 		string _info		= Localization.Get("item_Rarity" + _rarity);
 		

@@ -291,7 +291,7 @@ public class UI_Present3 : MonoBehaviour
             long checkTime = Singleton<UserManager>.Instance.GetServerTimeTick();
             long overTime = checkTime - lastRewardTime;
             // The remaining time in seconds: 5 minutes with 120000 ms gone shows 180.
-            txt_time.text = DordeRex.HiStdUtil.TimeFormatedPastStringSmall(assetRelay._time * 60 - overTime / (long)1000);
+            txt_time.text = DordeRex.HiStdUtil.TimeFormatedPastStringSmall(assetRelay._time * 60 - overTime / 1000);
 
             if (assetRelay._time * 60 * 1000 <= overTime)
             {

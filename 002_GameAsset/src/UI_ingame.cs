@@ -292,7 +292,7 @@ public class UI_ingame : MonoBehaviour {
         while(!finishStage) {
             yield return new WaitForSeconds(1f);
 
-            if (bossAppear && (bool)uiCha[_chaIndex]._life) {
+            if (bossAppear && uiCha[_chaIndex]._life) {
                 uiCha[_chaIndex]._grDamage += 2;
 
                 // Damage returns true only on the hit that kills, and then the death sequence
@@ -827,7 +827,7 @@ public class UI_ingame : MonoBehaviour {
         if (uiCha[_chaIndex]._gauge_hp == null)
             return;
 
-        float hp = (float)uiCha[_chaIndex]._hp / (float)uiCha[_chaIndex]._maxhp;
+        float hp = uiCha[_chaIndex]._hp / uiCha[_chaIndex]._maxhp;
 
         uiCha[_chaIndex]._gauge_hp.value = hp;
     }
@@ -1215,7 +1215,7 @@ public class UI_ingame : MonoBehaviour {
         while (true) {
             yield return new WaitForSeconds(0.5f);
             for (int i = 0; i < uiCha.Count; i++) {
-                ChargeUltimate(i, (float)uiCha[i]._ultimateRate);
+                ChargeUltimate(i, uiCha[i]._ultimateRate);
             }
         }
     }
@@ -1290,7 +1290,7 @@ public class UI_ingame : MonoBehaviour {
             float rate = curDelay / _delay;
             gauge.value = 1 - rate;
 
-            if (!(bool)uiCha[_chaIndex]._life)
+            if (!uiCha[_chaIndex]._life)
                 break;
             
             yield return null;
