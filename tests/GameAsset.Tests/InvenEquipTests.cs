@@ -19,31 +19,33 @@ public class InvenEquipTests
 		return null;
 	}
 
+	// A one-knight player on a new device, with saved data of its own and that many new cloths: the
+	// house loads them, its knight equipment screen (UI_House.set_character_info) opens for the knight,
+	// and its body slot opens the inventory.
+	static InvenEquip OpenInventoryWithCloths(int cloths)
+	{
+		TestWorld.NewDevice("screens2");
+		UI_Control.Instance.ClearData();
+		TestWorld.NewKnights(1);
+		InvenManager.Instance.ClearData();
+		for (int i = 0; i < cloths; i++)
+			InvenManager.Instance.NewInvenItem(0, 20120101, 0, false);
+		EngineHost.LoadFirstScene("House");
+		EngineHost.Run(1f);
+
+		InvenKnightEquip knightInfo = UI_Control.Instance.GetScriptObj(eGUISetID.KnightInfo).GetComponent<InvenKnightEquip>();
+		GameObject.FindWithTag("Player").GetComponent<Cha_Control_House>().OpenChaDetail(KnightManager.Instance.ltKnightPlayer[0]);
+		knightInfo.set_costume.GetChild(1).SendMessage("OnClick");
+		Assert.True(UI_Control.Instance.IsOpenUI(eGUISetID.InvenEquip));
+		return UI_Control.Instance.GetUIObj(eGUISetID.InvenEquip).GetComponent<InvenEquip>();
+	}
+
 	[Fact]
 	public void TheInventoryPutsTheChosenClothOnTheKnight()
 	{
-		// A player on a new device, with saved data of its own.
-		System.Environment.SetEnvironmentVariable("GAME_DATA_DIR", System.IO.Path.Combine(System.IO.Path.GetTempPath(), "screens2-" + System.Guid.NewGuid().ToString("N")));
-		EngineHost.Reset();
-		Host.SceneTable.Register();
-		UI_Control.Instance.ClearData();
-		KnightManager.Instance.ClearData();
-		KnightManager.Instance.CreateKnight(KnightManager.Instance.GetCreatePlayer(0, 30001001));
-		InvenManager.Instance.ClearData();
-		InvenManager.Instance.NewInvenItem(0, 20120101, 0, false);
-		// The house loads the saved knights and items.
-		EngineHost.LoadFirstScene("House");
-		EngineHost.Run(1f);
+		InvenEquip inven = OpenInventoryWithCloths(1);
 		KnightPlayer knight = KnightManager.Instance.ltKnightPlayer[0];
 		HiEquipItemData cloth = InvenManager.Instance.bodyList[0];
-
-		// The house's knight equipment screen (UI_House.set_character_info) opens for the knight; its
-		// body slot opens the inventory.
-		InvenKnightEquip knightInfo = UI_Control.Instance.GetScriptObj(eGUISetID.KnightInfo).GetComponent<InvenKnightEquip>();
-		GameObject.FindWithTag("Player").GetComponent<Cha_Control_House>().OpenChaDetail(knight);
-		knightInfo.set_costume.GetChild(1).SendMessage("OnClick");
-		Assert.True(UI_Control.Instance.IsOpenUI(eGUISetID.InvenEquip));
-		InvenEquip inven = UI_Control.Instance.GetUIObj(eGUISetID.InvenEquip).GetComponent<InvenEquip>();
 
 		FindItemButton(inven.transform, cloth.GetID()).SendMessage("OnClick");
 		inven.EquipItem();
@@ -55,23 +57,10 @@ public class InvenEquipTests
 	[Fact]
 	public void ClosingTheComposePopupShowsTheNewItemWithItsNewMarkCleared()
 	{
-		// Two new cloths in the inventory of a one-knight player; the first is clicked and composing starts.
-		TestWorld.NewDevice("screens2");
-		UI_Control.Instance.ClearData();
-		TestWorld.NewKnights(1);
-		InvenManager.Instance.ClearData();
-		for (int i = 0; i < 2; i++)
-			InvenManager.Instance.NewInvenItem(0, 20120101, 0, false);
-		EngineHost.LoadFirstScene("House");
-		EngineHost.Run(1f);
-		KnightPlayer knight = KnightManager.Instance.ltKnightPlayer[0];
+		// Two new cloths; the first is clicked and composing starts.
+		InvenEquip inven = OpenInventoryWithCloths(2);
 		HiEquipItemData cloth = InvenManager.Instance.bodyList[0];
 		HiEquipItemData made = InvenManager.Instance.bodyList[1];
-
-		InvenKnightEquip knightInfo = UI_Control.Instance.GetScriptObj(eGUISetID.KnightInfo).GetComponent<InvenKnightEquip>();
-		GameObject.FindWithTag("Player").GetComponent<Cha_Control_House>().OpenChaDetail(knight);
-		knightInfo.set_costume.GetChild(1).SendMessage("OnClick");
-		InvenEquip inven = UI_Control.Instance.GetUIObj(eGUISetID.InvenEquip).GetComponent<InvenEquip>();
 		FindItemButton(inven.transform, cloth.GetID()).SendMessage("OnClick");
 		GameObject.FindWithTag("ui").GetComponent<UI_House>().UIOn_PopCompose();
 
