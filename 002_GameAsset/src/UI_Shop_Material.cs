@@ -633,10 +633,11 @@ public class UI_Shop_Material : MonoBehaviour
             }
         }
 
-        leng = etcList.Count;
+        leng = Mathf.Min(etcList.Count, itemList.Length);
         for (int i = leng; i < itemList.Length; i++) itemList[i].gameObject.SetActive(false);
         for(int i = 0; i < leng; i++)
         {
+            itemList[i].gameObject.SetActive(true);
             Transform icon = itemList[i].Find("bt_material/img_item");
             icon.GetComponent<UISprite>().spriteName = etcList[i]._iconName;
 

@@ -91,6 +91,7 @@ public class ShopScreensTests
 			if (AssetManager.Instance.ShopItem[i]._shopType == 2)
 				first = AssetManager.Instance.ShopItem[i];
 		Transform row = set.GetChild(0).GetChild(2);
+		Assert.True(row.gameObject.activeSelf);
 		Assert.Equal(Localization.Get(first._name), row.Find("set_cost/item_name").GetComponent<UILabel>().text);
 		Assert.False(set.GetChild(0).Find("set_refresh").gameObject.activeSelf);
 		Assert.True(tab.gameObject.activeInHierarchy);
