@@ -97,6 +97,29 @@ public static class Crypto
 		return TryGet(key, out value) ? value : defaultValue;
 	}
 
+	/// <summary>
+	/// The account's sign-in values (password, login token) are read before a user is known, so they
+	/// are kept under the default key whatever user is signed in. One that an older client kept plain
+	/// under the same name is read until the value is saved again, and then dropped.
+	/// </summary>
+	public static void SetDevicePrefsString(string key, string value)
+	{
+		byte[] userKey = s_key;
+		SetDefaultKey();
+		SetPrefsString(key, value);
+		s_key = userKey;
+		PlayerPrefs.DeleteKey(key);
+	}
+
+	public static string GetDevicePrefsString(string key)
+	{
+		byte[] userKey = s_key;
+		SetDefaultKey();
+		string value = GetPrefsString(key, PlayerPrefs.GetString(key));
+		s_key = userKey;
+		return value;
+	}
+
 	public static void SetPrefsInt(string key, int value)
 	{
 		SetPrefsString(key, value.ToString(CultureInfo.InvariantCulture));

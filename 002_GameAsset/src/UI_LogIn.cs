@@ -714,7 +714,7 @@ public class UI_LogIn : MonoBehaviour
     public void StartLogIn()
     {
         string saveId = PlayerPrefs.GetString("save_AccountId");
-        string savePw = PlayerPrefs.GetString("save_AccountPw");
+        string savePw = Crypto.GetDevicePrefsString("save_AccountPw");
 
         id.value = saveId;
         pw.value = savePw;
@@ -902,7 +902,7 @@ public class UI_LogIn : MonoBehaviour
         Debug.Log(id.value);
 
         PlayerPrefs.SetString("save_AccountId", id.value);
-        PlayerPrefs.SetString("save_AccountPw", pw.value);
+        Crypto.SetDevicePrefsString("save_AccountPw", pw.value);
 
         UserManager.Instance.SetAccountName(id.value, false);
         UserManager.Instance.SetPassword(pw.value, false);

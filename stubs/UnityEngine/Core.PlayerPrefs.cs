@@ -64,6 +64,12 @@ namespace UnityEngine
 		public static string GetString(string key, string defaultValue) => Get(key, defaultValue);
 		public static bool HasKey(string key) => Values.ContainsKey(key);
 
+		public static void DeleteKey(string key)
+		{
+			Values.Remove(key);
+			Write();
+		}
+
 		public static void Save() => Write();
 
 		public static void DeleteAll()

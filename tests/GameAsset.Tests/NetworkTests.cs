@@ -131,13 +131,29 @@ public class NetworkTests : IDisposable
 		EquipHistoryManager.Instance.m_equipCodeList.Clear();
 	}
 
-	// A guest signed in on the login screen (yes to the guest notice), before its nickname.
-	static UI_LogIn GuestOfTheLogInScreen()
+	// The program started at its login screen.
+	static UI_LogIn LogInScreen(float seconds)
 	{
 		Host.SceneTable.Register();
 		EngineHost.LoadFirstScene("LogIn");
+		EngineHost.Run(seconds);
+		return GameObject.Find("LogIn").GetComponent<UI_LogIn>();
+	}
+
+	// The program starts again on the same device, past the notices question.
+	static UI_LogIn StartAgain()
+	{
+		EngineHost.Reset();
+		UI_LogIn screen = LogInScreen(3f);
+		GameManager.Instance.PopupYes();
 		EngineHost.Run(1f);
-		UI_LogIn screen = GameObject.Find("LogIn").GetComponent<UI_LogIn>();
+		return screen;
+	}
+
+	// A guest signed in on the login screen (yes to the guest notice), before its nickname.
+	static UI_LogIn GuestOfTheLogInScreen()
+	{
+		UI_LogIn screen = LogInScreen(1f);
 		screen.GuestBtnClick();
 		GameManager.Instance.PopupYes();
 		TestWorld.Pump(() => TNetPacket<NetLogin>.Instance.gameLogined);
@@ -176,30 +192,36 @@ public class NetworkTests : IDisposable
 	[Fact]
 	public void AReturningGuestSignsInAgainWithAKeyOnTheLogInScreenAndGoesToTheHouse()
 	{
-		Host.SceneTable.Register();
-		EngineHost.LoadFirstScene("LogIn");
-		EngineHost.Run(1f);
-		UI_LogIn screen = GameObject.Find("LogIn").GetComponent<UI_LogIn>();
-		screen.GuestBtnClick();
-		GameManager.Instance.PopupYes();
-		TestWorld.Pump(() => TNetPacket<NetLogin>.Instance.gameLogined);
+		UI_LogIn screen = GuestOfTheLogInScreen();
 		screen.nickname.value = "net_back";
 		screen.SetNickName();
 		EngineHost.Run(1f);
 
 		// The program starts again on the same device: after the notices question the login screen signs
 		// in with the saved token once the player touches the screen.
-		EngineHost.Reset();
-		Host.SceneTable.Register();
-		EngineHost.LoadFirstScene("LogIn");
-		EngineHost.Run(3f);
-		GameManager.Instance.PopupYes();
-		EngineHost.Run(1f);
+		StartAgain();
 		EngineHost.PressKey(KeyCode.Escape);
 		EngineHost.Run(3f);
 
 		Assert.Equal("net_back", Singleton<UserManager>.Instance.NickName);
 		Assert.Single(GameObject.FindWithTag("ui").GetComponents<UI_House>());
+	}
+
+	[Fact]
+	public void AnIdAndPasswordSignInKeepsThePasswordAndTokenUnreadableAndTheNextStartFillsThePasswordIn()
+	{
+		UI_LogIn screen = LogInScreen(1f);
+		screen.id.value = "net_keeper";
+		screen.pw.value = "hidden42";
+		screen.LogInClick();
+		TestWorld.Pump(() => TNetPacket<NetLogin>.Instance.gameLogined);
+
+		string onDisk = File.ReadAllText(Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt"));
+		Assert.DoesNotContain("hidden42", onDisk);
+		Assert.DoesNotContain(Singleton<UserManager>.Instance.LoginAuthToken, onDisk);
+
+		// The program starts again on the same device: the login screen fills the password in again.
+		Assert.Equal("hidden42", StartAgain().pw.value);
 	}
 
 	[Fact]

@@ -112,9 +112,9 @@ namespace TalvoLio
 		public void LoadLocal()
 		{
 			AccountType = PlayerPrefs.GetInt("s_AccountType");
-			LoginAuthToken = PlayerPrefs.GetString("g_LoginAuthToken");
+			LoginAuthToken = Crypto.GetDevicePrefsString("g_LoginAuthToken");
 			AccountName = PlayerPrefs.GetString("g_AccountName");
-			Password = PlayerPrefs.GetString("g_PassportPwd");
+			Password = Crypto.GetDevicePrefsString("g_PassportPwd");
 
 			UserId = Crypto.GetPrefsInt("m_UserId", 0);
 			if (UserId > 0)
@@ -132,9 +132,9 @@ namespace TalvoLio
 		public void SaveLocal()
 		{
 			PlayerPrefs.SetInt("s_AccountType", AccountType);
-			PlayerPrefs.SetString("g_LoginAuthToken", LoginAuthToken);
+			Crypto.SetDevicePrefsString("g_LoginAuthToken", LoginAuthToken);
 			PlayerPrefs.SetString("g_AccountName", AccountName);
-			PlayerPrefs.SetString("g_PassportPwd", Password);
+			Crypto.SetDevicePrefsString("g_PassportPwd", Password);
 
 			Crypto.SetPrefsInt("m_UserId", UserId);
 			Crypto.SetPrefsString("m_NickName", NickName);
@@ -161,7 +161,7 @@ namespace TalvoLio
 		public void SetPassword(string _pass, bool _save = true)
 		{
 			Password = _pass;
-			if (_save) PlayerPrefs.SetString("g_PassportPwd", Password);
+			if (_save) Crypto.SetDevicePrefsString("g_PassportPwd", Password);
 		}
 
 		public bool SetUserId(int _userId, bool _save = true)
@@ -229,7 +229,7 @@ namespace TalvoLio
 			LoginAuthToken = _token;
 			if (_save)
 			{
-				PlayerPrefs.SetString("g_LoginAuthToken", _token);
+				Crypto.SetDevicePrefsString("g_LoginAuthToken", _token);
 			}
 		}
 		
