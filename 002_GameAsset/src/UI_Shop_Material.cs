@@ -372,6 +372,14 @@ public class UI_Shop_Material : MonoBehaviour
             p.AddReward(1, 0, -cost_gold, 0, string.Empty);
         }
 
+        // The good itself: the shop reward rows of its code, as the gacha shop adds them.
+        for (int i = 0; i < DordeRex.Singleton<GameAsset.AssetManager>.Instance.ShopReward.GetCount(); i++)
+        {
+            GameAsset.AssetShopReward reward = DordeRex.Singleton<GameAsset.AssetManager>.Instance.ShopReward[i];
+            if (reward._shopCode == shopData._code)
+                p.AddReward(reward._rewardType, reward._rewardCode, reward._rewardcount, 0, string.Empty);
+        }
+
         DordeRex.Singleton<TalvoLio.RewardManager>.Instance.Create(p, null, null);
     }
 
@@ -475,6 +483,7 @@ public class UI_Shop_Material : MonoBehaviour
 
     void RefreshItem_CB()
     {
+        DordeRex.Singleton<TalvoLio.MaterialShopMng>.Instance.RenewalShop(true);
         // ui 갱신
         ShowBuyItem();
     }
@@ -755,6 +764,7 @@ public class UI_Shop_Material : MonoBehaviour
         p.reqType = 57;
         p.paramStr = shopData._code.ToString();
         p.resultStr1 = nameInput.value;
+        p.AddReward(2, 0, -shopData._buyGem, 0, string.Empty);
         DordeRex.Singleton<TalvoLio.RewardManager>.Instance.Create(p, ChangeNick_CB, null);
     }
 

@@ -2,8 +2,8 @@
 // a reward request (54: paramStr the name, resultStr1 the flag), users ask to join it, its master
 // takes them in or turns them away, hands the clan on, and members raise and fight its raid. The
 // clan's pvp point is the sum of its members' saved guilds' points. The reward requests also keep
-// a building's charge count, the ads watched each day, the equipment drawn from the shop and the
-// clan buildings' daily rewards; a GM is an account named when the server starts.
+// a building's charge count, the ads watched each day, the equipment drawn from the shop, a nickname
+// change and the clan buildings' daily rewards; a GM is an account named when the server starts.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -437,6 +437,16 @@ namespace GameServer
 					var key = (user.UserId, DateTime.Today, param);
 					adsWatched[key] = adsWatched.GetValueOrDefault(key) + 1;
 					reply.Values["resultStr1"] = adsWatched[key].ToString();
+					break;
+				case 57: // a nickname change to resultStr1, refused when another user has that name
+					string nickName = (string)reply.Values["resultStr1"] ?? string.Empty;
+					if (accounts.Exists(a => a != user && a.NickName == nickName))
+					{
+						reply.Fail(NameTaken, "nickname taken");
+						rewards.Clear();
+						return;
+					}
+					user.NickName = nickName;
 					break;
 				case 2: // a gacha draw or a shop good (37): each equipment got counts a box opened
 				case 37:

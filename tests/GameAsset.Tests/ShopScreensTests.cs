@@ -98,6 +98,48 @@ public class ShopScreensTests
 	}
 
 	[Fact]
+	public void MaterialShopsOtherGoodsGiveTheirHeartsAndTheNicknameChangeForTheirPrice()
+	{
+		TestWorld.House("shops").UIOn_ShopMaterial();
+		Transform set = UI_Control.Instance.GetUIObj(eGUISetID.ShopMaterial);
+		set.GetComponent<UI_Shop_Material>().SetTab(1);
+		Transform rows = set.GetChild(0);
+		// The first good, 50 hearts for 5,000 gold.
+		GuildManager.Instance.SetGold(6000, 0);
+		int hearts = GuildManager.Instance.GetHeartCount((int)eHeartType.StageHeart);
+		TestWorld.Click(rows.GetChild(2).Find("set_cost/bt_buy"));
+		GameManager.Instance.PopupYes();
+		Assert.Equal(1000, GuildManager.Instance.GetGold());
+		Assert.Equal(hearts + 50, GuildManager.Instance.GetHeartCount((int)eHeartType.StageHeart));
+
+		// The fourth, the nickname change for 100 gems: its screen takes the new name.
+		GuildManager.Instance.SetCash(300, 0);
+		TestWorld.Click(rows.GetChild(5).Find("set_cost/bt_buy"));
+		GameManager.Instance.PopupYes();
+		Transform change = UI_Control.Instance.GetUIObj(eGUISetID.ChangeNick);
+		change.Find("inputBox").GetComponent<UIInput>().value = "Renamed";
+		TestWorld.Click(change.Find("bt_change"));
+		Assert.Equal("Renamed", UserManager.Instance.NickName);
+		Assert.Equal(200, GuildManager.Instance.GetCash());
+	}
+
+	[Fact]
+	public void MaterialShopsRefreshRollsNewGoodsForTenGems()
+	{
+		TestWorld.House("shops").UIOn_ShopMaterial();
+		UI_Shop_Material shop = UI_Control.Instance.GetUIObj(eGUISetID.ShopMaterial).GetComponent<UI_Shop_Material>();
+		shop.SetTab(0);
+		List<HiMaterialGoodsData> before = new List<HiMaterialGoodsData>(MaterialShopMng.Instance.m_ltGoodsData);
+		GuildManager.Instance.SetCash(100, 0);
+
+		shop.RefreshItem();
+		GameManager.Instance.PopupYes();
+		Assert.Equal(90, GuildManager.Instance.GetCash());
+		Assert.NotEmpty(MaterialShopMng.Instance.m_ltGoodsData);
+		Assert.DoesNotContain(MaterialShopMng.Instance.m_ltGoodsData, before.Contains);
+	}
+
+	[Fact]
 	public void WingShopListsItsFiveBundlesOpensOnlyTheFirstAndTheStoreLeavesItUnbought()
 	{
 		// The wing shop opens when the level-up shop closes.

@@ -23,7 +23,7 @@ namespace TalvoLio
 		public const int REQ_GUILD_HOUSE_MISSION_REWARD = 14;
 		public const int REQ_BUILD_REWARD = 15;
 		public const int REQ_BUILD_FEED = 16;
-		public const int REQ_CHANGE_NICKNAME = 17;
+		public const int REQ_CHANGE_NICKNAME = 57;
 		public const int REQ_RETRY_COUNT = 18;
 		/// <summary> The clan chest key reward (CUserRewardPacket.eCTRewardType.ClanTreasureKey). </summary>
 		public const int REQ_CHANGE_PVPINFO = 72;
