@@ -18,7 +18,8 @@ public static class Crypto
 	// In front of every pref name that holds an encrypted value.
 	const string MARK = "c_";
 
-	static byte[] s_key = MakeKey(DEFAULT_KEY);
+	static readonly byte[] s_defaultKey = MakeKey(DEFAULT_KEY);
+	static byte[] s_key = s_defaultKey;
 
 	static byte[] MakeKey(string keyString)
 	{
@@ -27,7 +28,7 @@ public static class Crypto
 
 	public static void SetDefaultKey()
 	{
-		s_key = MakeKey(DEFAULT_KEY);
+		s_key = s_defaultKey;
 	}
 
 	public static void SetCryptoKey(string keyString)
@@ -35,11 +36,11 @@ public static class Crypto
 		s_key = MakeKey(keyString);
 	}
 
-	static string Encrypt(string plainText)
+	static string Encrypt(string plainText, byte[] key)
 	{
 		using (Aes aes = Aes.Create())
 		{
-			aes.Key = s_key;
+			aes.Key = key;
 			aes.GenerateIV();
 			byte[] cipher = aes.EncryptCbc(Encoding.UTF8.GetBytes(plainText), aes.IV);
 			byte[] stored = new byte[aes.IV.Length + cipher.Length];
@@ -49,7 +50,7 @@ public static class Crypto
 		}
 	}
 
-	static bool TryDecrypt(string storedText, out string plainText)
+	static bool TryDecrypt(string storedText, byte[] key, out string plainText)
 	{
 		plainText = null;
 		try
@@ -57,7 +58,7 @@ public static class Crypto
 			byte[] stored = Convert.FromBase64String(storedText);
 			using (Aes aes = Aes.Create())
 			{
-				aes.Key = s_key;
+				aes.Key = key;
 				int ivLength = aes.BlockSize / 8;
 				if (stored.Length <= ivLength)
 					return false;
@@ -78,23 +79,23 @@ public static class Crypto
 		}
 	}
 
-	static bool TryGet(string key, out string value)
+	static bool TryGet(string key, byte[] cryptoKey, out string value)
 	{
 		value = null;
 		if (!PlayerPrefs.HasKey(MARK + key))
 			return false;
-		return TryDecrypt(PlayerPrefs.GetString(MARK + key), out value);
+		return TryDecrypt(PlayerPrefs.GetString(MARK + key), cryptoKey, out value);
 	}
 
 	public static void SetPrefsString(string key, string value)
 	{
-		PlayerPrefs.SetString(MARK + key, Encrypt(value ?? string.Empty));
+		PlayerPrefs.SetString(MARK + key, Encrypt(value ?? string.Empty, s_key));
 	}
 
 	public static string GetPrefsString(string key, string defaultValue)
 	{
 		string value;
-		return TryGet(key, out value) ? value : defaultValue;
+		return TryGet(key, s_key, out value) ? value : defaultValue;
 	}
 
 	/// <summary>
@@ -104,20 +105,14 @@ public static class Crypto
 	/// </summary>
 	public static void SetDevicePrefsString(string key, string value)
 	{
-		byte[] userKey = s_key;
-		SetDefaultKey();
-		SetPrefsString(key, value);
-		s_key = userKey;
+		PlayerPrefs.SetString(MARK + key, Encrypt(value ?? string.Empty, s_defaultKey));
 		PlayerPrefs.DeleteKey(key);
 	}
 
 	public static string GetDevicePrefsString(string key)
 	{
-		byte[] userKey = s_key;
-		SetDefaultKey();
-		string value = GetPrefsString(key, PlayerPrefs.GetString(key));
-		s_key = userKey;
-		return value;
+		string value;
+		return TryGet(key, s_defaultKey, out value) ? value : PlayerPrefs.GetString(key);
 	}
 
 	public static void SetPrefsInt(string key, int value)
@@ -129,7 +124,7 @@ public static class Crypto
 	{
 		string text;
 		int value;
-		if (TryGet(key, out text) && int.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out value))
+		if (TryGet(key, s_key, out text) && int.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out value))
 			return value;
 		return defaultValue;
 	}
@@ -143,7 +138,7 @@ public static class Crypto
 	{
 		string text;
 		long value;
-		if (TryGet(key, out text) && long.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out value))
+		if (TryGet(key, s_key, out text) && long.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out value))
 			return value;
 		return defaultValue;
 	}
@@ -157,7 +152,7 @@ public static class Crypto
 	{
 		string text;
 		float value;
-		if (TryGet(key, out text) && float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out value))
+		if (TryGet(key, s_key, out text) && float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out value))
 			return value;
 		return defaultValue;
 	}
